@@ -1,0 +1,873 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Windows.Forms;
+using System.IO;
+using Krak;
+using System.Threading;
+
+namespace Lanrolor
+{
+    public partial class FormMain : Form
+    {
+
+        private SimulationEntity se;
+        private cBack cbgen2;
+        private double timesim;
+        private bool fileOpening;
+
+        private System.ComponentModel.BackgroundWorker backgroundWorker1;
+        private TextBox simulnr_textBox;
+        private ComboBox simulOptionBox;
+        private DataGridView lpDgv;
+        private Label lb_gen_moreinfo;
+        private Button bu_gen_moreinfo;
+        private TextBox resultFolderTextBox;
+        private TextBox nrLayersTextBox;
+        private TextBox projNameTextBox;
+        private LayerparamsDataTable lpDt;
+        private ArrayList alVtypes;
+        
+
+
+        private void setComboButtonCellTexts()
+        {
+            for (int i = 0; i < lpDgv.Rows.Count; i++)
+            {
+                // Rows are forced to a height of 20 for every row.
+                lpDgv.Rows[i].Height = 20;
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[0];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+            }
+        }
+
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+
+
+        
+        private void savefileDialog()
+        {
+
+            // This returns at once when there are no unsaved changes.
+            if (se.SavedFile == true)
+            {
+                return;
+            }
+
+            DialogResult saveResult;
+            saveResult = MessageBox.Show(this, "File not Saved, do you want to Save?",
+                                       "Warning",
+                                       MessageBoxButtons.YesNoCancel,
+                                       MessageBoxIcon.Warning);
+
+            switch (saveResult)
+            {
+                case DialogResult.Yes:
+                    // A project without a file name yet needs a Save As dialog. Otherwise it is
+                    // written back to VswFilename.
+                    if (se.NewFile == true)
+                    {
+                        SaveFileDialog sfdiag = new SaveFileDialog();
+                        sfdiag.Filter = "Lanrolor project files|*.vsw";
+                        sfdiag.FilterIndex = 1;
+
+                        DialogResult result=sfdiag.ShowDialog();
+                        VswFile sVswFile = new VswFile();
+                        
+                        // If the file dialog is cancelled, nothing is written and SavedFile keeps
+                        // its old value.
+                        if (result != DialogResult.Cancel)
+                        {
+                            // The entity is refreshed from the table before writing, so edits
+                            // still only in the grid are saved too.
+                            se = lpDt.updateSimulationEntity(se);
+                            sVswFile.saveVswfile(se, sfdiag.FileName);
+                            se.SavedFile = true;
+                            // VswFilename is set only after a successful write, so later saves
+                            // reuse this path.
+                            se.VswFilename = sfdiag.FileName;
+                        }
+                    }
+                    else
+                    {
+                        se = lpDt.updateSimulationEntity(se);
+                        VswFile sVswFile = new VswFile();
+                        sVswFile.saveVswfile(se, se.VswFilename);
+                        se.SavedFile = true;
+                    }
+                    break;
+                // Both No and Cancel mark the project as saved, so the prompt is not shown again
+                // for the same changes.
+                case DialogResult.No:
+                    se.SavedFile = true;
+                    break;
+                case DialogResult.Cancel:
+                    se.SavedFile = true;
+                    break;
+            }
+
+
+
+        }
+
+        private void rEPFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // The report path is always rebuilt from the current folder and project name, e.g.
+            // folder C:\out with name P1 gives C:\out\P1.REP.
+            se.RepFile = se.ResultFolderpath + "\\" + se.ProjectName + ".REP";
+            twComps.CommandLineProcess sCommand = new twComps.CommandLineProcess();
+            sCommand.Command = "notepad";
+            sCommand.Arguments = se.RepFile;
+            bool ok=sCommand.Start();
+            if (ok == false)
+            {
+                MessageBox.Show("Could not open Report file " + se.RepFile + " \nContact Support");
+            }
+        }
+
+        private void singleREPFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            twComps.CommandLineProcess sCommand = new twComps.CommandLineProcess();
+            sCommand.Command = "notepad";
+            sCommand.Arguments = se.SingleRepFile;
+            bool ok = sCommand.Start();
+            if (ok == false)
+            {
+                MessageBox.Show("Could not open Single Simulation Report file " + se.SingleRepFile + " \nContact Support");
+            }
+        }
+
+        private void saveButton_Click(object sender, EventArgs e)
+        {
+            saveToolStripMenuItem_Click(sender, e);
+        }
+
+        private void exitButton_Click(object sender, EventArgs e)
+        {
+            exitToolStripMenuItem_Click(sender, e);
+        }
+
+        private void gridCalculatorToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            frmMapCalculator calc = new frmMapCalculator(false,se);
+            calc.Show();
+        }
+
+        private void controlPointCalculatorToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            frmControlPointsCalculator calc = new frmControlPointsCalculator();
+            calc.Show();
+        }
+
+        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            
+            // Closing asks only when there are unsaved changes.
+            if (se.SavedFile == false)
+            {
+                DialogResult saveResult;
+                saveResult = MessageBox.Show(this, "File not Saved, do you want to Save?",
+                                           "Warning",
+                                           MessageBoxButtons.YesNoCancel,
+                                           MessageBoxIcon.Warning);
+
+                switch (saveResult)
+                {
+                    case DialogResult.Yes:
+                        if (se.NewFile == true)
+                        {
+                            SaveFileDialog sfdiag = new SaveFileDialog();
+                            sfdiag.Filter = "Lanrolor project files|*.vsw";
+                            sfdiag.FilterIndex = 1;
+
+                            DialogResult result=sfdiag.ShowDialog();
+                            VswFile sVswFile = new VswFile();
+                            
+                            if (result != DialogResult.Cancel)
+                            {
+                                se = lpDt.updateSimulationEntity(se);
+                                sVswFile.saveVswfile(se, sfdiag.FileName);
+                                se.SavedFile = true;
+                                se.VswFilename = sfdiag.FileName;
+                            }
+                            else
+                            {
+                                // Cancelling the Save As dialog keeps the form open, so the
+                                // changes are not lost.
+                                e.Cancel = true;
+                            }
+                        }
+                        else
+                        {
+                            se = lpDt.updateSimulationEntity(se);
+                            VswFile sVswFile = new VswFile();
+                            sVswFile.saveVswfile(se, se.VswFilename);
+                            se.SavedFile = true;
+                        }
+                        break;
+                    case DialogResult.No:
+                        se.SavedFile = true;
+                        break;
+                    case DialogResult.Cancel:
+                        // Cancel in the prompt aborts the close. No closes without saving.
+                        e.Cancel = true;
+                        break;
+                }
+
+            }
+
+        }
+
+        private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            AboutBox1 aboutbox1 = new AboutBox1();
+            aboutbox1.Show();
+        }
+
+        private void onLineDocumentationToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start("chrome.exe", "www.userdocs.example/downloads/Lanrolor_User_Instructions_121.pdf");
+            }
+            catch (Exception ex1)
+            {
+                try
+                {
+                    System.Diagnostics.Process.Start("iexplore.exe", "www.userdocs.example/downloads/Lanrolor_User_Instructions_121.pdf");
+                }
+                catch (Exception ex2)
+                {
+                MessageBox.Show("Need Chrome or Internet Explorer to view documentation this way \navailable as www.userdocs.example/downloads/Lanrolor_User_Instructions_121.pdf or in C:\\data\\Lanrolor\\docs");
+                }
+
+            }
+        }
+
+
+
+        private void projNameTextBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // The project name becomes part of the report file path, so spaces and backslashes are
+            // blocked as they are typed.
+            e.Handled = (e.KeyChar == ' ' || e.KeyChar == '\\');
+            if (e.Handled)
+            {
+                MessageBox.Show("Spaces or Backslashes are not allowed");
+            }
+        }
+
+        private void projNameTextBox_Validated(object sender, EventArgs e)
+        {
+            se.ProjectName = projNameTextBox.Text;
+            // While a file is being opened, filling the controls must not mark the project as
+            // modified.
+            if (fileOpening == false) { se.SavedFile = false; }
+
+        }
+
+
+
+
+        private void resultFolderButton_Click(object sender, EventArgs e)
+        {
+            FolderBrowserDialog dlg = new FolderBrowserDialog();
+            DialogResult result=dlg.ShowDialog();
+            if (result != DialogResult.Cancel)
+            {
+                resultFolderTextBox.Text = dlg.SelectedPath;
+                // The text box and the entity are set together. A cancelled dialog leaves both
+                // unchanged.
+                se.ResultFolderpath = dlg.SelectedPath;
+            }
+            
+        }
+
+        
+        private void bu_gen_moreinfo_Click(object sender, EventArgs e)
+        {
+            if (lb_gen_moreinfo.Visible == false)
+            {
+                lb_gen_moreinfo.Visible = true;
+                bu_gen_moreinfo.Text = "Hide Info";
+            }
+            else
+            {
+                lb_gen_moreinfo.Visible = false;
+                bu_gen_moreinfo.Text = "Info";
+            }
+        }
+
+        private void setuplpDgv()
+        {
+            lpDgv.DataSource = lpDt; //this binds the dgv to the datatable
+
+            // The position of each entry is the value stored in V0vintOption. Index 0 is the
+            // placeholder that validation rejects, so new entries must be appended to keep saved
+            // options meaning the same type.
+            alVtypes.Add("Select V type");
+            alVtypes.Add("Vint");
+            alVtypes.Add("Grid Vint");
+            alVtypes.Add("V0 and K");
+            alVtypes.Add("Grid V0 and K");
+            alVtypes.Add("dZ=F.dT+G");
+
+            // add the button cols 
+            DataGridViewButtonColumn btnCol1 = new DataGridViewButtonColumn();
+            // Each Insert shifts every later column one place right, so these positions count the
+            // columns inserted before them. Inserting in this order puts the buttons at 2, 5, 10
+            // and 13 and the V type combo at 6. Reordering the inserts changes every column index
+            // used below and in the event handlers.
+            lpDgv.Columns.Insert(2, btnCol1);
+            DataGridViewButtonColumn btnCol2 = new DataGridViewButtonColumn();
+            lpDgv.Columns.Insert(5, btnCol2);
+            DataGridViewComboBoxColumn cmbCol = new DataGridViewComboBoxColumn();
+            
+            for (int i = 0; i < alVtypes.Count;i++)
+            {
+                cmbCol.Items.Add(alVtypes[i]);
+            }
+
+            lpDgv.Columns.Insert(6, cmbCol);
+            DataGridViewDisableButtonColumn btnCol3 = new DataGridViewDisableButtonColumn();
+            lpDgv.Columns.Insert(10, btnCol3);
+            DataGridViewButtonColumn btnCol4 = new DataGridViewButtonColumn();
+            lpDgv.Columns.Insert(13, btnCol4);
+
+
+            lpDgv.RowHeadersVisible = false;
+            lpDgv.AllowUserToAddRows = false;
+
+            lpDgv.Columns[0].Width = 30;
+            lpDgv.Columns[0].ReadOnly = true;
+            lpDgv.Columns[0].HeaderText = "";
+
+            lpDgv.Columns[1].Width = 75;
+            lpDgv.Columns[1].HeaderText = "Grid TWT(ms)";
+
+            lpDgv.Columns[3].Width = 45;
+            lpDgv.Columns[3].HeaderText = "σTWT (ms)";
+
+            lpDgv.Columns[4].Width = 75;
+            lpDgv.Columns[4].HeaderText="Grid σTWT";
+
+            lpDgv.Columns[6].Width = 110;
+            lpDgv.Columns[6].HeaderText = "V Type";
+
+            lpDgv.Columns[7].Width = 45;
+            lpDgv.Columns[7].HeaderText = "K(1/s) G(m)";
+
+            lpDgv.Columns[8].Width = 60;
+            lpDgv.Columns[8].HeaderText = "V(m/s) F(m/s)";
+
+            lpDgv.Columns[9].Width = 75;
+            lpDgv.Columns[9].HeaderText = "Grid V";
+
+            lpDgv.Columns[11].Width = 65;
+            lpDgv.Columns[11].HeaderText = "σV(m/s) σF(m/s)";
+
+            lpDgv.Columns[12].Width = 75;
+            lpDgv.Columns[12].HeaderText = "Grid σV";
+
+            lpDgv.Columns[2].Width = 100;
+            lpDgv.Columns[2].HeaderText = "";
+            lpDgv.Columns[2].ToolTipText = "Select grid (xyz file)";
+
+            lpDgv.Columns[5].Width = 110;
+            lpDgv.Columns[5].HeaderText = "";
+
+            lpDgv.Columns[10].Width = 80;
+            lpDgv.Columns[10].HeaderText = "";
+
+            lpDgv.Columns[13].Width = 90;
+            lpDgv.Columns[13].HeaderText = "";
+
+            lpDgv.Columns[14].Width = 45;
+            lpDgv.Columns[14].HeaderText = "DepVel    (%)"; 
+
+            lpDgv.Columns[15].Width = 45;
+            lpDgv.Columns[15].HeaderText = "DepV0k    (%)"; 
+
+            lpDgv.Columns[16].Width = 100;
+            lpDgv.Columns[16].HeaderText = "Layername"; 
+
+            lpDgv.Columns[15].Visible = false;
+            lpDgv.Columns[14].Visible = false;
+
+            
+            lpDgv.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            
+            for (int j = 0; j < lpDgv.Columns.Count; j++)
+            {
+                lpDgv.Columns[j].SortMode = DataGridViewColumnSortMode.NotSortable;
+            }
+           
+        }
+
+
+        // The event handler for the CellValidating event
+        private void lpDgv_CellValidating(object sender,
+        DataGridViewCellValidatingEventArgs e)
+        {
+
+
+            // Clear the row error in case the user presses ESC.   
+            lpDgv.Rows[e.RowIndex].ErrorText = String.Empty;
+
+
+            // The new-row placeholder has no values yet, so it is not validated.
+            if (lpDgv.Rows[e.RowIndex].IsNewRow) { return; }
+        
+            double tmpdbl;
+            // Column 7 takes a non-negative real. Column 9 takes any real, negatives included.
+            if (e.ColumnIndex == 7)
+            {
+                if (!double.TryParse(e.FormattedValue.ToString(), out tmpdbl) || tmpdbl < 0)
+                {
+                    e.Cancel = true;
+                    MessageBox.Show("Parameter "+e.ColumnIndex.ToString()+" must be numeric");
+                    lpDgv.Rows[e.RowIndex].ErrorText = "the value must be a number";
+                }
+            }
+
+            if (e.ColumnIndex == 9)
+            {
+                if (!double.TryParse(e.FormattedValue.ToString(), out tmpdbl))
+                {
+                    e.Cancel = true;
+                    MessageBox.Show("Parameter " + e.ColumnIndex.ToString() + " must be numeric");
+                    lpDgv.Rows[e.RowIndex].ErrorText = "the value must be a number";
+                }
+            }
+
+            int tmpInt;
+            // Columns 10 and 12 take non-negative integers. Columns 14 and 15 take any integer.
+            if (e.ColumnIndex == 10 || e.ColumnIndex == 12)
+            {
+                if (!int.TryParse(e.FormattedValue.ToString(), out tmpInt) || tmpInt < 0)
+                {
+                    e.Cancel = true;
+                    MessageBox.Show("Parameter " + e.ColumnIndex.ToString() + " must be integer");
+                    lpDgv.Rows[e.RowIndex].ErrorText = "the value must be a integer";
+                }
+            }
+
+            if (e.ColumnIndex == 15 || e.ColumnIndex == 14)
+            {
+                if (!int.TryParse(e.FormattedValue.ToString(), out tmpInt))
+                {
+                    e.Cancel = true;
+                    MessageBox.Show("Parameter " + e.ColumnIndex.ToString() + " must be integer");
+                    lpDgv.Rows[e.RowIndex].ErrorText = "the value must be a integer";
+                }
+            }
+
+
+            // Validate velocity type selection and set the velocity type option accordingly
+            if (e.ColumnIndex == 2)
+            {
+                // Index 0 is only a prompt, so a layer cannot keep it as its velocity type.
+                if (e.FormattedValue.ToString() == "Select V type")
+                {
+                    e.Cancel = true;
+                    MessageBox.Show("Please Select Velocity type");
+                }
+                else
+                {
+                    for (int i = 0;i < alVtypes.Count; i++)
+                    {
+                        // The matching position in alVtypes becomes the layer's V0vintOption. A
+                        // text with no match leaves the old option unchanged.
+                        if (alVtypes[i].Equals(e.FormattedValue.ToString()))
+                        {
+                            ((LayerparamsEntity)se.AlLayerParams[e.RowIndex]).V0vintOption=i;
+                        }
+                    }
+                }   
+            }
+
+            // when the velocities change we need to recompute the joined grids 
+            if (e.ColumnIndex == 6 || e.ColumnIndex == 8 || e.ColumnIndex==11 || e.ColumnIndex==13)
+            {
+                // Changing one of these columns invalidates the previously joined grids, so they
+                // are rebuilt before the next use.
+                se.GridsJoined = false;
+            }
+
+            
+        }
+
+        private void lpDgv_CellValidated(object sender, DataGridViewCellEventArgs e)
+        {
+            if (fileOpening == false) { se.SavedFile = false; }
+            // The entity is resynced from the table after every validated cell, so se always
+            // mirrors the grid before a save or a run.
+            se = lpDt.updateSimulationEntity(se);
+
+            // apply update of layer names (col name 16))
+            if (e.ColumnIndex == 16)
+            {
+                // Column 16 holds the layer names, which the layer comboboxes list.
+                setLayerComboboxes();
+            }
+        }
+
+        private void lpDgv_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            // if the vtype combo in one of the rows is selected we update the layerparamsentity V0vintOption correspondigly
+            // and check the combo to determine which cells to grey out
+            if (e.RowIndex > -1 && e.ColumnIndex == 2)
+            {
+                DataGridViewComboBoxCell tmpc;
+                tmpc = (DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[2];
+                
+                for (int i = 0; i < alVtypes.Count; i++)
+                {
+                    if (alVtypes[i].Equals(tmpc.Value.ToString()))
+                    {
+                        ((LayerparamsEntity)se.AlLayerParams[e.RowIndex]).V0vintOption = i;
+                    }
+                }
+                
+                // set entries for style for the velocity modeling option
+                if ("Vint".Equals(tmpc.Value.ToString()))
+                {
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                    lpDgv.Invalidate();
+                }
+                else if ("Grid Vint".Equals(tmpc.Value.ToString()))
+                {
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                    lpDgv.Invalidate();
+                }
+                else if ("V0 and K".Equals(tmpc.Value.ToString())  || "dZ=F.dT+G".Equals(tmpc.Value.ToString()))
+                {
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value ="";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                    lpDgv.Invalidate();
+                }
+                else if ("Grid V0 and K".Equals(tmpc.Value.ToString()))
+                {
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                    lpDgv.Invalidate();
+                }
+
+            }
+
+        }
+
+        private void lpDgv_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+
+            if (lpDgv.IsCurrentCellDirty && lpDgv.CurrentCell.ColumnIndex ==2 )
+            {
+                // Committing a combo edit at once makes CellValueChanged fire as soon as a V type
+                // is picked, rather than only when the cell loses focus, so the dependent cells
+                // update immediately.
+                lpDgv.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            }
+        }
+
+        private void lpDgv_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            // cell are text fileds, one can open them for inspection
+            if (e.RowIndex > -1 && (e.ColumnIndex == 6 || e.ColumnIndex == 8 || e.ColumnIndex == 11 || e.ColumnIndex == 13))
+            {
+                twComps.CommandLineProcess sCommand = new twComps.CommandLineProcess();
+                sCommand.Command = "notepad.exe";
+                sCommand.Arguments = (string)lpDgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                bool ok = sCommand.Start();
+                if (ok == false)
+                {
+                MessageBox.Show("Could not open file "+ lpDgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value+" \nContact Support");
+ 
+                 }
+                
+            }
+        }
+
+        private void addLayerAboveButton_Click(object sender, EventArgs e)
+        {
+            // A project holds 2 to 10 layers. Add refuses at 10 and delete refuses at 2.
+            if (lpDt.Rows.Count == 10) { MessageBox.Show("Nr.Layers can't be > 10"); return; }
+
+            // get rowindex sel
+            int rowindexsel=lpDgv.SelectedCells[0].RowIndex;
+            // create a new row
+            lpDt.insertRow(rowindexsel);
+            lpDgv.Rows[rowindexsel].Height = 20;
+            
+            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[0]).Value = "Get Grid TWT";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[3]).Value = "Get Grid V";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[4]).Value = "Get Grid σV";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[1]).Value = "Get Grid σTWT";
+
+            // NrLayers is kept in step with the table row count by hand. Every add or delete must
+            // adjust it, or the progress estimate and the layer lists drift.
+            se.NrLayers += 1;
+            nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
+            se.SavedFile = false;
+            se = lpDt.updateSimulationEntity(se);
+
+            setLayerComboboxes();
+            // Inserting a row shifts the later layers, so every layer's V0vintOption is rebuilt
+            // from its combo text, not just the new row's.
+            for (int i = 0; i < lpDgv.RowCount; i++)
+            {
+                for (int j = 0; j < alVtypes.Count; j++)
+                {
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    {
+                        ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
+                    }
+                }
+            }
+
+        }
+          
+        private void addLayerBelowButton_Click(object sender, EventArgs e)
+        {
+            if (lpDt.Rows.Count == 10) { MessageBox.Show("Nr.Layers can't be > 10"); return; }
+
+            // get rowindex sel
+            int rowindexsel = lpDgv.SelectedCells[0].RowIndex+1;
+            // create a new row
+            lpDt.insertRow(rowindexsel);
+            lpDgv.Rows[rowindexsel].Height = 20;
+           
+            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[0]).Value = "Get Grid TWT";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[3]).Value = "Get Grid V";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[4]).Value = "Get Grid σV";
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[1]).Value = "Get Grid σTWT";
+
+            se.NrLayers += 1;
+            nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
+            se.SavedFile = false;
+            se = lpDt.updateSimulationEntity(se);
+
+            setLayerComboboxes();
+            for (int i = 0; i < lpDgv.RowCount; i++)
+            {
+                for (int j = 0; j < alVtypes.Count; j++)
+                {
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    {
+                        ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
+                    }
+                }
+            }
+
+        }
+
+        private void deleteLayerButton_Click(object sender, EventArgs e)
+        {
+            if (lpDt.Rows.Count == 2) { MessageBox.Show("Nr.Layers can't be < 2"); return; }
+
+            // get rowindex sel
+            int rowindexsel = lpDgv.SelectedCells[0].RowIndex;
+            // remove a rows
+            lpDt.Rows.RemoveAt(rowindexsel);
+
+            se.NrLayers -= 1;
+            nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
+            setLayerComboboxes();
+            se.SavedFile = false;
+            se = lpDt.updateSimulationEntity(se);
+            for (int i = 0; i < lpDt.Rows.Count;i++)
+                {
+                    // After a removal, the first column is renumbered 1..n so that layer numbers
+                    // stay contiguous.
+                    lpDt.Rows[i][0] = i + 1;
+                }
+            for (int i = 0; i < lpDgv.RowCount; i++)
+            {
+                for (int j = 0; j < alVtypes.Count; j++)
+                {
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    {
+                        ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
+                    }
+                }
+
+            }
+        }
+
+
+        private void lpDgv_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex > -1 && (e.ColumnIndex == 0 || e.ColumnIndex == 1 || e.ColumnIndex==3 || e.ColumnIndex ==4))
+            {
+               
+                // Open a file dialog
+                OpenFileDialog dlg = new OpenFileDialog();
+                int tmpInd = 0;
+
+                switch (e.ColumnIndex)
+                {
+                    case 0:
+                        dlg.Filter = "Grid TWT files|*.twt|All files|*.*";
+                        tmpInd = 1;
+                        break;
+                    case 1:
+                        dlg.Filter = "Grid TWTdev files|*.twtdev|All files|*.*";
+                        tmpInd = 3;
+                        break;
+                    case 3:
+                        dlg.Filter = "Grid VVN files|*.vvn|All files|*.*";
+                        tmpInd = 6;
+                        break;
+                    case 4:
+                        dlg.Filter = "Grid VVNdev files|*.vvndev|All files|*.*";
+                        tmpInd = 8;
+                        break;
+                }
+
+                DialogResult result = dlg.ShowDialog();
+                if (result != DialogResult.Cancel)
+                {
+                    ((DataTable)lpDt).Rows[e.RowIndex][tmpInd] = dlg.FileName;
+                    se.SavedFile = false;
+                    se.GridsJoined = false;
+                    se = lpDt.updateSimulationEntity(se);
+                    // Refresh redraws the new file path, which was written to the table rather
+                    // than through the grid.
+                    lpDgv.Refresh();
+                    
+                }
+
+            }
+
+        }
+
+        private void tabPage2_Paint(object sender, PaintEventArgs e)
+        {
+            for (int i = 0; i < lpDgv.Rows.Count; i++)
+            {
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+            }
+
+            // The tooltips are set on every repaint of the tab, like the combo values above.
+            for (int i = 0; i < lpDgv.Rows.Count; i++)
+            {
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).ToolTipText = "Get grid (xyz file)";
+            }
+            
+            
+        }
+
+        private void simulOptionBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // The combo index is 0-based, but SimulOption is stored 1-based.
+            se.SimulOption = simulOptionBox.SelectedIndex + 1;
+        }
+
+        private void simulnr_textBox_Validating(object sender, CancelEventArgs e)
+        {
+
+            int tmpInt;
+            // The realisation count must be an integer from 2 to 2000. Any other input keeps focus
+            // in the box and leaves SimulNr unchanged.
+            if (!int.TryParse(simulnr_textBox.Text, out tmpInt) || tmpInt < 2 || tmpInt > 2000)
+            {
+                e.Cancel = true;
+                MessageBox.Show("Number of Realisations must be between 2 and 2000");
+                return;
+            }
+
+            se.SimulNr = tmpInt;
+            return;
+        }
+
+        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // The first size check happens only after a one-second pause.
+            System.Threading.Thread.Sleep(1000);       
+            // Perform a time consuming operation and report progress.
+            
+            System.IO.FileInfo fInfo = new FileInfo(se.SdzFile);
+            // Expected bytes per output point grow by 8 per layer on top of a fixed 21, e.g. 2
+            // layers give 37 bytes.
+            double nrbytesperpoint = 20+se.NrLayers*8+1;//assuming floats on computer
+            Int64 tmpsz = 0;
+
+            // The loop makes at most 3601 polls of about one second each, so monitoring stops
+            // after roughly an hour even if the file keeps growing.
+            for (int i = 0; i <= 60*60; i++)
+            {
+                    fInfo.Refresh();
+                    // Estimated progress is the result file's size over the expected final size,
+                    // NrPoints * nrbytesperpoint. With NrLayers = 3 that is 20 + 24 + 1 = 45 bytes
+                    // per point, so 10000 points give 450000 bytes and a 225000-byte file reports
+                    // 50. Convert.ToInt32 rounds to the nearest percent.
+                    int percProgress = Convert.ToInt32(100 * fInfo.Length / (se.NrPoints*nrbytesperpoint));
+                    // The per-point size is only an estimate, so a file larger than expected would
+                    // give over 100; the value is clamped because ReportProgress rejects
+                    // percentages above 100.
+                    percProgress = Math.Min(100, percProgress);
+                    backgroundWorker1.ReportProgress(percProgress);
+                    System.Threading.Thread.Sleep(1000);
+
+                    // if last iteration is equal to the present file length, too long time passed since the last update
+                    if (fInfo.Length == tmpsz)
+                    {
+                        cbgen2.Close();
+                        MessageBox.Show("Simulation completed\nCheck Output->Rep");
+                        break;
+                    }
+                    else
+                    {
+                        tmpsz = fInfo.Length;
+                    }
+            }
+            // The progress window is closed on every exit path: after a stall, and after the poll
+            // limit is reached.
+            cbgen2.Close();
+
+        }
+  
+        private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            // The expected duration is shown in minutes with one decimal.
+            cbgen2.Progress(" ", e.ProgressPercentage, "Simulation exp.duration " + timesim.ToString("0.0") + "(min)(on 3Ghz machine)");
+        }
+
+      
+   
+    }
+}
