@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Threading;
 using twComps;
 using System.Diagnostics;
+using Point = System.Drawing.Point;
 
 namespace Lanrolor
 {

@@ -8,6 +8,7 @@ using System.Globalization;
 using MapWinGeoProc;
 using MapWinGIS;
 using twComps;
+using Point = System.Drawing.Point;
 
 
 namespace Lanrolor
@@ -933,19 +934,5 @@ namespace Lanrolor
             }
         }
 
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (components != null)
-                {
-                    components.Dispose();
-                }
-            }
-            base.Dispose(disposing);
-        }    
       }
 }

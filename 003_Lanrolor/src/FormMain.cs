@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using System.IO;
 using Krak;
 using System.Threading;
+using System.Collections.Generic;
+using twComps;
+using Point = System.Drawing.Point;
 
 namespace Lanrolor
 {
@@ -19,18 +22,377 @@ namespace Lanrolor
         private bool fileOpening;
 
         private System.ComponentModel.BackgroundWorker backgroundWorker1;
-        private TextBox simulnr_textBox;
-        private ComboBox simulOptionBox;
-        private DataGridView lpDgv;
         private Label lb_gen_moreinfo;
         private Button bu_gen_moreinfo;
-        private TextBox resultFolderTextBox;
-        private TextBox nrLayersTextBox;
-        private TextBox projNameTextBox;
-        private LayerparamsDataTable lpDt;
-        private ArrayList alVtypes;
+        private LayerparamsDataTable lpDt = new LayerparamsDataTable();
+        private ArrayList alVtypes = new ArrayList();
+        Dictionary<Point, double> dictkb2d = new Dictionary<Point, double>();
+        private CommandLineProcess cmd = new CommandLineProcess(); 
         
 
+
+        public FormMain()
+        {
+            InitializeComponent();
+            this.Text = "Lanrolor";
+            System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip();
+            ToolTip1.SetToolTip(this.pictureBox1, "Create file in Notepad\nlines of format Layernr x,y(e.g.\"1 23456.1 12345.2\"");
+            ToolTip1.AutomaticDelay = 2000;
+            ToolTip1.ShowAlways = true;
+            ToolTip1.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
+            ToolTip1.InitialDelay = 1;
+            mapTypeComboBox.Items.Add("TWT");
+            mapTypeComboBox.Items.Add("σTWT");
+            mapTypeComboBox.Items.Add("V");
+            mapTypeComboBox.Items.Add("σV");
+            mapTypeComboBox.Items.Add("Z");
+            mapTypeComboBox.Items.Add("σZ");
+            griddingTypeCB.Items.Add("Triangulation");
+            griddingTypeCB.Items.Add("Nearest neighbour");
+            griddingTypeCB.Items.Add("Continuous curvature");
+            se = new SimulationEntity();
+            setuplpDgv();
+            string gridTWTdevText = "Are Grid σTWT files(if any) in Sec.? (files from Linux v2.2)";
+            gridTWTdevBox.Text = gridTWTdevText;
+            addLayerAboveButton.Enabled = false;
+            addLayerBelowButton.Enabled = false;
+            deleteLayerButton.Enabled = false;
+            runButton.Enabled = false;
+            saveButton.Enabled = false;
+            joinGridsButton.Visible = false;
+            joinGridsButton.Enabled = false;
+            joinUnequalButton.Enabled = false;
+            showMapButton.Enabled = false;
+            selectTWTbutton.Enabled = false;
+            resultFolderButton.Enabled = false;
+            wellLayerFileButton.Enabled = false;
+            showmapfilewell_Button.Enabled = false;
+            outputToolStripMenuItem.Enabled = false;
+            pointSelButton.Enabled = false;
+            inputXYZfileSelectbutton.Enabled = false;
+            inputXYZfileViewButton.Enabled = false;
+            outputXYZbutton.Enabled = false;
+            outputXYZviewButton.Enabled = false;
+            selGridRefButton.Enabled = false;
+            griddingTypeCB.Enabled = false;
+            runGriddingButton.Enabled = false;
+            searchRadiuslabel.Hide();
+            pBar1.Hide();
+            pBar2.Hide();
+            pBar3.Hide();
+            searchRadiusTextBox.Hide();
+            saveToolStripMenuItem.Enabled = false;
+            saveAsToolStripMenuItem.Enabled = false;
+
+        }
+
+        /// <summary>
+        /// Offers to save unsaved work first, then loads the project. When the load reports an
+        /// error, the form is left unchanged apart from se. Combo selections use SimulOption-1 and
+        /// MapType-1, so both values are 1-based.
+        /// </summary>
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (se.VswFilename != null)
+            {
+                savefileDialog();
+            }
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Lanrolor project files|*.vsw";
+            openFileDialog.FilterIndex = 1;
+            DialogResult result = openFileDialog.ShowDialog();
+            switch (result)
+            {
+                case DialogResult.Cancel:
+                    break;
+                default:
+                    VswFile dus= new VswFile();
+                    se=new SimulationEntity(dus.readVswfile(openFileDialog.FileName));
+                    se.VswFilename = openFileDialog.FileName;
+                    if (se.ErrorMessage != null)
+                    {
+                        MessageBox.Show(this, se.ErrorMessage, "**Error**", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        return;
+                    }
+                    se.GridTWTdevinseconds = false;
+                    gridTWTdevBox.Checked = se.GridTWTdevinseconds;
+                    projNameTextBox.Text = se.ProjectName;;
+                    nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
+                     maplayCb.Items.Clear();
+                     int ic;
+                     for (ic = 0; ic < se.NrLayers; ic++)
+                     {
+                         maplayCb.Items.Add((ic + 1).ToString());
+                     }
+                     maplayCb.SelectedIndex = se.NrLayers - 1;
+                     se.MapLayernr = se.NrLayers;
+                     maplayerwell_ComboBox.Items.Clear();
+                     int ic2;
+                     for (ic2 = 0; ic2 < se.NrLayers; ic2++)
+                     {
+                         maplayerwell_ComboBox.Items.Add((ic2 + 1).ToString());
+                     }
+                     maplayerwell_ComboBox.SelectedIndex = se.NrLayers - 1;
+                     twtFiletextBox.Text = se.InputFileTWT;
+                    xSelTextBox.Text = "0.0";
+                    ySelTextBox.Text = "0.0";
+                    xTextBox.Text = "";
+                    yTextBox.Text = "";
+                    simulnr_textBox.Text = "2000";
+                    rangeTextBox.Text = "2000";
+                    se.Kb2dRange = 2000;
+                    wellLayerFileTextBox.Text = "";
+                    resultFolderTextBox.Text = se.ResultFolderpath;
+                    lpDt.Clear();
+                    lpDt.fillLayerparamsDataTable(se);
+                    int i;
+                    for (i = 0; i < lpDgv.Rows.Count; i++)
+                    {
+                        lpDgv.Rows[i].Height = 20;
+                        ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                    }
+                    simulOptionBox.SelectedIndex = se.SimulOption-1;
+                    mapTypeComboBox.SelectedIndex = se.MapType-1;
+                    griddingTypeCB.SelectedIndex = 0;
+                    addLayerAboveButton.Enabled = true;
+                    addLayerBelowButton.Enabled = true;
+                    deleteLayerButton.Enabled = true;
+                    runButton.Enabled = true;
+                    saveButton.Enabled = true;
+                    joinGridsButton.Enabled = true;
+                    joinUnequalButton.Enabled = true;
+                    showMapButton.Enabled = true;
+                    selectTWTbutton.Enabled = true;
+                    resultFolderButton.Enabled = true;
+                    wellLayerFileButton.Enabled = true;
+                    showmapfilewell_Button.Enabled = true;
+                    outputToolStripMenuItem.Enabled = true;
+                    pointSelButton.Enabled = true;
+                    inputXYZfileSelectbutton.Enabled = true;
+                    inputXYZfileViewButton.Enabled = true;
+                    outputXYZbutton.Enabled = true;
+                    outputXYZviewButton.Enabled = true;
+                    selGridRefButton.Enabled = true;
+                    griddingTypeCB.Enabled = true;
+                    runGriddingButton.Enabled = true;
+                    this.Text = "Lanrolor "+ se.VswFilename;
+                    saveToolStripMenuItem.Enabled = true;
+                    saveAsToolStripMenuItem.Enabled = true;
+                    se.SavedFile = true;
+                    se.GridsJoined = false;
+                    se.SingleSelected = false;
+                    break;
+            }
+        }
+
+        private void projNameTextBox_TextChanged(object sender, EventArgs e)
+        {
+            // Spaces and backslashes are rejected because the project name is built into result
+            // file paths and batch file names.
+            if ((projNameTextBox.Text.Contains(" ")) || (projNameTextBox.Text.Contains("\\")))
+            {
+                MessageBox.Show("Projectname may not contain spaces or backslashes");
+                return;
+            }
+            se.ProjectName = projNameTextBox.Text;
+            se.SavedFile = false;
+        }
+
+        private void twtFiletextBox_TextChanged(object sender, EventArgs e)
+        {
+            se.InputFileTWT = twtFiletextBox.Text;
+            se.SavedFile = false;
+        }
+
+
+        /// <summary>
+        /// A project that has never been saved asks for a path. After that, it saves to
+        /// VswFilename. The table is copied into se before every save.
+        /// </summary>
+        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (se.NewFile)
+            {
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.Filter = "Lanrolor project files|*.vsw";
+                saveFileDialog.FilterIndex = 1;
+                DialogResult result = saveFileDialog.ShowDialog();
+                VswFile dus=new VswFile();
+                switch (result)
+                {
+                    case DialogResult.Cancel:
+                        break;
+                    default:
+                        se=lpDt.updateSimulationEntity(se);
+                        se.ErrorMessage=dus.saveVswfile(se, saveFileDialog.FileName);
+                        if (se.ErrorMessage != null)
+                        {
+                            MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            return;
+                        }
+                        se.NewFile = false;
+                        se.SavedFile = true;
+                        se.VswFilename=saveFileDialog.FileName;
+                        this.Text = "Lanrolor " + se.VswFilename;
+                        break;
+                }
+            }
+            else
+            {
+                se = lpDt.updateSimulationEntity(se);
+                VswFile dus=new VswFile();
+                se.ErrorMessage=dus.saveVswfile(se, se.VswFilename);
+                if (se.ErrorMessage != null)
+                {
+                    MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
+                se.NewFile = false;
+                se.SavedFile = true;
+                this.Text = "Lanrolor " + se.VswFilename;
+                MessageBox.Show("se Saved to " + se.VswFilename);
+            }
+        }
+
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.Filter = "Lanrolor project files|*.vsw";
+                saveFileDialog.FilterIndex = 1;
+                DialogResult result = saveFileDialog.ShowDialog();
+                VswFile dus = new VswFile();
+                switch (result)
+                {
+                    case DialogResult.Cancel:
+                        break;
+                    default:
+                        se=lpDt.updateSimulationEntity(se);
+                        se.ErrorMessage=dus.saveVswfile(se, saveFileDialog.FileName);
+                        if (se.ErrorMessage != null)
+                        {
+                            MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            return;
+                        }
+                        se.SavedFile = true;
+
+                        se.VswFilename=saveFileDialog.FileName;
+                        this.Text = "Lanrolor " + se.VswFilename;
+                        break;
+                }
+           
+        }
+
+        private void newToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            savefileDialog();
+            se = new SimulationEntity();
+            projNameTextBox.Text = se.ProjectName;
+            twtFiletextBox.Text = se.InputFileTWT;
+            nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
+            maplayCb.Items.Clear();
+            int ic;
+            for (ic = 0; ic < se.NrLayers; ic++)
+            {
+                maplayCb.Items.Add((ic + 1).ToString());
+            }
+            maplayCb.SelectedIndex = se.NrLayers - 1;
+            maplayerwell_ComboBox.Items.Clear();
+            int ic2;
+            for (ic2 = 0; ic2 < se.NrLayers; ic2++)
+            {
+                maplayerwell_ComboBox.Items.Add((ic2 + 1).ToString());
+            }
+            maplayerwell_ComboBox.SelectedIndex = se.NrLayers - 1;
+            se.MapLayernr = se.NrLayers;
+            mapTypeComboBox.SelectedIndex = se.MapType-1;
+            griddingTypeCB.SelectedIndex = 0;
+            resultFolderTextBox.Text = "";
+            se.GridTWTdevinseconds = false;
+            gridTWTdevBox.Checked = se.GridTWTdevinseconds;
+            xSelTextBox.Text = "0.0";
+            ySelTextBox.Text = "0.0";
+            xTextBox.Text = "";
+            yTextBox.Text = "";
+            simulnr_textBox.Text = "2000";
+            rangeTextBox.Text = "2000";
+            se.Kb2dRange = 2000;
+            wellLayerFileTextBox.Text = "";
+            lpDt.Clear();
+            lpDt.fillLayerparamsDataTable(se);
+            setComboButtonCellTexts();
+            simulOptionBox.SelectedIndex = se.SimulOption-1;
+            addLayerAboveButton.Enabled = true;
+            addLayerBelowButton.Enabled = true;
+            deleteLayerButton.Enabled = true;
+            runButton.Enabled = true;
+            saveButton.Enabled = true;
+            joinGridsButton.Enabled = true;
+            joinUnequalButton.Enabled = true;
+            showMapButton.Enabled = true;
+            selectTWTbutton.Enabled = true;
+            resultFolderButton.Enabled = true;
+            wellLayerFileButton.Enabled = true;
+            showmapfilewell_Button.Enabled = true;
+            outputToolStripMenuItem.Enabled = true;
+            pointSelButton.Enabled = true;
+            saveToolStripMenuItem.Enabled = true;
+            saveAsToolStripMenuItem.Enabled = true;
+            inputXYZfileSelectbutton.Enabled = true;
+            inputXYZfileViewButton.Enabled = true;
+            outputXYZbutton.Enabled = true;
+            outputXYZviewButton.Enabled = true;
+            selGridRefButton.Enabled = true;
+            griddingTypeCB.Enabled = true;
+            runGriddingButton.Enabled = true;
+            this.Text = "Lanrolor New file";
+            se.SavedFile = false;
+            se.GridsJoined = false;
+            se.SingleSelected = false;
+            se.NewFile = true;
+        }
+
+        private void nrLayerstextBox1_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+        }
+
+        private void selectTWTbutton_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "TWT file (.twt)|*.twt|All files (*.*)|*.*";
+            openFileDialog.FilterIndex = 1;
+            DialogResult result = openFileDialog.ShowDialog();
+            switch (result)
+            {
+                case DialogResult.Cancel:
+                   break;
+                default:
+                    se.InputFileTWT = openFileDialog.FileName;
+                    se.SavedFile = false;
+                    twtFiletextBox.Text = openFileDialog.FileName;
+                    break;
+            }
+        }
+
+        private void gridTWTdevBox_CheckedChanged(object sender, EventArgs e)
+        {
+            se.GridTWTdevinseconds = gridTWTdevBox.Checked;
+        }
+
+        private void twtFiletextBox_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            CommandLineProcess cmd = new CommandLineProcess();
+            cmd.Command = "C:\\Program Files\\Windows NT\\Accessories\\wordpad.exe";
+            cmd.Arguments = twtFiletextBox.Text.ToString();
+            bool check = cmd.Start();
+            if (!check)
+            {
+                MessageBox.Show("Could not open file " + se.RepFile + " \nContact Support");
+            }
+        }
 
         private void setComboButtonCellTexts()
         {
@@ -46,6 +408,25 @@ namespace Lanrolor
             }
         }
 
+
+        /// <summary>
+        /// Refills the layer combo boxes of the Simulation and Well data tabs from the layer table:
+        /// the layer name where one is given, else the layer number.
+        /// </summary>
+        private void setLayerComboboxes()
+        {
+            ComboBox[] combos = { maplayCb, maplayerwell_ComboBox, well_tied_layer_comboboxb };
+            foreach (ComboBox combo in combos)
+            {
+                combo.Items.Clear();
+                for (int ic = 0; ic < lpDt.Rows.Count; ic++)
+                {
+                    string name = Convert.ToString(lpDt.Rows[ic]["Layername"]);
+                    combo.Items.Add(name == "" ? (ic + 1).ToString() : name);
+                }
+                combo.SelectedIndex = lpDt.Rows.Count - 1;
+            }
+        }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -411,7 +792,20 @@ namespace Lanrolor
             {
                 lpDgv.Columns[j].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
-           
+
+            // When the bound grid is shown it puts the inserted columns before the table's own:
+            // the cell indexes (Constants.CELL_COL_*) count the five of them first, while
+            // DisplayIndex keeps the panel order (COL_*). The same order is set here, so it holds
+            // on every runtime.
+            DataGridViewColumn[] unboundCols = { btnCol1, btnCol2, cmbCol, btnCol3, btnCol4 };
+            DataGridViewColumn[] displayed = new DataGridViewColumn[lpDgv.Columns.Count];
+            foreach (DataGridViewColumn col in lpDgv.Columns) displayed[col.DisplayIndex] = col;
+            for (int k = 0; k < unboundCols.Length; k++)
+            {
+                lpDgv.Columns.Remove(unboundCols[k]);
+                lpDgv.Columns.Insert(k, unboundCols[k]);
+            }
+            for (int k = 0; k < displayed.Length; k++) displayed[k].DisplayIndex = k;
         }
 
 

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using MapWinInterfaces;
 using MapWinGeoProc;
@@ -8,5 +9,18 @@ public class DataGridViewDisableButtonColumn : DataGridViewButtonColumn
     {
         // Every cell of this column is created from this template.
         this.CellTemplate = new DataGridViewDisableButtonCell();
+    }
+}
+
+namespace Lanrolor
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new FormMain());
+        }
     }
 }

@@ -26,6 +26,7 @@ namespace Lanrolor
         /// </summary>
         string version = "3.0";
         string vswFilename = "";
+		private string dusFilename = "";
         
 
         string resultFolderpath = "";
@@ -57,6 +58,8 @@ namespace Lanrolor
         /// <summary>
         /// 1 = input grids, 2 = output grid, 3 = single point, 4 = new grid.
         /// </summary>
+		private bool commandDone = false;
+		private string runDustFile = "";   // dust file to run
         int gridsCondOption = 1; //1=input grids; 2=output grid; 3=on single point; 4=create new grid
 
         string joinInputFile = "";
@@ -253,6 +256,9 @@ namespace Lanrolor
             this.version = se2.Version;
 
             this.VswFilename = se2.VswFilename;
+			dusFilename = se2.DusFilename;
+			commandDone = se2.CommandDone;
+			runDustFile = se2.RunDustFile;   // dust file to run
             this.NewFile = se2.NewFile;
             this.SavedFile = se2.SavedFile;
             this.ProjectName = se2.ProjectName;
@@ -367,6 +373,10 @@ namespace Lanrolor
             get { return vswFilename; }
             set { vswFilename = value; }
         }
+		public string DusFilename {
+			get { return dusFilename; }
+			set { dusFilename = value; }
+		}
         public string ResultFolderpath
         {
             get { return resultFolderpath; }
@@ -467,6 +477,14 @@ namespace Lanrolor
             get { return runVelsimFile; }
             set { runVelsimFile = value; }
         }
+		public bool CommandDone {
+			get { return commandDone; }
+			set { commandDone = value; }
+		}
+		public string RunDustFile {
+			get { return runDustFile; }
+			set { runDustFile = value; }
+		}
 
         #region movements paths lists
         public ArrayList AlInputFileTWT

@@ -16,6 +16,28 @@ namespace Lanrolor
         private void InitializeComponent()
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.components = new System.ComponentModel.Container();
+            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
+            this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.gridCalculatorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controlPointCalculatorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.onLineDocumentationToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.lb_gen_moreinfo = new System.Windows.Forms.Label();
+            this.bu_gen_moreinfo = new System.Windows.Forms.Button();
+            this.bu_gridinfo = new System.Windows.Forms.Button();
+            this.wellTvdMarkerLabel = new System.Windows.Forms.Label();
+            this.wellTvdMarkerTextBox = new System.Windows.Forms.TextBox();
+            this.wellTvdMarkerFileButton = new System.Windows.Forms.Button();
+            this.well_tied_layer_comboboxb = new System.Windows.Forms.ComboBox();
+            this.Well_residuals_workflow_button = new System.Windows.Forms.Button();
+            this.lb_rwf_moreinfo = new System.Windows.Forms.Label();
+            this.bu_rwf_moreinfo = new System.Windows.Forms.Button();
+            this.lb_wellunc_moreinfo = new System.Windows.Forms.Label();
+            this.bu_wellunc_moreinfo = new System.Windows.Forms.Button();
+            this.gmtlogButton = new System.Windows.Forms.Button();
+            this.lb_grid_moreinfo = new System.Windows.Forms.Label();
+            this.bu_grid_moreinfo = new System.Windows.Forms.Button();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -129,6 +151,7 @@ namespace Lanrolor
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItem1,
             this.outputToolStripMenuItem,
+            this.toolsToolStripMenuItem,
             this.aboutToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -209,7 +232,8 @@ namespace Lanrolor
             // aboutToolStripMenuItem
             // 
             this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.aboutToolStripMenuItem1});
+            this.aboutToolStripMenuItem1,
+            this.onLineDocumentationToolStripMenuItem1});
             this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(39, 20);
             this.aboutToolStripMenuItem.Text = "Info";
@@ -220,6 +244,36 @@ namespace Lanrolor
             this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(114, 22);
             this.aboutToolStripMenuItem1.Text = "About";
             this.aboutToolStripMenuItem1.Click += new System.EventHandler(this.aboutToolStripMenuItem1_Click);
+            // 
+            // onLineDocumentationToolStripMenuItem1
+            // 
+            this.onLineDocumentationToolStripMenuItem1.Name = "onLineDocumentationToolStripMenuItem1";
+            this.onLineDocumentationToolStripMenuItem1.Size = new System.Drawing.Size(186, 22);
+            this.onLineDocumentationToolStripMenuItem1.Text = "Online documentation";
+            this.onLineDocumentationToolStripMenuItem1.Click += new System.EventHandler(this.onLineDocumentationToolStripMenuItem1_Click);
+            // 
+            // toolsToolStripMenuItem
+            // 
+            this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.gridCalculatorToolStripMenuItem,
+            this.controlPointCalculatorToolStripMenuItem});
+            this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
+            this.toolsToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
+            this.toolsToolStripMenuItem.Text = "Tools";
+            // 
+            // gridCalculatorToolStripMenuItem
+            // 
+            this.gridCalculatorToolStripMenuItem.Name = "gridCalculatorToolStripMenuItem";
+            this.gridCalculatorToolStripMenuItem.Size = new System.Drawing.Size(208, 22);
+            this.gridCalculatorToolStripMenuItem.Text = "Grid calculator";
+            this.gridCalculatorToolStripMenuItem.Click += new System.EventHandler(this.gridCalculatorToolStripMenuItem_Click);
+            // 
+            // controlPointCalculatorToolStripMenuItem
+            // 
+            this.controlPointCalculatorToolStripMenuItem.Name = "controlPointCalculatorToolStripMenuItem";
+            this.controlPointCalculatorToolStripMenuItem.Size = new System.Drawing.Size(208, 22);
+            this.controlPointCalculatorToolStripMenuItem.Text = "Control points calculator";
+            this.controlPointCalculatorToolStripMenuItem.Click += new System.EventHandler(this.controlPointCalculatorToolStripMenuItem_Click);
             // 
             // tabControl1
             // 
@@ -237,6 +291,8 @@ namespace Lanrolor
             // 
             // tabPage1
             // 
+            this.tabPage1.Controls.Add(this.lb_gen_moreinfo);
+            this.tabPage1.Controls.Add(this.bu_gen_moreinfo);
             this.tabPage1.Controls.Add(this.resultFolderButton);
             this.tabPage1.Controls.Add(this.resultFolderTextBox);
             this.tabPage1.Controls.Add(this.label1);
@@ -309,6 +365,7 @@ namespace Lanrolor
             // 
             // tabPage2
             // 
+            this.tabPage2.Controls.Add(this.bu_gridinfo);
             this.tabPage2.Controls.Add(this.simulnr_Label);
             this.tabPage2.Controls.Add(this.simulnr_textBox);
             this.tabPage2.Controls.Add(this.editLabel);
@@ -627,7 +684,6 @@ namespace Lanrolor
             "Single point time/depth only",
             "Single point simulation",
             "Full set time/depth only",
-            "3 points simulation",
             "Full simulation"});
             this.simulOptionBox.Location = new System.Drawing.Point(165, 457);
             this.simulOptionBox.Name = "simulOptionBox";
@@ -653,6 +709,15 @@ namespace Lanrolor
             // 
             // tabPage3
             // 
+            this.tabPage3.Controls.Add(this.wellTvdMarkerLabel);
+            this.tabPage3.Controls.Add(this.wellTvdMarkerTextBox);
+            this.tabPage3.Controls.Add(this.wellTvdMarkerFileButton);
+            this.tabPage3.Controls.Add(this.well_tied_layer_comboboxb);
+            this.tabPage3.Controls.Add(this.Well_residuals_workflow_button);
+            this.tabPage3.Controls.Add(this.lb_rwf_moreinfo);
+            this.tabPage3.Controls.Add(this.bu_rwf_moreinfo);
+            this.tabPage3.Controls.Add(this.lb_wellunc_moreinfo);
+            this.tabPage3.Controls.Add(this.bu_wellunc_moreinfo);
             this.tabPage3.Controls.Add(this.pBar2);
             this.tabPage3.Controls.Add(this.layerwell_Label);
             this.tabPage3.Controls.Add(this.maplayerwell_ComboBox);
@@ -822,6 +887,9 @@ namespace Lanrolor
             // 
             // tabPage5
             // 
+            this.tabPage5.Controls.Add(this.gmtlogButton);
+            this.tabPage5.Controls.Add(this.lb_grid_moreinfo);
+            this.tabPage5.Controls.Add(this.bu_grid_moreinfo);
             this.tabPage5.Controls.Add(this.ymaxLabel);
             this.tabPage5.Controls.Add(this.xmaxLabel);
             this.tabPage5.Controls.Add(this.pBar3);
@@ -1113,6 +1181,172 @@ namespace Lanrolor
             this.ymaxLabel.TabIndex = 33;
             this.ymaxLabel.Text = "y Max";
             // 
+            // backgroundWorker1
+            // 
+            this.backgroundWorker1.WorkerReportsProgress = true;
+            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
+            this.backgroundWorker1.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorker1_ProgressChanged);
+            // 
+            // backgroundWorker2
+            // 
+            this.backgroundWorker2.WorkerReportsProgress = true;
+            this.backgroundWorker2.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker2_DoWork);
+            this.backgroundWorker2.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorker2_ProgressChanged);
+            // 
+            // bu_gen_moreinfo
+            // 
+            this.bu_gen_moreinfo.Location = new System.Drawing.Point(880, 20);
+            this.bu_gen_moreinfo.Name = "bu_gen_moreinfo";
+            this.bu_gen_moreinfo.Size = new System.Drawing.Size(75, 23);
+            this.bu_gen_moreinfo.TabIndex = 20;
+            this.bu_gen_moreinfo.Text = "Info";
+            this.bu_gen_moreinfo.UseVisualStyleBackColor = true;
+            this.bu_gen_moreinfo.Click += new System.EventHandler(this.bu_gen_moreinfo_Click);
+            // 
+            // lb_gen_moreinfo
+            // 
+            this.lb_gen_moreinfo.Location = new System.Drawing.Point(560, 50);
+            this.lb_gen_moreinfo.Name = "lb_gen_moreinfo";
+            this.lb_gen_moreinfo.Size = new System.Drawing.Size(400, 120);
+            this.lb_gen_moreinfo.TabIndex = 21;
+            this.lb_gen_moreinfo.Text = "Give the project a name (no spaces or backslashes) and choose the folder\r\nthe results are written to. The number of layers follows the layer table\r\non the Simulation tab.";
+            this.lb_gen_moreinfo.Visible = false;
+            // 
+            // bu_gridinfo
+            // 
+            this.bu_gridinfo.Location = new System.Drawing.Point(440, 326);
+            this.bu_gridinfo.Name = "bu_gridinfo";
+            this.bu_gridinfo.Size = new System.Drawing.Size(75, 23);
+            this.bu_gridinfo.TabIndex = 40;
+            this.bu_gridinfo.Text = "Grid info";
+            this.bu_gridinfo.UseVisualStyleBackColor = true;
+            this.bu_gridinfo.Click += new System.EventHandler(this.bu_gridinfo_Click);
+            // 
+            // wellTvdMarkerLabel
+            // 
+            this.wellTvdMarkerLabel.AutoSize = true;
+            this.wellTvdMarkerLabel.Location = new System.Drawing.Point(94, 240);
+            this.wellTvdMarkerLabel.Name = "wellTvdMarkerLabel";
+            this.wellTvdMarkerLabel.Size = new System.Drawing.Size(220, 13);
+            this.wellTvdMarkerLabel.TabIndex = 30;
+            this.wellTvdMarkerLabel.Text = "** Well residuals workflow (well TVD marker file) **";
+            // 
+            // wellTvdMarkerTextBox
+            // 
+            this.wellTvdMarkerTextBox.Location = new System.Drawing.Point(95, 262);
+            this.wellTvdMarkerTextBox.Name = "wellTvdMarkerTextBox";
+            this.wellTvdMarkerTextBox.Size = new System.Drawing.Size(323, 20);
+            this.wellTvdMarkerTextBox.TabIndex = 31;
+            this.wellTvdMarkerTextBox.TextChanged += new System.EventHandler(this.wellTvdMarkerFile_textbox_TextChanged);
+            this.wellTvdMarkerTextBox.DoubleClick += new System.EventHandler(this.wellTvdMarkerFileTextBox_DoubleClick);
+            // 
+            // well_tied_layer_comboboxb
+            // 
+            this.well_tied_layer_comboboxb.FormattingEnabled = true;
+            this.well_tied_layer_comboboxb.Location = new System.Drawing.Point(97, 300);
+            this.well_tied_layer_comboboxb.Name = "well_tied_layer_comboboxb";
+            this.well_tied_layer_comboboxb.Size = new System.Drawing.Size(62, 21);
+            this.well_tied_layer_comboboxb.TabIndex = 33;
+            this.well_tied_layer_comboboxb.Text = "Layer";
+            this.well_tied_layer_comboboxb.SelectedIndexChanged += new System.EventHandler(this.well_tied_layer_comboboxb_SelectedIndexChanged);
+            // 
+            // wellTvdMarkerFileButton
+            // 
+            this.wellTvdMarkerFileButton.Location = new System.Drawing.Point(424, 260);
+            this.wellTvdMarkerFileButton.Name = "wellTvdMarkerFileButton";
+            this.wellTvdMarkerFileButton.Size = new System.Drawing.Size(160, 23);
+            this.wellTvdMarkerFileButton.TabIndex = 32;
+            this.wellTvdMarkerFileButton.Text = "Select Well TVD marker file";
+            this.wellTvdMarkerFileButton.UseVisualStyleBackColor = true;
+            this.wellTvdMarkerFileButton.Click += new System.EventHandler(this.wellTvdMarkerFileButton_Click);
+            // 
+            // Well_residuals_workflow_button
+            // 
+            this.Well_residuals_workflow_button.Location = new System.Drawing.Point(189, 290);
+            this.Well_residuals_workflow_button.Name = "Well_residuals_workflow_button";
+            this.Well_residuals_workflow_button.Size = new System.Drawing.Size(117, 42);
+            this.Well_residuals_workflow_button.TabIndex = 34;
+            this.Well_residuals_workflow_button.Text = "Well residuals workflow";
+            this.Well_residuals_workflow_button.UseVisualStyleBackColor = true;
+            this.Well_residuals_workflow_button.Click += new System.EventHandler(this.Well_residuals_workflow_button_Click);
+            // 
+            // bu_wellunc_moreinfo
+            // 
+            this.bu_wellunc_moreinfo.Location = new System.Drawing.Point(620, 49);
+            this.bu_wellunc_moreinfo.Name = "bu_wellunc_moreinfo";
+            this.bu_wellunc_moreinfo.Size = new System.Drawing.Size(75, 23);
+            this.bu_wellunc_moreinfo.TabIndex = 35;
+            this.bu_wellunc_moreinfo.Text = "Info";
+            this.bu_wellunc_moreinfo.UseVisualStyleBackColor = true;
+            this.bu_wellunc_moreinfo.Click += new System.EventHandler(this.bu_wellunc_moreinfo_Click);
+            // 
+            // lb_wellunc_moreinfo
+            // 
+            this.lb_wellunc_moreinfo.Location = new System.Drawing.Point(620, 80);
+            this.lb_wellunc_moreinfo.Name = "lb_wellunc_moreinfo";
+            this.lb_wellunc_moreinfo.Size = new System.Drawing.Size(380, 100);
+            this.lb_wellunc_moreinfo.TabIndex = 36;
+            this.lb_wellunc_moreinfo.Text = "Select a file with well layer points and the variogram range. The map shows\r\nthe depth uncertainty of a layer reduced near the wells by kriging.";
+            this.lb_wellunc_moreinfo.Visible = false;
+            // 
+            // bu_rwf_moreinfo
+            // 
+            this.bu_rwf_moreinfo.Location = new System.Drawing.Point(620, 260);
+            this.bu_rwf_moreinfo.Name = "bu_rwf_moreinfo";
+            this.bu_rwf_moreinfo.Size = new System.Drawing.Size(75, 23);
+            this.bu_rwf_moreinfo.TabIndex = 37;
+            this.bu_rwf_moreinfo.Text = "Info";
+            this.bu_rwf_moreinfo.UseVisualStyleBackColor = true;
+            this.bu_rwf_moreinfo.Click += new System.EventHandler(this.bu_rwf_moreinfo_Click);
+            // 
+            // lb_rwf_moreinfo
+            // 
+            this.lb_rwf_moreinfo.Location = new System.Drawing.Point(620, 290);
+            this.lb_rwf_moreinfo.Name = "lb_rwf_moreinfo";
+            this.lb_rwf_moreinfo.Size = new System.Drawing.Size(380, 100);
+            this.lb_rwf_moreinfo.TabIndex = 38;
+            this.lb_rwf_moreinfo.Text = "Select a well TVD marker file (x y depth wellname) and the layer tied to it.\r\nThe workflow shows the markers, the residuals against the simulated depth\r\nand the depth map corrected by kriging the residuals.";
+            this.lb_rwf_moreinfo.Visible = false;
+            // 
+            // gmtlogButton
+            // 
+            this.gmtlogButton.Location = new System.Drawing.Point(340, 314);
+            this.gmtlogButton.Name = "gmtlogButton";
+            this.gmtlogButton.Size = new System.Drawing.Size(75, 23);
+            this.gmtlogButton.TabIndex = 40;
+            this.gmtlogButton.Text = "GMT log";
+            this.gmtlogButton.UseVisualStyleBackColor = true;
+            this.gmtlogButton.Click += new System.EventHandler(this.gmtlogBbutton_Click);
+            // 
+            // bu_grid_moreinfo
+            // 
+            this.bu_grid_moreinfo.Location = new System.Drawing.Point(600, 18);
+            this.bu_grid_moreinfo.Name = "bu_grid_moreinfo";
+            this.bu_grid_moreinfo.Size = new System.Drawing.Size(75, 23);
+            this.bu_grid_moreinfo.TabIndex = 41;
+            this.bu_grid_moreinfo.Text = "Info";
+            this.bu_grid_moreinfo.UseVisualStyleBackColor = true;
+            this.bu_grid_moreinfo.Click += new System.EventHandler(this.bu_grid_moreinfo_Click);
+            // 
+            // lb_grid_moreinfo
+            // 
+            this.lb_grid_moreinfo.Location = new System.Drawing.Point(600, 50);
+            this.lb_grid_moreinfo.Name = "lb_grid_moreinfo";
+            this.lb_grid_moreinfo.Size = new System.Drawing.Size(400, 120);
+            this.lb_grid_moreinfo.TabIndex = 42;
+            this.lb_grid_moreinfo.Text = "Select an XYZ input file and the grid definition, choose the gridding type\r\nand the output XYZ file, then Run Gridding. The gridding runs with GMT.";
+            this.lb_grid_moreinfo.Visible = false;
+            this.projNameTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.projNameTextBox_KeyPress);
+            this.projNameTextBox.Validated += new System.EventHandler(this.projNameTextBox_Validated);
+            this.xSelTextBox.Validated += new System.EventHandler(this.xSelTextBox_Validated);
+            this.ySelTextBox.Validated += new System.EventHandler(this.ySelTextBox_Validated);
+            this.xMinTextBox.Validated += new System.EventHandler(this.xMinTextBox_Validated);
+            this.xMaxTextBox.Validated += new System.EventHandler(this.xMaxTextBox_Validated);
+            this.yMinTextBox.Validated += new System.EventHandler(this.yMinTextBox_Validated);
+            this.yMaxTextBox.Validated += new System.EventHandler(this.yMaxTextBox_Validated);
+            this.intervalTextBox.Validated += new System.EventHandler(this.intervalTextBox_Validated);
+            this.searchRadiusTextBox.Validated += new System.EventHandler(this.searchRadiusTextBox_Validated);
+            // 
             // FormMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -1242,5 +1476,30 @@ namespace Lanrolor
         private System.Windows.Forms.ProgressBar pBar3;
         private System.Windows.Forms.Label xmaxLabel;
         private System.Windows.Forms.Label ymaxLabel;
+        private System.ComponentModel.BackgroundWorker backgroundWorker2;
+        private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem gridCalculatorToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem controlPointCalculatorToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem onLineDocumentationToolStripMenuItem1;
+        private System.Windows.Forms.Button bu_gridinfo;
+        private System.Windows.Forms.Label wellTvdMarkerLabel;
+        private System.Windows.Forms.TextBox wellTvdMarkerTextBox;
+        private System.Windows.Forms.Button wellTvdMarkerFileButton;
+        private System.Windows.Forms.ComboBox well_tied_layer_comboboxb;
+        private System.Windows.Forms.Button Well_residuals_workflow_button;
+        private System.Windows.Forms.Label lb_rwf_moreinfo;
+        private System.Windows.Forms.Button bu_rwf_moreinfo;
+        private System.Windows.Forms.Label lb_wellunc_moreinfo;
+        private System.Windows.Forms.Button bu_wellunc_moreinfo;
+        private System.Windows.Forms.Button gmtlogButton;
+        private System.Windows.Forms.Label lb_grid_moreinfo;
+        private System.Windows.Forms.Button bu_grid_moreinfo;
+        private cBack cbgen;
+        private MapWinGIS.Shapefile sf;
+        private string gridFile;
+        private string gridType;
+        private bool resWorkflow;
+        private System.Collections.Generic.Dictionary<System.Drawing.Point, double> dictMapA;
+        private System.Collections.Generic.Dictionary<System.Drawing.Point, double> dictMapB;
     }
 }
