@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections;
 
+using Lanrolor;
 namespace Dustin
 {
     /// <summary>

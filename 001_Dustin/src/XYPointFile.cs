@@ -5,6 +5,7 @@ using System.Linq;
 using System.IO;
 using System.Globalization;
 
+using Lanrolor;
 namespace Dustin
 {
     //===========================================================================================================
@@ -122,7 +123,7 @@ namespace Dustin
                         string sj = se.ResultFolderpath + "\\" + se.ProjectName + "_join" + (i + 1) + ".join";
                         // Unequal grids are matched by exact X,Y lookup; equal grids are read line
                         // by line and must share the same point order.
-                        if (se.GridsUnequal)
+                        if (se.GridsCondOption == 2)
                         {
                             // The join result string is not checked here, so a failed join still
                             // advances to the next layer with a missing or partial file.
@@ -190,7 +191,7 @@ namespace Dustin
                         se.ErrorMessage = "Grid file " + newgridfile + " not existing";
                         return se;
                     }
-                    if (se.GridsUnequal)
+                    if (se.GridsCondOption == 2)
                     {
                         // stomsfactor scales the z values only in joinLayer; joinLayerEq receives
                         // it but never uses it.

@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using twComps;
 
+using Lanrolor;
 namespace Dustin
 {
 	public class FormMain : System.Windows.Forms.Form
@@ -828,6 +829,19 @@ namespace Dustin
 				// se.AlLayerParams.
 				lpDgv.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
 			}
+
+			// When the bound grid is shown it puts the inserted columns before the table's own:
+			// the cell indexes count the five of them first, while DisplayIndex keeps the panel
+			// order. The same order is set here, so it holds on every runtime.
+			DataGridViewColumn[] unboundCols = { btncol, twtdevbtncol, cmbvcol, vvnbtncol, vdevbtncol };
+			DataGridViewColumn[] displayed = new DataGridViewColumn[lpDgv.Columns.Count];
+			foreach (DataGridViewColumn col in lpDgv.Columns) displayed[col.DisplayIndex] = col;
+			for (int k = 0; k < unboundCols.Length; k++)
+			{
+				lpDgv.Columns.Remove(unboundCols[k]);
+				lpDgv.Columns.Insert(k, unboundCols[k]);
+			}
+			for (int k = 0; k < displayed.Length; k++) displayed[k].DisplayIndex = k;
 		}
 
 		/// <summary>
@@ -867,8 +881,8 @@ namespace Dustin
 				}
 				// The grids-unequal flag and the σTWT-in-seconds flag are reset on every open
 				// rather than read from the file.
-				se.GridsUnequal = false;
-				gridsCheckBox.Checked = se.GridsUnequal;
+				se.GridsCondOption = 1;
+				gridsCheckBox.Checked = se.GridsCondOption == 2;
 				se.GridTWTdevinseconds = false;
 				gridTWTdevBox.Checked = se.GridTWTdevinseconds;
 
@@ -1072,8 +1086,8 @@ namespace Dustin
 			nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
 			this.maplayCb.SelectedIndex = se.NrLayers-1;
 			resultFolderTextBox.Text = "";
-			se.GridsUnequal = false;
-			gridsCheckBox.Checked = se.GridsUnequal;
+			se.GridsCondOption = 1;
+			gridsCheckBox.Checked = se.GridsCondOption == 2;
 			se.GridTWTdevinseconds = false;
 			gridTWTdevBox.Checked = se.GridTWTdevinseconds;
 			xSelTextBox.Text = "0.0";
@@ -1732,7 +1746,7 @@ namespace Dustin
 
 		private void call_sire()
 		{
-			FormSingleresults sirePopup = new FormSingleresults(se);
+			FormSingleresults sirePopup = new FormSingleresults(se, alVtypes);
 			sirePopup.Show();
 			se.CommandDone = true;
 		}
@@ -2092,7 +2106,7 @@ namespace Dustin
 
 		private void gridsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			se.GridsUnequal = gridsCheckBox.Checked;
+			se.GridsCondOption = gridsCheckBox.Checked ? 2 : 1;
 		}
 
 		private void lpDgv_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -2255,7 +2269,7 @@ namespace Dustin
 			// eg. "plane_lanrolor.dus TWT layer 3"
 			string surfertgtitle =
 				se.ProjectName + " " + mapTypeText + " layer " + se.MapLayernr;
-			FormMap frmmap = new FormMap(se, surfertgtitle);
+			FormMap frmmap = new FormMap(false, false, null, se, surfertgtitle);
 			frmmap.Show();
 		}
 
@@ -2493,7 +2507,7 @@ namespace Dustin
 				tw.Close();
 				pBar1.Visible = false;
 				tr.Close();
-				this.se.MapSl = sl;
+				this.se.MapSl = new Dictionary<XYPointEntity, double>(sl);
 			}
 			catch (Exception e)
 			{

@@ -60,6 +60,7 @@ namespace Lanrolor
         /// </summary>
 		private bool commandDone = false;
 		private string runDustFile = "";   // dust file to run
+		private string commandResponse = "";
         int gridsCondOption = 1; //1=input grids; 2=output grid; 3=on single point; 4=create new grid
 
         string joinInputFile = "";
@@ -484,6 +485,10 @@ namespace Lanrolor
 		public string RunDustFile {
 			get { return runDustFile; }
 			set { runDustFile = value; }
+		}
+		public string CommandResponse {
+			get { return commandResponse; }
+			set { commandResponse = value; }
 		}
 
         #region movements paths lists
