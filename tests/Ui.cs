@@ -1,5 +1,7 @@
 using System.Reflection;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Reaches the forms' private controls and handlers, as the designer wiring does.</summary>

@@ -116,6 +116,7 @@ namespace Lanrolor
                     }
                     se.GridTWTdevinseconds = false;
                     gridTWTdevBox.Checked = se.GridTWTdevinseconds;
+                    se.TempFolderpath = Path.GetTempPath();
                     projNameTextBox.Text = se.ProjectName;;
                     nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
                      maplayCb.Items.Clear();
@@ -138,7 +139,7 @@ namespace Lanrolor
                     ySelTextBox.Text = "0.0";
                     xTextBox.Text = "";
                     yTextBox.Text = "";
-                    simulnr_textBox.Text = "2000";
+                    simulnr_textBox.Text = se.SimulNr.ToString();
                     rangeTextBox.Text = "2000";
                     se.Kb2dRange = 2000;
                     wellLayerFileTextBox.Text = "";
@@ -311,13 +312,14 @@ namespace Lanrolor
             mapTypeComboBox.SelectedIndex = se.MapType-1;
             griddingTypeCB.SelectedIndex = 0;
             resultFolderTextBox.Text = "";
+            se.TempFolderpath = Path.GetTempPath();
             se.GridTWTdevinseconds = false;
             gridTWTdevBox.Checked = se.GridTWTdevinseconds;
             xSelTextBox.Text = "0.0";
             ySelTextBox.Text = "0.0";
             xTextBox.Text = "";
             yTextBox.Text = "";
-            simulnr_textBox.Text = "2000";
+            simulnr_textBox.Text = se.SimulNr.ToString();
             rangeTextBox.Text = "2000";
             se.Kb2dRange = 2000;
             wellLayerFileTextBox.Text = "";
