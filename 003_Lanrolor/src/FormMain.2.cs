@@ -174,7 +174,7 @@ namespace Lanrolor
         private void batch_Runvelsim()
         {
             // The process is started without waiting and its exit is not watched.
-            Process.Start(se.RunVelsimFile);
+            Process.Start("cmd", "/c \"" + se.RunVelsimFile + "\"");
         }
 
 

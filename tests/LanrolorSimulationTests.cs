@@ -1,0 +1,106 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lanrolor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Two made-up layers on a 3 x 3 grid: TWT 1000 and 2000 ms, interval velocities 2000 and 3000 m/s.</summary>
+    public class LanrolorSimulationTests
+    {
+        static string folder;
+
+        static FormMain PreparedProject()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "lanrolor_sim_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            FormMain form = new FormMain();
+            form.Show();
+            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Get<TextBox>(form, "projNameTextBox").Text = "Sim";
+            Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
+            DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
+            LayerparamsDataTable lpDt = Ui.Get<LayerparamsDataTable>(form, "lpDt");
+            for (int layer = 0; layer < 2; layer++)
+            {
+                string grid = Path.Combine(folder, "layer" + layer + ".twt");
+                File.WriteAllLines(grid, from x in new[] { 100, 200, 300 } from y in new[] { 500, 600, 700 }
+                                         select x + " " + y + " " + (1000 * (layer + 1)));
+                lpDt.Rows[layer]["GridTWTfile"] = grid;
+                lpDt.Rows[layer]["V0vint"] = 2000 + 1000 * layer;
+                lpDgv.Rows[layer].Cells[2].Value = "Vint";
+            }
+            Ui.Set(form, "se", lpDt.updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
+            return form;
+        }
+
+        [Fact]
+        public void RunBeforePrepareSaysSo()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null), "OK");
+                Assert.Contains("First Prepare Simulation Grid", Dialogs.Shown[0]);
+            }
+        }
+
+        [Fact]
+        public void PreparePickPointAndRunSinglePointShowsDepths()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Ui.Call(form, "joinUnequalButton_Click", null, null);
+                se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.True(se.GridsJoined);
+                Assert.Equal(9, File.ReadAllLines(se.JoinInputFile).Length);
+
+                Ui.Get<TextBox>(form, "xSelTextBox").Text = "210";
+                Ui.Call(form, "xSelTextBox_Validated", null, null);
+                Ui.Get<TextBox>(form, "ySelTextBox").Text = "590";
+                Ui.Call(form, "ySelTextBox_Validated", null, null);
+                Ui.Call(form, "pointSelButton_Click", null, null);
+                Assert.Equal("200", Ui.Get<TextBox>(form, "xTextBox").Text);
+
+                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
+                Ui.Call(form, "runButton_Click", null, null);
+                FormSingleresults results = null;
+                for (int i = 0; i < 300 && results == null; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                    results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
+                }
+                Assert.NotNull(results);
+                DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
+                Assert.Equal(1000.0, Convert.ToDouble(table.Rows[0]["Avz"]), 0);
+                Assert.Equal(2500.0, Convert.ToDouble(table.Rows[1]["Avz"]), 0);
+                results.Close();
+            }
+        }
+
+        [Fact]
+        public void FullGridRunWritesDepthsForEveryPoint()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                Ui.Call(form, "joinUnequalButton_Click", null, null);
+                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
+                string rep = Path.Combine(folder, "Sim.REP");
+                Dialogs.Answer(() =>
+                {
+                    Ui.Call(form, "runButton_Click", null, null);
+                    for (int i = 0; i < 300 && !File.Exists(rep); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                });
+                Assert.True(File.Exists(rep));
+                string[] avz = File.ReadAllLines(Path.Combine(folder, "Sim.AVZ"));
+                Assert.Equal(9, avz.Length);
+                Assert.Equal(new[] { "100", "500", "1000.00", "2500.00" }, avz[0].Split(' '));
+                Assert.Equal(9, File.ReadAllLines(Path.Combine(folder, "Sim.SDZ")).Length);
+            }
+        }
+    }
+}
