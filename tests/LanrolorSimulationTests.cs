@@ -102,5 +102,38 @@ namespace Tests
                 Assert.Equal(9, File.ReadAllLines(Path.Combine(folder, "Sim.SDZ")).Length);
             }
         }
+
+        [Fact]
+        public void ShowMapOfDepthsOpensTheViewerOnTheGrid()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 4;
+                Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
+                Dialogs.Answer(() => Ui.Call(form, "showMapButton_Click", null, null), "OK");
+                Assert.Contains("does not exist", Dialogs.Shown[0]);
+
+                Ui.Call(form, "joinUnequalButton_Click", null, null);
+                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
+                string rep = Path.Combine(folder, "Sim.REP");
+                Dialogs.Answer(() =>
+                {
+                    Ui.Call(form, "runButton_Click", null, null);
+                    for (int i = 0; i < 300 && !File.Exists(rep); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                });
+                // The viewer loads its toolbar icons from the program folder, as installed beside Lanrolor.exe.
+                string icons = Path.Combine(Application.StartupPath, "Icons");
+                Directory.CreateDirectory(icons);
+                foreach (string ico in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(new Uri(typeof(FormMap).Assembly.CodeBase).LocalPath), "Icons")))
+                    File.Copy(ico, Path.Combine(icons, Path.GetFileName(ico)), true);
+                Ui.Call(form, "showMapButton_Click", null, null);
+                FormMap map = Application.OpenForms.OfType<FormMap>().FirstOrDefault();
+                Assert.NotNull(map);
+                MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
+                Assert.Equal(2500.0, Convert.ToDouble(grid.Maximum), 0);
+                Assert.Equal(3, grid.Header.NumberCols);
+                map.Close();
+            }
+        }
     }
 }
