@@ -355,16 +355,13 @@ namespace MapWinGIS
                 Image image = layer as Image;
                 if (image != null && !image.Extent.IsEmpty)
                 {
-                    b[0] = Math.Min(b[0], image.Extent.Left); b[1] = Math.Min(b[1], image.Extent.Top);
-                    b[2] = Math.Max(b[2], image.Extent.Right); b[3] = Math.Max(b[3], image.Extent.Bottom);
+                    ShapefileIO.Grow(b, image.Extent.Left, image.Extent.Top);
+                    ShapefileIO.Grow(b, image.Extent.Right, image.Extent.Bottom);
                 }
                 Shapefile sf = layer as Shapefile;
                 if (sf != null)
                     foreach (Shape s in sf.Shapes)
-                        foreach (Point p in s.Points)
-                        {
-                            b[0] = Math.Min(b[0], p.x); b[1] = Math.Min(b[1], p.y); b[2] = Math.Max(b[2], p.x); b[3] = Math.Max(b[3], p.y);
-                        }
+                        foreach (Point p in s.Points) ShapefileIO.Grow(b, p.x, p.y);
             }
             if (b[0] > b[2]) return RectangleF.Empty;
             double w = Math.Max(b[2] - b[0], 1), h = Math.Max(b[3] - b[1], 1);

@@ -57,7 +57,8 @@ namespace MapWinGIS
             WriteDbf(sf, Part(shpPath, ".dbf"));
         }
 
-        private static void Grow(double[] b, double x, double y)
+        /// <summary>Widens the box {xmin, ymin, xmax, ymax} to hold (x, y).</summary>
+        internal static void Grow(double[] b, double x, double y)
         {
             b[0] = Math.Min(b[0], x); b[1] = Math.Min(b[1], y); b[2] = Math.Max(b[2], x); b[3] = Math.Max(b[3], y);
         }

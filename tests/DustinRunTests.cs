@@ -41,13 +41,8 @@ namespace Tests
                 Ui.Get<SimulationEntity>(form, "se").SingleSearch.Y = 610;
                 Ui.Call(form, "pointSelButton_Click", null, null);
                 Ui.Call(form, "runButton_Click", null, null);
-                FormSingleresults results = null;
-                for (int i = 0; i < 300 && results == null; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                    results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
-                }
+                Ui.WaitUntil(() => Application.OpenForms.OfType<FormSingleresults>().Any());
+                FormSingleresults results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
                 Assert.NotNull(results);
                 DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
                 Assert.Equal(2500.0, Convert.ToDouble(table.Rows[1]["Avz"]), 0);

@@ -37,6 +37,18 @@ namespace Tests
             return form;
         }
 
+        /// <summary>Prepare Simulation Grid, then RUN with the full simulation, until the report is written.</summary>
+        static void RunFullGrid(FormMain form)
+        {
+            Ui.Call(form, "joinUnequalButton_Click", null, null);
+            Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
+            Dialogs.Answer(() =>
+            {
+                Ui.Call(form, "runButton_Click", null, null);
+                Ui.WaitUntil(() => File.Exists(Path.Combine(folder, "Sim.REP")));
+            });
+        }
+
         [Fact]
         public void RunBeforePrepareSaysSo()
         {
@@ -67,13 +79,8 @@ namespace Tests
 
                 Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
                 Ui.Call(form, "runButton_Click", null, null);
-                FormSingleresults results = null;
-                for (int i = 0; i < 300 && results == null; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                    results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
-                }
+                Ui.WaitUntil(() => Application.OpenForms.OfType<FormSingleresults>().Any());
+                FormSingleresults results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
                 Assert.NotNull(results);
                 DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
                 Assert.Equal(1000.0, Convert.ToDouble(table.Rows[0]["Avz"]), 0);
@@ -87,15 +94,8 @@ namespace Tests
         {
             using (FormMain form = PreparedProject())
             {
-                Ui.Call(form, "joinUnequalButton_Click", null, null);
-                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
-                string rep = Path.Combine(folder, "Sim.REP");
-                Dialogs.Answer(() =>
-                {
-                    Ui.Call(form, "runButton_Click", null, null);
-                    for (int i = 0; i < 300 && !File.Exists(rep); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-                });
-                Assert.True(File.Exists(rep));
+                RunFullGrid(form);
+                Assert.True(File.Exists(Path.Combine(folder, "Sim.REP")));
                 string[] avz = File.ReadAllLines(Path.Combine(folder, "Sim.AVZ"));
                 Assert.Equal(9, avz.Length);
                 Assert.Equal(new[] { "100", "500", "1000.00", "2500.00" }, avz[0].Split(' '));
@@ -113,14 +113,7 @@ namespace Tests
                 Dialogs.Answer(() => Ui.Call(form, "showMapButton_Click", null, null), "OK");
                 Assert.Contains("does not exist", Dialogs.Shown[0]);
 
-                Ui.Call(form, "joinUnequalButton_Click", null, null);
-                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
-                string rep = Path.Combine(folder, "Sim.REP");
-                Dialogs.Answer(() =>
-                {
-                    Ui.Call(form, "runButton_Click", null, null);
-                    for (int i = 0; i < 300 && !File.Exists(rep); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-                });
+                RunFullGrid(form);
                 // The viewer loads its toolbar icons from the program folder, as installed beside Lanrolor.exe.
                 string icons = Path.Combine(Application.StartupPath, "Icons");
                 Directory.CreateDirectory(icons);

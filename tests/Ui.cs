@@ -19,6 +19,16 @@ namespace Tests
             form.GetType().GetField(name, Any).SetValue(form, value);
         }
 
+        /// <summary>Lets the form's events run until done() holds, for 15 seconds at most.</summary>
+        public static void WaitUntil(System.Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
         public static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, Any).Invoke(form, args);

@@ -830,18 +830,8 @@ namespace Dustin
 				lpDgv.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
 			}
 
-			// When the bound grid is shown it puts the inserted columns before the table's own:
-			// the cell indexes count the five of them first, while DisplayIndex keeps the panel
-			// order. The same order is set here, so it holds on every runtime.
-			DataGridViewColumn[] unboundCols = { btncol, twtdevbtncol, cmbvcol, vvnbtncol, vdevbtncol };
-			DataGridViewColumn[] displayed = new DataGridViewColumn[lpDgv.Columns.Count];
-			foreach (DataGridViewColumn col in lpDgv.Columns) displayed[col.DisplayIndex] = col;
-			for (int k = 0; k < unboundCols.Length; k++)
-			{
-				lpDgv.Columns.Remove(unboundCols[k]);
-				lpDgv.Columns.Insert(k, unboundCols[k]);
-			}
-			for (int k = 0; k < displayed.Length; k++) displayed[k].DisplayIndex = k;
+			// The cell indexes count the five inserted columns first.
+			BoundGridColumns.PutInsertedFirst(lpDgv, btncol, twtdevbtncol, cmbvcol, vvnbtncol, vdevbtncol);
 		}
 
 		/// <summary>

@@ -106,8 +106,8 @@ namespace Lanrolor
                 case DialogResult.Cancel:
                     break;
                 default:
-                    VswFile dus= new VswFile();
-                    se=new SimulationEntity(dus.readVswfile(openFileDialog.FileName));
+                    VswFile vsw= new VswFile();
+                    se=new SimulationEntity(vsw.readVswfile(openFileDialog.FileName));
                     se.VswFilename = openFileDialog.FileName;
                     if (se.ErrorMessage != null)
                     {
@@ -222,14 +222,14 @@ namespace Lanrolor
                 saveFileDialog.Filter = "Lanrolor project files|*.vsw";
                 saveFileDialog.FilterIndex = 1;
                 DialogResult result = saveFileDialog.ShowDialog();
-                VswFile dus=new VswFile();
+                VswFile vsw=new VswFile();
                 switch (result)
                 {
                     case DialogResult.Cancel:
                         break;
                     default:
                         se=lpDt.updateSimulationEntity(se);
-                        se.ErrorMessage=dus.saveVswfile(se, saveFileDialog.FileName);
+                        se.ErrorMessage=vsw.saveVswfile(se, saveFileDialog.FileName);
                         if (se.ErrorMessage != null)
                         {
                             MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -245,8 +245,8 @@ namespace Lanrolor
             else
             {
                 se = lpDt.updateSimulationEntity(se);
-                VswFile dus=new VswFile();
-                se.ErrorMessage=dus.saveVswfile(se, se.VswFilename);
+                VswFile vsw=new VswFile();
+                se.ErrorMessage=vsw.saveVswfile(se, se.VswFilename);
                 if (se.ErrorMessage != null)
                 {
                     MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -265,14 +265,14 @@ namespace Lanrolor
                 saveFileDialog.Filter = "Lanrolor project files|*.vsw";
                 saveFileDialog.FilterIndex = 1;
                 DialogResult result = saveFileDialog.ShowDialog();
-                VswFile dus = new VswFile();
+                VswFile vsw = new VswFile();
                 switch (result)
                 {
                     case DialogResult.Cancel:
                         break;
                     default:
                         se=lpDt.updateSimulationEntity(se);
-                        se.ErrorMessage=dus.saveVswfile(se, saveFileDialog.FileName);
+                        se.ErrorMessage=vsw.saveVswfile(se, saveFileDialog.FileName);
                         if (se.ErrorMessage != null)
                         {
                             MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -795,19 +795,8 @@ namespace Lanrolor
                 lpDgv.Columns[j].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
 
-            // When the bound grid is shown it puts the inserted columns before the table's own:
-            // the cell indexes (Constants.CELL_COL_*) count the five of them first, while
-            // DisplayIndex keeps the panel order (COL_*). The same order is set here, so it holds
-            // on every runtime.
-            DataGridViewColumn[] unboundCols = { btnCol1, btnCol2, cmbCol, btnCol3, btnCol4 };
-            DataGridViewColumn[] displayed = new DataGridViewColumn[lpDgv.Columns.Count];
-            foreach (DataGridViewColumn col in lpDgv.Columns) displayed[col.DisplayIndex] = col;
-            for (int k = 0; k < unboundCols.Length; k++)
-            {
-                lpDgv.Columns.Remove(unboundCols[k]);
-                lpDgv.Columns.Insert(k, unboundCols[k]);
-            }
-            for (int k = 0; k < displayed.Length; k++) displayed[k].DisplayIndex = k;
+            // The cell indexes (Constants.CELL_COL_*) count the five inserted columns first.
+            BoundGridColumns.PutInsertedFirst(lpDgv, btnCol1, btnCol2, cmbCol, btnCol3, btnCol4);
         }
 
 
