@@ -1,7 +1,7 @@
 // Stand-in for the MapWinGIS library (outside ActiveX library, not to be had here): the members the
 // code calls. Grid really reads ESRI ASCII grids; Shapefile, Shape, Point and Field really hold, save and
 // open point and line shapefiles; Utils.GenerateContour computes contour lines from a grid and
-// Utils.GridToImage renders a grid with its colour scheme. Labels only keep their settings.
+// Utils.GridToImage renders a grid with its colour scheme and hill shading. Labels only keep their settings.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -381,7 +381,9 @@ namespace MapWinGIS
                 for (int r = 0; r < grid.Header.NumberRows; r++)
                 {
                     double v = Convert.ToDouble(grid.get_Value(c, r));
-                    bmp.SetPixel(c, r, v == grid.Header.NodataValue ? ColorTranslator.FromOle((int)scheme.NoDataColor) : scheme.ColorOf(v));
+                    Color col = scheme.ColorOf(v);
+                    double f = 1 - scheme.LightSourceIntensity * (1 - Lit(grid, scheme, c, r));
+                    bmp.SetPixel(c, r, v == grid.Header.NodataValue ? ColorTranslator.FromOle((int)scheme.NoDataColor) : Color.FromArgb((int)(col.R * f), (int)(col.G * f), (int)(col.B * f)));
                 }
             Image image = new Image();
             image.Picture = bmp;
@@ -438,6 +440,17 @@ namespace MapWinGIS
                     }
                 }
             return sf.SaveAs(dstShp, cb) && ok;
+        }
+
+        /// <summary>Hill shading: how squarely the cell's slope faces the light (azimuth from north, elevation, degrees), 0..1.</summary>
+        private static double Lit(Grid g, GridColorScheme s, int c, int r)
+        {
+            int c0 = Math.Max(c - 1, 0), c1 = Math.Min(c + 1, g.Header.NumberCols - 1), r0 = Math.Max(r - 1, 0), r1 = Math.Min(r + 1, g.Header.NumberRows - 1);
+            double dzdx = c1 > c0 ? (V(g, c1, r) - V(g, c0, r)) / ((c1 - c0) * g.Header.dX) : 0;
+            double dzdy = r1 > r0 ? (V(g, c, r0) - V(g, c, r1)) / ((r1 - r0) * g.Header.dX) : 0;
+            double az = s.LightSourceAzimuth * Math.PI / 180, el = s.LightSourceElevation * Math.PI / 180;
+            double lit = (-dzdx * Math.Sin(az) * Math.Cos(el) - dzdy * Math.Cos(az) * Math.Cos(el) + Math.Sin(el)) / Math.Sqrt(dzdx * dzdx + dzdy * dzdy + 1);
+            return Math.Max(0, lit);
         }
 
         private static double V(Grid g, int c, int r) { return Convert.ToDouble(g.get_Value(c, r)); }

@@ -6,7 +6,7 @@ namespace Tests
 {
     /// <summary>
     /// Answers the modal dialogs a handler opens, in order, as a user would: a file path for a file
-    /// dialog, a button text ("Yes", "No", "Cancel", "OK") for a message box; any other message box gets
+    /// dialog or a text for an input box, a button text ("Yes", "No", "Cancel", "OK") for a message box; any other message box gets
     /// OK. The texts shown are kept.
     /// </summary>
     static class Dialogs
@@ -24,13 +24,14 @@ namespace Tests
                 foreach (Form f in new List<Form>(ToForms(Application.OpenForms)))
                 {
                     if (before.Contains(f) || !f.Visible) continue;
-                    Control box = Find(f, c => c is ComboBox && c.Enabled && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
+                    Control box = Find(f, c => c is ComboBox && c.Enabled && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
+                                  ?? Find(f, c => c is TextBox && c.Enabled);
                     string answer = queue.Count > 0 ? queue.Peek() : "OK";
                     Button b = (Button)Find(f, c => c is Button && c.Text.Replace("&", "") == answer);
-                    if (box != null && answer.Contains("/"))
+                    if (box != null && b == null && queue.Count > 0)
                     {
                         box.Text = answer;
-                        b = (Button)Find(f, c => c is Button && (c.Text.Replace("&", "") == "Open" || c.Text.Replace("&", "") == "Save"));
+                        b = (Button)Find(f, c => c is Button && (c.Text.Replace("&", "") == "Open" || c.Text.Replace("&", "") == "Save" || c.Text.Replace("&", "") == "OK"));
                     }
                     // A dialog the test did not expect (no such button) is acknowledged with OK.
                     if (b != null && queue.Count > 0) queue.Dequeue();

@@ -114,11 +114,7 @@ namespace Tests
                 Assert.Contains("does not exist", Dialogs.Shown[0]);
 
                 RunFullGrid(form);
-                // The viewer loads its toolbar icons from the program folder, as installed beside Lanrolor.exe.
-                string icons = Path.Combine(Application.StartupPath, "Icons");
-                Directory.CreateDirectory(icons);
-                foreach (string ico in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(new Uri(typeof(FormMap).Assembly.CodeBase).LocalPath), "Icons")))
-                    File.Copy(ico, Path.Combine(icons, Path.GetFileName(ico)), true);
+                Ui.InstallViewerIcons();
                 Ui.Call(form, "showMapButton_Click", null, null);
                 FormMap map = Application.OpenForms.OfType<FormMap>().FirstOrDefault();
                 Assert.NotNull(map);

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -24,7 +26,7 @@ namespace Tests
         {
             for (int i = 0; i < 300 && !done(); i++)
             {
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
             }
         }
@@ -32,6 +34,15 @@ namespace Tests
         public static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, Any).Invoke(form, args);
+        }
+
+        /// <summary>The map viewer loads its toolbar icons from the program folder, as installed beside Lanrolor.exe.</summary>
+        public static void InstallViewerIcons()
+        {
+            string icons = Path.Combine(Application.StartupPath, "Icons");
+            Directory.CreateDirectory(icons);
+            foreach (string ico in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(Lanrolor.FormMap).Assembly.CodeBase).LocalPath), "Icons")))
+                File.Copy(ico, Path.Combine(icons, Path.GetFileName(ico)), true);
         }
     }
 }

@@ -1,0 +1,191 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lanrolor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The map viewer on a 4 x 3 grid the test writes: columns at x 100..400 hold 1025, 1125, 1225, 1325.</summary>
+    public class FormMapTests
+    {
+        static string folder;
+
+        /// <summary>Opens the viewer as FormMain.showMap does, on the entity's map file.</summary>
+        static FormMap Viewer()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "lanrolor_map_" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(folder + "Z_MAP.asc", new[] { "ncols 4", "nrows 3", "xllcenter 100", "yllcenter 500", "cellsize 100", "nodata_value 99999" }
+                .Concat(Enumerable.Repeat("1025 1125 1225 1325", 3)));
+            SimulationEntity se = new SimulationEntity();
+            se.MapFile = folder + "Z_MAP.asc";
+            se.TempFolderpath = folder;
+            se.MapType = 5;
+            se.MapLayernr = 1;
+            se.MapNcols = 4;
+            se.MapNrows = 3;
+            se.GridXMin = 100;
+            se.GridXMax = 500;
+            se.GridYMin = 500;
+            se.GridYMax = 800;
+            se.AlLayername = new ArrayList { "Base" };
+            Ui.InstallViewerIcons();
+            FormMap map = new FormMap(false, false, null, se, "Z");
+            map.Show();
+            return map;
+        }
+
+        static void Tool(FormMap map, string bar, string tag)
+        {
+            ToolBar toolBar = Ui.Get<ToolBar>(map, bar);
+            Ui.Call(map, bar + "_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(toolBar.Buttons.Cast<ToolBarButton>().First(b => (string)b.Tag == tag)));
+        }
+
+        [Fact]
+        public void ZoomPanFullExtentAndValueUnderTheMouse()
+        {
+            using (FormMap map = Viewer())
+            {
+                AxMapWinGIS.AxMap axMap = Ui.Get<AxMapWinGIS.AxMap>(map, "axMap1");
+                double x0 = 0, y0 = 0, x1 = 0, y1 = 0;
+                axMap.PixelToProj(0, 0, ref x0, ref y0);
+                axMap.PixelToProj(axMap.Width, axMap.Height, ref x1, ref y1);
+                Tool(map, "toolBar1", "ZoomIn");
+                Ui.Call(axMap, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, axMap.Width / 2, axMap.Height / 2, 0));
+                double zx0 = 0, zx1 = 0, zy = 0;
+                axMap.PixelToProj(0, 0, ref zx0, ref zy);
+                axMap.PixelToProj(axMap.Width, axMap.Height, ref zx1, ref zy);
+                Assert.Equal((x1 - x0) / 2, zx1 - zx0, 1);
+
+                Tool(map, "toolBar1", "Pan");
+                Ui.Call(axMap, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+                Ui.Call(axMap, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
+                double px = 0, py = 0;
+                axMap.PixelToProj(0, 0, ref px, ref py);
+                Assert.True(px < zx0);
+
+                Tool(map, "toolBar1", "FullExtents");
+                double fx = 0, fy = 0;
+                axMap.PixelToProj(axMap.Width, axMap.Height, ref fx, ref fy);
+                Assert.Equal(x1, fx, 3);
+
+                // The right-hand column (x 400) holds 1325.
+                Ui.Call(axMap, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(axMap.Width * (400 - x0) / (x1 - x0)), axMap.Height / 2, 0));
+                Assert.EndsWith("Value = 1325.0", Ui.Get<StatusBar>(map, "statusBar1").Panels[0].Text);
+            }
+        }
+
+        [Fact]
+        public void ColourSchemeAndShadingRebuildTheGridImage()
+        {
+            using (FormMap map = Viewer())
+            {
+                MapWinGIS.Image before = Ui.Get<MapWinGIS.Image>(map, "image");
+                System.Drawing.Color corner = before.Picture.GetPixel(0, 0);
+                Ui.Get<ComboBox>(map, "cb1").SelectedIndex = 2;
+                MapWinGIS.Image scheme = Ui.Get<MapWinGIS.Image>(map, "image");
+                Assert.NotSame(before, scheme);
+                Assert.NotEqual(corner, scheme.Picture.GetPixel(0, 0));
+                Ui.Get<TrackBar>(map, "trb1").Value = 0;
+                Assert.NotEqual(scheme.Picture.GetPixel(0, 0), Ui.Get<MapWinGIS.Image>(map, "image").Picture.GetPixel(0, 0));
+                Assert.Single(Ui.Get<LegendControl.Legend>(map, "legend1").Map.Layers);
+            }
+        }
+
+        [Fact]
+        public void HistogramCountsTheGridAndItsWindowLineMoves()
+        {
+            using (FormMap map = Viewer())
+            {
+                Ui.Call(map, "bu3_Click", null, null);
+                Assert.NotNull(Ui.Get<PictureBox>(map, "pb1").Image);
+                ArrayList counts = Ui.Get<ArrayList>(map, "ary1");
+                Assert.Equal(12.0, counts.Cast<object>().Sum(c => Convert.ToDouble(c)));
+                float left = Ui.Get<float>(map, "leftReal");
+                // Grab the left line (80 px into the plot, 20 px margin) and drag it 40 px right.
+                PictureBox pb1 = Ui.Get<PictureBox>(map, "pb1");
+                Ui.Call(map, "pb1_MouseMove", pb1, new MouseEventArgs(MouseButtons.None, 0, 100, 40, 0));
+                Ui.Call(map, "pb1_MouseDown", pb1, new MouseEventArgs(MouseButtons.Left, 1, 100, 40, 0));
+                Ui.Call(map, "pb1_MouseUp", pb1, new MouseEventArgs(MouseButtons.Left, 1, 140, 40, 0));
+                Assert.True(Ui.Get<float>(map, "leftReal") > left);
+            }
+        }
+
+        [Fact]
+        public void ContourLinesAtTheChosenLevelsAreAddedAsALayer()
+        {
+            using (FormMap map = Viewer())
+            {
+                Ui.Call(map, "bu1_Click", null, null);
+                FormContour contour = Application.OpenForms.OfType<FormContour>().Single();
+                Ui.Get<TextBox>(contour, "texb_int").Text = "2";
+                Ui.Get<TextBox>(contour, "texb_min").Text = "1100";
+                Ui.Get<TextBox>(contour, "texb_max").Text = "1300";
+                foreach (string box in new[] { "texb_int", "texb_min", "texb_max" }) Ui.Call(contour, box + "_Validated", null, null);
+                Ui.Get<Button>(contour, "bu_apply").PerformClick();
+                contour.Close();
+                MapWinGIS.Shapefile lines = Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_cont");
+                double[] levels = Enumerable.Range(0, lines.NumShapes).Select(i => Convert.ToDouble(lines.get_CellValue(0, i))).Distinct().OrderBy(v => v).ToArray();
+                Assert.Equal(new double[] { 1100, 1150, 1200, 1250, 1300 }, levels);
+                double x = 0, y = 0;
+                lines.get_Shape(Array.IndexOf(Enumerable.Range(0, lines.NumShapes).Select(i => Convert.ToDouble(lines.get_CellValue(0, i))).ToArray(), 1100.0)).get_XY(0, ref x, ref y);
+                Assert.Equal(175.0, x, 3);
+                Assert.True(Ui.Get<LegendControl.Legend>(map, "legend1").Layers.IsValidHandle(Ui.Get<int>(map, "handle_contour")));
+            }
+        }
+
+        [Fact]
+        public void SaveAsXyzWritesEveryCell()
+        {
+            using (FormMap map = Viewer())
+            {
+                string xyz = folder + "grid.xyz";
+                Dialogs.Answer(() => Ui.Call(map, "bu2_Click", null, null), xyz);
+                string[] lines = File.ReadAllLines(xyz);
+                Assert.Equal(12, lines.Length);
+                Assert.Contains("400.0 700.0 1325.0", lines);
+                Assert.Contains("100.0 500.0 1025.0", lines);
+            }
+        }
+
+        [Fact]
+        public void DepthFileOpensAsALayerAndIsSavedAsAnother()
+        {
+            using (FormMap map = Viewer())
+            {
+                File.WriteAllLines(folder + "wells.txt", new[] { "150 550 1100 W1", "350 650 1300 W2", "250 750 1200 W3" });
+                Dialogs.Answer(() => Ui.Call(map, "openToolStripMenuItem_Click", null, null), folder + "wells.txt");
+                Assert.Equal(3, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
+                Assert.Contains("wells.txt", map.Text);
+                Dialogs.Answer(() => Ui.Call(map, "saveAsToolStripMenuItem_Click", null, null), folder + "saved.txt");
+                string[] saved = File.ReadAllLines(folder + "saved.txt");
+                Assert.Equal("SavedByLanrolor", saved[0]);
+                Assert.Equal("350.0\t650.0\t1300.0\t1300.0\tW2", saved[4]);
+                Assert.Contains("saved.txt", map.Text);
+            }
+        }
+
+        [Fact]
+        public void LegendMenuAddsRenamesMovesAndRemovesGroups()
+        {
+            using (FormMap map = Viewer())
+            {
+                LegendControl.Legend legend = Ui.Get<LegendControl.Legend>(map, "legend1");
+                Ui.Call(map, "menuAddGroup_Click", null, null);
+                int group = legend.Groups.PositionOf(1) == 1 ? 1 : -1;
+                Ui.Call(map, "legend1_GroupMouseDown", group, MouseButtons.Right);
+                Dialogs.Answer(() => Ui.Call(map, "menuRenameGroup_Click", null, null), "Wells");
+                Assert.Equal("Wells", legend.Groups.ItemByHandle(group).Text);
+                Tool(map, "toolBar2", "MoveGroupDown");
+                Assert.Equal(0, legend.Groups.PositionOf(group));
+                Dialogs.Answer(() => Ui.Call(map, "menuRenameLayer_Click", null, null), "Depth grid");
+                Assert.Equal("Depth grid", Ui.Get<AxMapWinGIS.AxMap>(map, "axMap1").get_LayerName(legend.SelectedLayer));
+                Ui.Call(map, "menuRemoveGroup_Click", null, null);
+                Assert.False(legend.Groups.IsValidHandle(group));
+            }
+        }
+    }
+}
