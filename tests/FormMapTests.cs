@@ -32,7 +32,7 @@ namespace Tests
             se.GridYMin = 500;
             se.GridYMax = 800;
             se.AlLayername = new ArrayList { "Base" };
-            Ui.InstallViewerIcons();
+            Ui.InstallBesideProgram();
             FormMap map = new FormMap(false, false, null, se, "Z");
             map.Show();
             return map;

@@ -11,9 +11,9 @@ namespace Tests
     /// <summary>Two made-up layers on a 3 x 3 grid: TWT 1000 and 2000 ms, interval velocities 2000 and 3000 m/s.</summary>
     public class LanrolorSimulationTests
     {
-        static string folder;
+        internal static string folder;
 
-        static FormMain PreparedProject()
+        internal static FormMain PreparedProject()
         {
             folder = Path.Combine(Path.GetTempPath(), "lanrolor_sim_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -38,7 +38,7 @@ namespace Tests
         }
 
         /// <summary>Prepare Simulation Grid, then RUN with the full simulation, until the report is written.</summary>
-        static void RunFullGrid(FormMain form)
+        internal static void RunFullGrid(FormMain form)
         {
             Ui.Call(form, "joinUnequalButton_Click", null, null);
             Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
@@ -114,7 +114,7 @@ namespace Tests
                 Assert.Contains("does not exist", Dialogs.Shown[0]);
 
                 RunFullGrid(form);
-                Ui.InstallViewerIcons();
+                Ui.InstallBesideProgram();
                 Ui.Call(form, "showMapButton_Click", null, null);
                 FormMap map = Application.OpenForms.OfType<FormMap>().FirstOrDefault();
                 Assert.NotNull(map);

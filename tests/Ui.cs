@@ -36,13 +36,17 @@ namespace Tests
             return form.GetType().GetMethod(name, Any).Invoke(form, args);
         }
 
-        /// <summary>The map viewer loads its toolbar icons from the program folder, as installed beside Lanrolor.exe.</summary>
-        public static void InstallViewerIcons()
+        /// <summary>
+        /// Puts what Lanrolor loads from its program folder (the viewer's Icons, the kriging program) beside the
+        /// test host, whose folder is Application.StartupPath here, as installed beside Lanrolor.exe.
+        /// </summary>
+        public static void InstallBesideProgram()
         {
-            string icons = Path.Combine(Application.StartupPath, "Icons");
-            Directory.CreateDirectory(icons);
-            foreach (string ico in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(Lanrolor.FormMap).Assembly.CodeBase).LocalPath), "Icons")))
-                File.Copy(ico, Path.Combine(icons, Path.GetFileName(ico)), true);
+            string bin = Path.GetDirectoryName(new System.Uri(typeof(Lanrolor.FormMap).Assembly.CodeBase).LocalPath);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Icons"));
+            foreach (string file in Directory.GetFiles(Path.Combine(bin, "Icons")))
+                File.Copy(file, Path.Combine(Application.StartupPath, "Icons", Path.GetFileName(file)), true);
+            File.Copy(Path.Combine(bin, "kb2d_lanrolor"), Path.Combine(Application.StartupPath, "kb2d_lanrolor"), true);
         }
     }
 }

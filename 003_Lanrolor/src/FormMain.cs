@@ -146,6 +146,7 @@ namespace Lanrolor
                     resultFolderTextBox.Text = se.ResultFolderpath;
                     lpDt.Clear();
                     lpDt.fillLayerparamsDataTable(se);
+                    setLayerComboboxes();
                     int i;
                     for (i = 0; i < lpDgv.Rows.Count; i++)
                     {
@@ -325,6 +326,7 @@ namespace Lanrolor
             wellLayerFileTextBox.Text = "";
             lpDt.Clear();
             lpDt.fillLayerparamsDataTable(se);
+            setLayerComboboxes();
             setComboButtonCellTexts();
             simulOptionBox.SelectedIndex = se.SimulOption-1;
             addLayerAboveButton.Enabled = true;

@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lanrolor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Well data tab on the simulation tests' two-layer project, after a full-grid run.</summary>
+    public class LanrolorWellTests
+    {
+        static FormMap NextMap(int before)
+        {
+            Ui.WaitUntil(() => Application.OpenForms.OfType<FormMap>().Count() > before);
+            return Application.OpenForms.OfType<FormMap>().Last();
+        }
+
+        static double Value(FormMap map, double x, double y)
+        {
+            MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
+            int c, r;
+            grid.ProjToCell(x, y, out c, out r);
+            return Convert.ToDouble(grid.get_Value(c, r));
+        }
+
+        [Fact]
+        public void WellCalibratedUncertaintyIsReducedAtTheWellAndUnchangedFarAway()
+        {
+            using (FormMain form = LanrolorSimulationTests.PreparedProject())
+            {
+                Ui.Get<LayerparamsDataTable>(form, "lpDt").Rows[1]["V0vintDev"] = 200;
+                Ui.Set(form, "se", Ui.Get<LayerparamsDataTable>(form, "lpDt").updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
+                LanrolorSimulationTests.RunFullGrid(form);
+                Ui.InstallBesideProgram();
+                Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 5;
+                Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
+                Ui.Call(form, "showMapButton_Click", null, null);
+                FormMap sigmaZ = NextMap(0);
+
+                string wells = Path.Combine(LanrolorSimulationTests.folder, "wells.txt");
+                File.WriteAllLines(wells, new[] { "2 100 500", "1 300 700" });
+                Ui.Get<TextBox>(form, "wellLayerFileTextBox").Text = wells;
+                Ui.Get<TextBox>(form, "rangeTextBox").Text = "150";
+                Ui.Call(form, "rangeTextBox_Validated", null, null);
+                Ui.Get<ComboBox>(form, "maplayerwell_ComboBox").SelectedIndex = 1;
+                Ui.Call(form, "showmapfilewell_Button_Click", null, null);
+                FormMap calibrated = NextMap(1);
+                Assert.Equal(7, Ui.Get<SimulationEntity>(calibrated, "se").MapType);
+                Assert.True(Value(sigmaZ, 100, 500) > 0);
+                Assert.Equal(0.0, Value(calibrated, 100, 500), 2);
+                Assert.InRange(Value(calibrated, 200, 500), 0.01, Value(sigmaZ, 200, 500) - 0.01);
+                Assert.Equal(Value(sigmaZ, 300, 700), Value(calibrated, 300, 700), 1);
+                sigmaZ.Close();
+                calibrated.Close();
+            }
+        }
+
+        [Fact]
+        public void ResidualWorkflowGoesFromMarkersToTheCorrectedDepthMap()
+        {
+            using (FormMain form = LanrolorSimulationTests.PreparedProject())
+            {
+                LanrolorSimulationTests.RunFullGrid(form);
+                Ui.InstallBesideProgram();
+                string markers = Path.Combine(LanrolorSimulationTests.folder, "markers.txt");
+                File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 2450 W2", "200 700 2500 W3", "300 700 2600 W4" });
+                Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
+                Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
+                Ui.Call(form, "Well_residuals_workflow_button_Click", null, null);
+                FormMap map = NextMap(0);
+                Assert.Equal(4, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
+
+                Ui.Get<RadioButton>(map, "rbres").Checked = true;
+                MapWinGIS.Shapefile residuals = Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_open");
+                Assert.Equal(new[] { 50.0, -50, 0, 100 }, Enumerable.Range(0, 4).Select(i => (double)residuals.get_CellValue(1, i)));
+                Assert.Equal("Residuals Mean : 25.0", Ui.Get<Label>(map, "lbres_mean").Text);
+
+                // The editor takes W3's residual to 20; Apply hands the shapefile back to the map.
+                Ui.Call(map, "buedit_res_Click", null, null);
+                TableEditorNew.Forms.frmTableEditor editor = Application.OpenForms.OfType<TableEditorNew.Forms.frmTableEditor>().Single();
+                DataGridView table = (DataGridView)editor.Controls.OfType<DataGridView>().Single();
+                ((DataTable)table.DataSource).Rows[2][3] = 20.0;
+                editor.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal(20.0, (double)Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").get_CellValue(1, 2));
+
+                Ui.Get<RadioButton>(map, "rbvar").Checked = true;
+                Select select = Application.OpenForms.OfType<Select>().Single();
+                Ui.Get<TextBox>(select, "tbC1").Text = "2500";
+                Ui.Get<TextBox>(select, "tbRange").Text = "300";
+                Ui.Get<ComboBox>(select, "cbKriging").SelectedIndex = 0;
+                Ui.Get<ComboBox>(select, "cbMap").SelectedIndex = 0;
+                Ui.Get<Button>(select, "buOk").PerformClick();
+                FormMap corrected = NextMap(1);
+                SimulationEntity se = Ui.Get<SimulationEntity>(corrected, "se");
+                Assert.Equal(Constants.MAP_Z_WELL, se.MapType);
+                Assert.Equal(2500.0, se.WellResVarioC1);
+                Assert.Equal(2550.0, Value(corrected, 100, 500), 1);
+                Assert.Equal(2520.0, Value(corrected, 200, 700), 1);
+                Assert.InRange(Value(corrected, 200, 600), 2450.0, 2600.0);
+                corrected.Close();
+                map.Close();
+            }
+        }
+
+        [Fact]
+        public void WellChecksAnswerAsWritten()
+        {
+            using (FormMain form = LanrolorSimulationTests.PreparedProject())
+            {
+                Dialogs.Answer(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
+                Assert.Contains("Well Layer file not specified", Dialogs.Shown[0]);
+
+                LanrolorSimulationTests.RunFullGrid(form);
+                Ui.InstallBesideProgram();
+                string markers = Path.Combine(LanrolorSimulationTests.folder, "markers.txt");
+                File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 99999 W2", "200 700 2500 W3" });
+                Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
+                Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
+                Ui.Call(form, "Well_residuals_workflow_button_Click", null, null);
+                FormMap map = NextMap(0);
+                Ui.Get<RadioButton>(map, "rbres").Checked = true;
+                Dialogs.Answer(() => Ui.Get<RadioButton>(map, "rbvar").Checked = true);
+                Assert.Contains("Number of residuals<3", Dialogs.Shown[0]);
+                Assert.True(Ui.Get<RadioButton>(map, "rbres").Checked);
+                Assert.Empty(Application.OpenForms.OfType<Select>());
+                map.Close();
+            }
+        }
+    }
+}
