@@ -11,8 +11,11 @@ namespace Tests
     /// <summary>The Well data tab on the simulation tests' two-layer project, after a full-grid run.</summary>
     public class LanrolorWellTests
     {
-        static FormMap NextMap(int before)
+        /// <summary>The map window the action opens (after kriging, where it runs).</summary>
+        static FormMap Opens(Action action)
         {
+            int before = Application.OpenForms.OfType<FormMap>().Count();
+            action();
             Ui.WaitUntil(() => Application.OpenForms.OfType<FormMap>().Count() > before);
             return Application.OpenForms.OfType<FormMap>().Last();
         }
@@ -36,8 +39,7 @@ namespace Tests
                 Ui.InstallBesideProgram();
                 Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 5;
                 Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-                Ui.Call(form, "showMapButton_Click", null, null);
-                FormMap sigmaZ = NextMap(0);
+                FormMap sigmaZ = Opens(() => Ui.Call(form, "showMapButton_Click", null, null));
 
                 string wells = Path.Combine(LanrolorSimulationTests.folder, "wells.txt");
                 File.WriteAllLines(wells, new[] { "2 100 500", "1 300 700" });
@@ -45,8 +47,7 @@ namespace Tests
                 Ui.Get<TextBox>(form, "rangeTextBox").Text = "150";
                 Ui.Call(form, "rangeTextBox_Validated", null, null);
                 Ui.Get<ComboBox>(form, "maplayerwell_ComboBox").SelectedIndex = 1;
-                Ui.Call(form, "showmapfilewell_Button_Click", null, null);
-                FormMap calibrated = NextMap(1);
+                FormMap calibrated = Opens(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
                 Assert.Equal(7, Ui.Get<SimulationEntity>(calibrated, "se").MapType);
                 Assert.True(Value(sigmaZ, 100, 500) > 0);
                 Assert.Equal(0.0, Value(calibrated, 100, 500), 2);
@@ -68,8 +69,7 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 2450 W2", "200 700 2500 W3", "300 700 2600 W4" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                Ui.Call(form, "Well_residuals_workflow_button_Click", null, null);
-                FormMap map = NextMap(0);
+                FormMap map = Opens(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
 
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
@@ -91,8 +91,7 @@ namespace Tests
                 Ui.Get<TextBox>(select, "tbRange").Text = "300";
                 Ui.Get<ComboBox>(select, "cbKriging").SelectedIndex = 0;
                 Ui.Get<ComboBox>(select, "cbMap").SelectedIndex = 0;
-                Ui.Get<Button>(select, "buOk").PerformClick();
-                FormMap corrected = NextMap(1);
+                FormMap corrected = Opens(() => Ui.Get<Button>(select, "buOk").PerformClick());
                 SimulationEntity se = Ui.Get<SimulationEntity>(corrected, "se");
                 Assert.Equal(Constants.MAP_Z_WELL, se.MapType);
                 Assert.Equal(2500.0, se.WellResVarioC1);
@@ -118,8 +117,7 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 99999 W2", "200 700 2500 W3" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                Ui.Call(form, "Well_residuals_workflow_button_Click", null, null);
-                FormMap map = NextMap(0);
+                FormMap map = Opens(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
                 Dialogs.Answer(() => Ui.Get<RadioButton>(map, "rbvar").Checked = true);
                 Assert.Contains("Number of residuals<3", Dialogs.Shown[0]);
