@@ -65,7 +65,7 @@ namespace Lanrolor
 						se.GridYMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
 						se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 						se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
-						"= -Lg -Gtest.grd" + " -S" 
+						"= -Gtest.grd" + " -S" 
 						+ se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + " -N4/2" +
 						" 2>&1");
 							break;
@@ -78,7 +78,7 @@ namespace Lanrolor
 						se.GridYMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
 						se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 						se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
-						"= -Gtest.grd" + " -S" + se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) +
+						"= -Gtest.grd" +
 						" 2>&1");
 							break;
 				}
@@ -164,7 +164,7 @@ namespace Lanrolor
 						se.GridYMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
 						se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 						se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
-						"= -Lg -Ggrd1.grd" +
+						"= -Ggrd1.grd" +
 						" -S" + se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + 
 						" -N4/2" +
 						" 2>&1");
@@ -178,7 +178,6 @@ namespace Lanrolor
 						se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 						se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
 						"= -Ggrd1.grd" +
-						" -S" + se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + 
 						" 2>&1");
 					break;
 				}
@@ -214,7 +213,7 @@ namespace Lanrolor
 								se.GridYMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
 								se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 								se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
-								"= -Lg -Ggrd2.grd" + " -S" +
+								"= -Ggrd2.grd" + " -S" +
 								se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + " -N4/2" + 
 								" 2>&1");
 							break;
@@ -226,8 +225,7 @@ namespace Lanrolor
 								se.GridYMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
 								se.GridYMax.ToString("0.0", CultureInfo.InvariantCulture) + " -I" + 
 								se.GridInterval.ToString("0.0", CultureInfo.InvariantCulture) + 
-								"= -Ggrd2.grd" + " -S" +
-								se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + 
+								"= -Ggrd2.grd" +
 								" 2>&1");
 							break;
 					}

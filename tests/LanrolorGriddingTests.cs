@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lanrolor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Gridding tab, grid and control points calculators on seven made-up points of the plane z = 1000 + x + 2y.</summary>
+    public class LanrolorGriddingTests
+    {
+        static string folder;
+
+        static FormMain GriddingSetUp(int griddingType)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "lanrolor_grid_" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(folder + "points.xyz", new[] { "0 0 1000", "100 0 1100", "0 100 1200", "100 100 1300", "50 50 1150", "20 80 1180", "80 30 1140" });
+            FormMain form = new FormMain();
+            form.Show();
+            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Dialogs.Answer(() => Ui.Call(form, "inputXYZfileSelectbutton_Click", null, null), folder + "points.xyz");
+            foreach (string box in new[] { "xMin:0", "xMax:100", "yMin:0", "yMax:100", "interval:25" })
+            {
+                Ui.Get<TextBox>(form, box.Split(':')[0] + "TextBox").Text = box.Split(':')[1];
+                Ui.Call(form, box.Split(':')[0] + "TextBox_Validated", null, null);
+            }
+            Ui.Get<ComboBox>(form, "griddingTypeCB").SelectedIndex = griddingType;
+            Ui.Get<TextBox>(form, "searchRadiusTextBox").Text = "60";
+            Ui.Call(form, "searchRadiusTextBox_Validated", null, null);
+            return form;
+        }
+
+        static double At(string[] xyz, double x, double y)
+        {
+            return xyz.Select(l => l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).Select(double.Parse).ToArray())
+                .Single(v => v[0] == x && v[1] == y)[2];
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void EachGriddingTypeGridsTheScatteredPoints(int griddingType)
+        {
+            using (FormMain form = GriddingSetUp(griddingType))
+            {
+                Dialogs.Answer(() => Ui.Call(form, "outputXYZbutton_Click", null, null), folder + "grid.xyz");
+                Ui.Call(form, "runGriddingButton_Click", null, null);
+                Ui.WaitUntil(() => Ui.Get<Button>(form, "gmtlogButton").Enabled);
+                string[] xyz = File.ReadAllLines(folder + "grid.xyz");
+                Assert.Equal(16, xyz.Length);
+                Assert.InRange(At(xyz, 50, 50), 1145.0, 1155.0);
+                if (griddingType != 1) Assert.Equal(1225.0, At(xyz, 75, 75), 3);
+                Assert.True(File.Exists(Path.GetTempPath() + "GMT_gr.LOG"));
+
+                Ui.Call(form, "outputXYZviewButton_Click", null, null);
+                FormMap map = Application.OpenForms.OfType<FormMap>().Last();
+                Assert.Equal(4, Ui.Get<MapWinGIS.Grid>(map, "grid").Header.NumberCols);
+                map.Close();
+            }
+        }
+
+        [Fact]
+        public void GriddingWithoutOutputFileIsRefused()
+        {
+            using (FormMain form = GriddingSetUp(0))
+            {
+                Dialogs.Answer(() => Ui.Call(form, "runGriddingButton_Click", null, null));
+                Assert.Contains("Input for gridding incomplete", Dialogs.Shown[0]);
+            }
+        }
+
+        [Fact]
+        public void GridCalculatorSubtractsAConstant()
+        {
+            using (FormMain form = GriddingSetUp(0))
+            {
+                Ui.Call(form, "gridCalculatorToolStripMenuItem_Click", null, null);
+                frmMapCalculator calc = Application.OpenForms.OfType<frmMapCalculator>().Single();
+                Ui.Get<TextBox>(calc, "tbFile1").Text = folder + "points.xyz";
+                Ui.Get<TextBox>(calc, "tbConstant").Text = "1000";
+                Ui.Get<ComboBox>(calc, "cbOperator").SelectedIndex = 1;
+                Ui.Get<TextBox>(calc, "tbFileOut").Text = folder + "minus.xyz";
+                Ui.Get<Button>(calc, "buRun").PerformClick();
+                Ui.WaitUntil(() => Ui.Get<Button>(calc, "buLog").Enabled);
+                string[] xyz = File.ReadAllLines(folder + "minus.xyz");
+                Assert.Equal(25, xyz.Length);
+                Assert.Equal(300.0, At(xyz, 100, 100), 3);
+                Assert.Equal(175.0, At(xyz, 25, 75), 3);
+
+                Ui.Get<Button>(calc, "buView").PerformClick();
+                FormMap map = Application.OpenForms.OfType<FormMap>().Last();
+                Assert.Equal(300.0, Convert.ToDouble(Ui.Get<MapWinGIS.Grid>(map, "grid").Maximum), 3);
+                map.Close();
+                calc.Close();
+            }
+        }
+
+        [Fact]
+        public void ControlPointsCalculatorAddsAConstant()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "lanrolor_cp_" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(folder + "wells.txt", new[] { "100 500 2550 W1", "300 700 2600 W2" });
+            using (frmControlPointsCalculator calc = new frmControlPointsCalculator())
+            {
+                calc.Show();
+                Dialogs.Answer(() => Ui.Call(calc, "inputXYZfileSelectbutton_Click", null, null), folder + "wells.txt");
+                Dialogs.Answer(() => Ui.Call(calc, "outputXYZbutton_Click", null, null), folder + "shifted.txt");
+                Ui.Get<TextBox>(calc, "constantTextBox").Text = "10";
+                Dialogs.Answer(() => Ui.Call(calc, "runCalcButton_Click", null, null));
+                Assert.Contains("Calculation completed", Dialogs.Shown[0]);
+                string[] lines = File.ReadAllLines(folder + "shifted.txt");
+                Assert.Equal(2610.0, At(lines.Select(l => string.Join(" ", l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).Take(3))).ToArray(), 300, 700), 3);
+            }
+        }
+    }
+}
