@@ -8,32 +8,78 @@ using Xunit;
 
 namespace Tests
 {
+    /// <summary>Dustin on two made-up layers of a 2 x 2 grid: TWT 1000 and 2000 ms, velocities 2000 and 3000 m/s.</summary>
     public class DustinRunTests
     {
+        static string folder;
+
+        static Dustin.FormMain Project(bool resultFolder)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "dustin_run_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Dustin.FormMain form = new Dustin.FormMain();
+            form.Show();
+            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Get<TextBox>(form, "projNameTextBox").Text = "Dus";
+            SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+            if (resultFolder) se.ResultFolderpath = folder;
+            DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
+            Dustin.LayerparamsDataTable lpDt = Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt");
+            for (int layer = 0; layer < 2; layer++)
+            {
+                string grid = Path.Combine(folder, "layer" + layer + ".twt");
+                File.WriteAllLines(grid, from x in new[] { 100, 200 } from y in new[] { 500, 600 }
+                                         select x + " " + y + " " + (1000 * (layer + 1)));
+                lpDt.Rows[layer]["GridTWTfile"] = grid;
+                lpDt.Rows[layer]["V0vint"] = 2000 + 1000 * layer;
+                lpDgv.Rows[layer].Cells[2].Value = "Vint";
+            }
+            Ui.Set(form, "se", lpDt.updateSimulationEntity(se));
+            return form;
+        }
+
+        static FormMap ShowMap(Dustin.FormMain form, int mapTypeIndex)
+        {
+            Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = mapTypeIndex;
+            Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
+            Ui.Call(form, "showMapButton_Click", null, null);
+            return Application.OpenForms.OfType<FormMap>().Last();
+        }
+
+        static double Value(FormMap map, double x, double y)
+        {
+            MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
+            int c, r;
+            grid.ProjToCell(x, y, out c, out r);
+            return Convert.ToDouble(grid.get_Value(c, r));
+        }
+
+        [Fact]
+        public void ChecksAnswerAsWritten()
+        {
+            using (Dustin.FormMain form = Project(false))
+            {
+                Dialogs.Answer(() => Ui.Call(form, "joinGridsButton_Click", null, null));
+                Assert.Contains("First specify Result Folder", Dialogs.Shown[0]);
+                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null));
+                Assert.Contains("First Join Grids", Dialogs.Shown[0]);
+                Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
+                Ui.Call(form, "joinGridsButton_Click", null, null);
+                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
+                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null));
+                Assert.Contains("First Select single point", Dialogs.Shown[0]);
+                object selectVType = Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { 2, 0, "Select V type" }, null);
+                Dialogs.Answer(() => Ui.Call(form, "lpDgv_CellValidating", null, selectVType));
+                Assert.Contains("Please Select Velocity type", Dialogs.Shown[0]);
+            }
+        }
+
         [Fact]
         public void JoinPickPointAndRunSinglePointShowsDepths()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "dustin_run_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            using (Dustin.FormMain form = new Dustin.FormMain())
+            using (Dustin.FormMain form = Project(true))
             {
-                form.Show();
-                Ui.Call(form, "newToolStripMenuItem_Click", null, null);
-                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Dus";
-                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
-                se.ResultFolderpath = folder;
-                DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
-                Dustin.LayerparamsDataTable lpDt = Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt");
-                for (int layer = 0; layer < 2; layer++)
-                {
-                    string grid = Path.Combine(folder, "layer" + layer + ".twt");
-                    File.WriteAllLines(grid, from x in new[] { 100, 200 } from y in new[] { 500, 600 }
-                                             select x + " " + y + " " + (1000 * (layer + 1)));
-                    lpDt.Rows[layer]["GridTWTfile"] = grid;
-                    lpDt.Rows[layer]["V0vint"] = 2000 + 1000 * layer;
-                    lpDgv.Rows[layer].Cells[2].Value = "Vint";
-                }
-                Ui.Set(form, "se", lpDt.updateSimulationEntity(se));
                 Ui.Call(form, "joinGridsButton_Click", null, null);
                 Assert.True(Ui.Get<SimulationEntity>(form, "se").GridsJoined);
 
@@ -47,6 +93,60 @@ namespace Tests
                 DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
                 Assert.Equal(2500.0, Convert.ToDouble(table.Rows[1]["Avz"]), 0);
                 results.Close();
+            }
+        }
+
+        [Fact]
+        public void FullGridBatchRunThenZAndWellCalibratedSigmaZMaps()
+        {
+            using (Dustin.FormMain form = Project(true))
+            {
+                Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").Rows[1]["V0vintDev"] = 200;
+                Ui.Set(form, "se", Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
+                Ui.Call(form, "joinGridsButton_Click", null, null);
+                Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
+                Ui.Call(form, "runButton_Click", null, null);
+                string rep = Path.Combine(folder, "Dus.REP");
+                Ui.WaitUntil(() => File.Exists(rep) && new FileInfo(rep).Length > 0);
+                Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "Dus.AVZ")).Length);
+                Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "Dus.SDZ")).Length);
+                Assert.Equal(rep.Replace('/', '\\'), Ui.Get<SimulationEntity>(form, "se").RepFile.Replace('/', '\\'));
+
+                Ui.InstallBesideProgram();
+                FormMap z = ShowMap(form, 4);
+                Assert.InRange(Value(z, 200, 600), 2400.0, 2600.0);
+                FormMap sigmaZ = ShowMap(form, 5);
+                Assert.True(Value(sigmaZ, 100, 500) > 0);
+
+                string wells = Path.Combine(folder, "wells.txt");
+                File.WriteAllLines(wells, new[] { "2 100 500" });
+                Dialogs.Answer(() => Ui.Call(form, "wellLayerFileButton_Click", null, null), wells);
+                Ui.Get<TextBox>(form, "rangeTextBox").Text = "120";
+                Ui.Call(form, "rangeTextBox_Validated", null, null);
+                FormMap calibrated = ShowMap(form, 5);
+                Assert.Equal(0.0, Value(calibrated, 100, 500), 2);
+                Assert.Equal(Value(sigmaZ, 200, 600), Value(calibrated, 200, 600), 1);
+                foreach (FormMap map in new[] { z, sigmaZ, calibrated }) map.Close();
+            }
+        }
+
+        [Fact]
+        public void LegacyJoinedTwtFileAndSigmaTwtInSeconds()
+        {
+            using (Dustin.FormMain form = Project(true))
+            {
+                string joined = Path.Combine(folder, "both.twt");
+                File.WriteAllLines(joined, from x in new[] { 100, 200 } from y in new[] { 500, 600 } select x + " " + y + " 1000 2000");
+                string twtdev = Path.Combine(folder, "layer1.twtdev");
+                File.WriteAllLines(twtdev, from x in new[] { 100, 200 } from y in new[] { 500, 600 } select x + " " + y + " 0.004");
+                Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").Rows[0]["GridTwtDevFile"] = twtdev;
+                Ui.Set(form, "se", Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
+                Dialogs.Answer(() => Ui.Call(form, "selectTWTbutton_Click", null, null), joined);
+                Ui.Get<CheckBox>(form, "gridTWTdevBox").Checked = true;
+                Ui.Call(form, "joinGridsButton_Click", null, null);
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.Equal(joined, se.InputFileTWT);
+                Assert.Equal("100 500 1000 2000 4.0000", File.ReadAllLines(se.JoinInputFile)[0]);
             }
         }
     }

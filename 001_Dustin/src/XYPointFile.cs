@@ -193,8 +193,7 @@ namespace Dustin
                     }
                     if (se.GridsCondOption == 2)
                     {
-                        // stomsfactor scales the z values only in joinLayer; joinLayerEq receives
-                        // it but never uses it.
+                        // stomsfactor scales the z values, e.g. σTWT grids in seconds to ms.
                         joinLayer(twt, newgridfile, sj, stomsfactor);
                     }
                     else
@@ -317,7 +316,7 @@ namespace Dustin
                     string[] words = str2.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                     xyptemp.X = parseDoubleString(words[0]);
                     xyptemp.Y = parseDoubleString(words[1]);
-                    zdouble = parseDoubleString(words[2]);
+                    zdouble = parseDoubleString(words[2]) * stomsfactor;
                     if (pointxy.X != xyptemp.X || pointxy.Y != xyptemp.Y)
                     {
                         // Returns on the first coordinate mismatch without closing the files,

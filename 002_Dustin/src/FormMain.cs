@@ -1746,7 +1746,7 @@ namespace Dustin
 		/// </summary>
 		void batch_Rundust()
 		{
-			Process.Start(se.RunDustFile);
+			Process.Start("cmd", "/c \"" + se.RunDustFile + "\"");
 		}
 
 		private void resultFolderButton_Click(object sender, EventArgs e)
@@ -2230,8 +2230,13 @@ namespace Dustin
 				if (se.Kb2dGo && se.MapType==6)	// SigmaZ
 				{
 					// save the se to the parameterfile
+					// The parameter writer knows the σZ map calibrated at the wells as map type 7,
+					// with ordinary kriging, as Lanrolor's well map button sets it.
 					Kb2dParFile kb2dpf = new Kb2dParFile();
+					se.WellResKrigingType = 2;
+					se.MapType = 7;
 					se = kb2dpf.saveKb2dParFile(se);
+					se.MapType = 6;
 					if (se.ErrorMessage != null)
 					{
 						MessageBox.Show(se.ErrorMessage);
