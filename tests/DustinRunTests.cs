@@ -42,16 +42,7 @@ namespace Tests
         {
             Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = mapTypeIndex;
             Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-            Ui.Call(form, "showMapButton_Click", null, null);
-            return Application.OpenForms.OfType<FormMap>().Last();
-        }
-
-        static double Value(FormMap map, double x, double y)
-        {
-            MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
-            int c, r;
-            grid.ProjToCell(x, y, out c, out r);
-            return Convert.ToDouble(grid.get_Value(c, r));
+            return Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
         }
 
         [Fact]
@@ -114,9 +105,9 @@ namespace Tests
 
                 Ui.InstallBesideProgram();
                 FormMap z = ShowMap(form, 4);
-                Assert.InRange(Value(z, 200, 600), 2400.0, 2600.0);
+                Assert.InRange(Ui.GridValue(z, 200, 600), 2400.0, 2600.0);
                 FormMap sigmaZ = ShowMap(form, 5);
-                Assert.True(Value(sigmaZ, 100, 500) > 0);
+                Assert.True(Ui.GridValue(sigmaZ, 100, 500) > 0);
 
                 string wells = Path.Combine(folder, "wells.txt");
                 File.WriteAllLines(wells, new[] { "2 100 500" });
@@ -124,8 +115,8 @@ namespace Tests
                 Ui.Get<TextBox>(form, "rangeTextBox").Text = "120";
                 Ui.Call(form, "rangeTextBox_Validated", null, null);
                 FormMap calibrated = ShowMap(form, 5);
-                Assert.Equal(0.0, Value(calibrated, 100, 500), 2);
-                Assert.Equal(Value(sigmaZ, 200, 600), Value(calibrated, 200, 600), 1);
+                Assert.Equal(0.0, Ui.GridValue(calibrated, 100, 500), 2);
+                Assert.Equal(Ui.GridValue(sigmaZ, 200, 600), Ui.GridValue(calibrated, 200, 600), 1);
                 foreach (FormMap map in new[] { z, sigmaZ, calibrated }) map.Close();
             }
         }

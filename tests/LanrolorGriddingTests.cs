@@ -55,8 +55,7 @@ namespace Tests
                 if (griddingType != 1) Assert.Equal(1225.0, At(xyz, 75, 75), 3);
                 Assert.True(File.Exists(Path.GetTempPath() + "GMT_gr.LOG"));
 
-                Ui.Call(form, "outputXYZviewButton_Click", null, null);
-                FormMap map = Application.OpenForms.OfType<FormMap>().Last();
+                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "outputXYZviewButton_Click", null, null));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Grid>(map, "grid").Header.NumberCols);
                 map.Close();
             }
@@ -90,8 +89,7 @@ namespace Tests
                 Assert.Equal(300.0, At(xyz, 100, 100), 3);
                 Assert.Equal(175.0, At(xyz, 25, 75), 3);
 
-                Ui.Get<Button>(calc, "buView").PerformClick();
-                FormMap map = Application.OpenForms.OfType<FormMap>().Last();
+                FormMap map = Ui.MapOpenedBy(() => Ui.Get<Button>(calc, "buView").PerformClick());
                 Assert.Equal(300.0, Convert.ToDouble(Ui.Get<MapWinGIS.Grid>(map, "grid").Maximum), 3);
                 map.Close();
                 calc.Close();

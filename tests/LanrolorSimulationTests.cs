@@ -45,7 +45,8 @@ namespace Tests
             Dialogs.Answer(() =>
             {
                 Ui.Call(form, "runButton_Click", null, null);
-                Ui.WaitUntil(() => File.Exists(Path.Combine(folder, "Sim.REP")));
+                // The run's progress monitor ends with its message once the result stops growing.
+                Ui.WaitUntil(() => Dialogs.Shown.Any(text => text.Contains("Simulation completed")));
             });
         }
 
@@ -115,9 +116,7 @@ namespace Tests
 
                 RunFullGrid(form);
                 Ui.InstallBesideProgram();
-                Ui.Call(form, "showMapButton_Click", null, null);
-                FormMap map = Application.OpenForms.OfType<FormMap>().FirstOrDefault();
-                Assert.NotNull(map);
+                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
                 MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
                 Assert.Equal(2500.0, Convert.ToDouble(grid.Maximum), 0);
                 Assert.Equal(3, grid.Header.NumberCols);

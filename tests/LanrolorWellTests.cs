@@ -11,23 +11,6 @@ namespace Tests
     /// <summary>The Well data tab on the simulation tests' two-layer project, after a full-grid run.</summary>
     public class LanrolorWellTests
     {
-        /// <summary>The map window the action opens (after kriging, where it runs).</summary>
-        static FormMap Opens(Action action)
-        {
-            int before = Application.OpenForms.OfType<FormMap>().Count();
-            action();
-            Ui.WaitUntil(() => Application.OpenForms.OfType<FormMap>().Count() > before);
-            return Application.OpenForms.OfType<FormMap>().Last();
-        }
-
-        static double Value(FormMap map, double x, double y)
-        {
-            MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
-            int c, r;
-            grid.ProjToCell(x, y, out c, out r);
-            return Convert.ToDouble(grid.get_Value(c, r));
-        }
-
         [Fact]
         public void WellCalibratedUncertaintyIsReducedAtTheWellAndUnchangedFarAway()
         {
@@ -39,7 +22,7 @@ namespace Tests
                 Ui.InstallBesideProgram();
                 Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 5;
                 Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-                FormMap sigmaZ = Opens(() => Ui.Call(form, "showMapButton_Click", null, null));
+                FormMap sigmaZ = Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
 
                 string wells = Path.Combine(LanrolorSimulationTests.folder, "wells.txt");
                 File.WriteAllLines(wells, new[] { "2 100 500", "1 300 700" });
@@ -47,12 +30,12 @@ namespace Tests
                 Ui.Get<TextBox>(form, "rangeTextBox").Text = "150";
                 Ui.Call(form, "rangeTextBox_Validated", null, null);
                 Ui.Get<ComboBox>(form, "maplayerwell_ComboBox").SelectedIndex = 1;
-                FormMap calibrated = Opens(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
+                FormMap calibrated = Ui.MapOpenedBy(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
                 Assert.Equal(7, Ui.Get<SimulationEntity>(calibrated, "se").MapType);
-                Assert.True(Value(sigmaZ, 100, 500) > 0);
-                Assert.Equal(0.0, Value(calibrated, 100, 500), 2);
-                Assert.InRange(Value(calibrated, 200, 500), 0.01, Value(sigmaZ, 200, 500) - 0.01);
-                Assert.Equal(Value(sigmaZ, 300, 700), Value(calibrated, 300, 700), 1);
+                Assert.True(Ui.GridValue(sigmaZ, 100, 500) > 0);
+                Assert.Equal(0.0, Ui.GridValue(calibrated, 100, 500), 2);
+                Assert.InRange(Ui.GridValue(calibrated, 200, 500), 0.01, Ui.GridValue(sigmaZ, 200, 500) - 0.01);
+                Assert.Equal(Ui.GridValue(sigmaZ, 300, 700), Ui.GridValue(calibrated, 300, 700), 1);
                 sigmaZ.Close();
                 calibrated.Close();
             }
@@ -69,7 +52,7 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 2450 W2", "200 700 2500 W3", "300 700 2600 W4" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                FormMap map = Opens(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
 
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
@@ -91,13 +74,13 @@ namespace Tests
                 Ui.Get<TextBox>(select, "tbRange").Text = "300";
                 Ui.Get<ComboBox>(select, "cbKriging").SelectedIndex = 0;
                 Ui.Get<ComboBox>(select, "cbMap").SelectedIndex = 0;
-                FormMap corrected = Opens(() => Ui.Get<Button>(select, "buOk").PerformClick());
+                FormMap corrected = Ui.MapOpenedBy(() => Ui.Get<Button>(select, "buOk").PerformClick());
                 SimulationEntity se = Ui.Get<SimulationEntity>(corrected, "se");
                 Assert.Equal(Constants.MAP_Z_WELL, se.MapType);
                 Assert.Equal(2500.0, se.WellResVarioC1);
-                Assert.Equal(2550.0, Value(corrected, 100, 500), 1);
-                Assert.Equal(2520.0, Value(corrected, 200, 700), 1);
-                Assert.InRange(Value(corrected, 200, 600), 2450.0, 2600.0);
+                Assert.Equal(2550.0, Ui.GridValue(corrected, 100, 500), 1);
+                Assert.Equal(2520.0, Ui.GridValue(corrected, 200, 700), 1);
+                Assert.InRange(Ui.GridValue(corrected, 200, 600), 2450.0, 2600.0);
                 corrected.Close();
                 map.Close();
             }
@@ -117,7 +100,7 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 99999 W2", "200 700 2500 W3" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                FormMap map = Opens(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
                 Dialogs.Answer(() => Ui.Get<RadioButton>(map, "rbvar").Checked = true);
                 Assert.Contains("Number of residuals<3", Dialogs.Shown[0]);

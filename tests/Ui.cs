@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -34,6 +35,24 @@ namespace Tests
         public static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, Any).Invoke(form, args);
+        }
+
+        /// <summary>The map window the action opens (after kriging, where it runs).</summary>
+        public static Lanrolor.FormMap MapOpenedBy(System.Action action)
+        {
+            int before = Application.OpenForms.OfType<Lanrolor.FormMap>().Count();
+            action();
+            WaitUntil(() => Application.OpenForms.OfType<Lanrolor.FormMap>().Count() > before);
+            return Application.OpenForms.OfType<Lanrolor.FormMap>().Last();
+        }
+
+        /// <summary>The value of the map window's grid at a map position.</summary>
+        public static double GridValue(Lanrolor.FormMap map, double x, double y)
+        {
+            MapWinGIS.Grid grid = Get<MapWinGIS.Grid>(map, "grid");
+            int c, r;
+            grid.ProjToCell(x, y, out c, out r);
+            return System.Convert.ToDouble(grid.get_Value(c, r));
         }
 
         /// <summary>
