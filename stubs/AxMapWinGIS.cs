@@ -1,6 +1,6 @@
 // Stand-in for the AxMapWinGIS map control (outside ActiveX control, not to be had here). A renderer:
 // it draws the layers that the legend adds to its Map plainly (grid images stretched over their extent,
-// shapefile points and lines on top), zooms and pans, and converts pixels to map coordinates.
+// shapefile points and lines on top, with their labels), zooms and pans, and converts pixels to map coordinates.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -84,8 +84,9 @@ namespace AxMapWinGIS
         {
             base.OnPaint(pe);
             if (view.Width <= 0 || view.Height <= 0) return;
-            foreach (object layer in map.Layers.Values)
+            foreach (int handle in map.Order)
             {
+                object layer = map.Layers[handle];
                 MapWinGIS.Image image = layer as MapWinGIS.Image;
                 if (image != null && image.Picture != null)
                 {
@@ -100,6 +101,7 @@ namespace AxMapWinGIS
                     PointF[] pts = Array.ConvertAll(s.Points.ToArray(), p => ProjToPixel(p.x, p.y));
                     if (pts.Length > 1) pe.Graphics.DrawLines(Pens.Black, pts);
                     else if (pts.Length == 1) pe.Graphics.FillEllipse(Brushes.Red, pts[0].X - 3, pts[0].Y - 3, 6, 6);
+                    if (pts.Length > 0 && sf.Labels.Expression != null) pe.Graphics.DrawString(sf.Labels.Text(sf, i), Font, Brushes.Black, pts[0]);
                 }
             }
         }

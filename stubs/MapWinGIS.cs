@@ -1,7 +1,7 @@
 // Stand-in for the MapWinGIS library (outside ActiveX library, not to be had here): the members the
 // code calls. Grid really reads ESRI ASCII grids; Shapefile, Shape, Point and Field really hold, save and
 // open point and line shapefiles; Utils.GenerateContour computes contour lines from a grid and
-// Utils.GridToImage renders a grid with its colour scheme and hill shading. Labels only keep their settings.
+// Utils.GridToImage renders a grid with its colour scheme and hill shading. Labels give each shape's text.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -237,6 +237,14 @@ namespace MapWinGIS
         public double FontSize { get; set; }
         public void Generate(string expression, tkLabelPositioning positioning, bool labelAllParts) { Expression = expression; }
         public void Clear() { Expression = null; }
+
+        /// <summary>The label of a shape: the expression with each [field] replaced by its value, "+" joins removed.</summary>
+        internal string Text(Shapefile sf, int shape)
+        {
+            string t = System.Text.RegularExpressions.Regex.Replace(Expression, @"\[(\w+)\]", m =>
+                Convert.ToString(sf.get_CellValue(sf.Fields.FindIndex(f => f.Name == m.Groups[1].Value), shape), CultureInfo.InvariantCulture));
+            return t.Replace("+\"", "").Replace("\"+", "");
+        }
     }
 
     /// <summary>
@@ -341,10 +349,17 @@ namespace MapWinGIS
     {
         private readonly Dictionary<int, string> names = new Dictionary<int, string>();
         public readonly SortedDictionary<int, object> Layers = new SortedDictionary<int, object>();
+        /// <summary>The drawing order of the layer handles, bottom (position 0) first.</summary>
+        public readonly List<int> Order = new List<int>();
         public event EventHandler Changed;
-        public void AddLayer(int handle, object layer) { Layers[handle] = layer; Changed?.Invoke(this, EventArgs.Empty); }
-        public void RemoveLayer(int handle) { Layers.Remove(handle); Changed?.Invoke(this, EventArgs.Empty); }
-        public void MoveLayer(int handle, int position) { Changed?.Invoke(this, EventArgs.Empty); }
+        public void AddLayer(int handle, object layer) { Layers[handle] = layer; Order.Add(handle); Changed?.Invoke(this, EventArgs.Empty); }
+        public void RemoveLayer(int handle) { Layers.Remove(handle); Order.Remove(handle); Changed?.Invoke(this, EventArgs.Empty); }
+
+        public void MoveLayer(int handle, int position)
+        {
+            if (Order.Remove(handle)) Order.Insert(Math.Min(Math.Max(position, 0), Order.Count), handle);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>The extent of all layers, for zooming to the full map.</summary>
         public RectangleF Extents()

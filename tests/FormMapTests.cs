@@ -134,6 +134,9 @@ namespace Tests
                 lines.get_Shape(Array.IndexOf(Enumerable.Range(0, lines.NumShapes).Select(i => Convert.ToDouble(lines.get_CellValue(0, i))).ToArray(), 1100.0)).get_XY(0, ref x, ref y);
                 Assert.Equal(175.0, x, 3);
                 Assert.True(Ui.Get<LegendControl.Legend>(map, "legend1").Layers.IsValidHandle(Ui.Get<int>(map, "handle_contour")));
+                // A new colour scheme rebuilds the grid layer; the contours stay drawn on top of it.
+                Ui.Get<ComboBox>(map, "cb1").SelectedIndex = 2;
+                Assert.Equal(Ui.Get<int>(map, "handle_contour"), Ui.Get<LegendControl.Legend>(map, "legend1").Map.Order.Last());
             }
         }
 
@@ -169,7 +172,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LegendMenuAddsRenamesMovesAndRemovesGroups()
+        public void LegendMenuAddsRenamesMovesAndRemovesGroupsAndSetsIcons()
         {
             using (FormMap map = Viewer())
             {
@@ -183,6 +186,9 @@ namespace Tests
                 Assert.Equal(0, legend.Groups.PositionOf(group));
                 Dialogs.Answer(() => Ui.Call(map, "menuRenameLayer_Click", null, null), "Depth grid");
                 Assert.Equal("Depth grid", Ui.Get<AxMapWinGIS.AxMap>(map, "axMap1").get_LayerName(legend.SelectedLayer));
+                string icon = Directory.GetFiles(Path.Combine(Application.StartupPath, "Icons"), "*.ico")[0];
+                Dialogs.Answer(() => Tool(map, "toolBar2", "SetLayerIcon"), icon);
+                Assert.NotNull(legend.Layers.ItemByHandle(legend.SelectedLayer).Icon);
                 Ui.Call(map, "menuRemoveGroup_Click", null, null);
                 Assert.False(legend.Groups.IsValidHandle(group));
             }

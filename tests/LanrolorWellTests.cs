@@ -55,6 +55,9 @@ namespace Tests
                 FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
 
+                Dialogs.Answer(() => Ui.Call(map, "labelerToolStripMenuItem_Click", null, null), "OK");
+                Assert.Equal("[well]", Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").Labels.Expression);
+
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
                 MapWinGIS.Shapefile residuals = Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_open");
                 Assert.Equal(new[] { 50.0, -50, 0, 100 }, Enumerable.Range(0, 4).Select(i => (double)residuals.get_CellValue(1, i)));
