@@ -41,8 +41,11 @@ namespace Lanrolor
             ClientSize = new Size(470, 260);
             if (bgridcalc)
             {
-                // From a map: its xyz file on the map's own grid nodes.
-                tbFile1.Text = se.MapXyzFile;
+                // From a map: the map's own grid nodes, and its file where that is a plain xyz file.
+                if (se.MapType == Constants.MAP_GENXYZ)
+                {
+                    tbFile1.Text = se.MapXyzFile;
+                }
                 se.GridXMin = se.MapXllcenter;
                 se.GridXMax = se.MapXllcenter + (se.MapNcols - 1) * se.MapCellsize;
                 se.GridYMin = se.MapYllcenter;
