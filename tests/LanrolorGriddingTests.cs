@@ -72,6 +72,19 @@ namespace Tests
         }
 
         [Fact]
+        public void DepthFileSavedByLanrolorIsGriddedFromItsDepthColumn()
+        {
+            using (FormMain form = GriddingSetUp(0))
+            {
+                File.WriteAllLines(folder + "saved.txt", new[] { "SavedByLanrolor", "1", "Sim Layer 2 Marker depths", "100.0\t500.0\t2550.0\t2560.0\tW1" });
+                Dialogs.Answer(() => Ui.Call(form, "inputXYZfileSelectbutton_Click", null, null), folder + "saved.txt");
+                Assert.Equal(new[] { "100.0\t500.0\t2560.0" }, File.ReadAllLines(Ui.Get<SimulationEntity>(form, "se").GriddingInFile));
+                Dialogs.Answer(() => Ui.Call(form, "inputXYZfileViewButton_Click", null, null));
+                Assert.Contains("Cannot View this filetype", Dialogs.Shown[0]);
+            }
+        }
+
+        [Fact]
         public void GridCalculatorSubtractsAConstant()
         {
             using (FormMain form = GriddingSetUp(0))
