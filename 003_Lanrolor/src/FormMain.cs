@@ -119,21 +119,7 @@ namespace Lanrolor
                     se.TempFolderpath = Path.GetTempPath();
                     projNameTextBox.Text = se.ProjectName;;
                     nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
-                     maplayCb.Items.Clear();
-                     int ic;
-                     for (ic = 0; ic < se.NrLayers; ic++)
-                     {
-                         maplayCb.Items.Add((ic + 1).ToString());
-                     }
-                     maplayCb.SelectedIndex = se.NrLayers - 1;
                      se.MapLayernr = se.NrLayers;
-                     maplayerwell_ComboBox.Items.Clear();
-                     int ic2;
-                     for (ic2 = 0; ic2 < se.NrLayers; ic2++)
-                     {
-                         maplayerwell_ComboBox.Items.Add((ic2 + 1).ToString());
-                     }
-                     maplayerwell_ComboBox.SelectedIndex = se.NrLayers - 1;
                      twtFiletextBox.Text = se.InputFileTWT;
                     xSelTextBox.Text = "0.0";
                     ySelTextBox.Text = "0.0";
@@ -295,20 +281,6 @@ namespace Lanrolor
             projNameTextBox.Text = se.ProjectName;
             twtFiletextBox.Text = se.InputFileTWT;
             nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
-            maplayCb.Items.Clear();
-            int ic;
-            for (ic = 0; ic < se.NrLayers; ic++)
-            {
-                maplayCb.Items.Add((ic + 1).ToString());
-            }
-            maplayCb.SelectedIndex = se.NrLayers - 1;
-            maplayerwell_ComboBox.Items.Clear();
-            int ic2;
-            for (ic2 = 0; ic2 < se.NrLayers; ic2++)
-            {
-                maplayerwell_ComboBox.Items.Add((ic2 + 1).ToString());
-            }
-            maplayerwell_ComboBox.SelectedIndex = se.NrLayers - 1;
             se.MapLayernr = se.NrLayers;
             mapTypeComboBox.SelectedIndex = se.MapType-1;
             griddingTypeCB.SelectedIndex = 0;
