@@ -62,14 +62,18 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelOnTheClosePromptKeepsTheWindow()
+        public void ExitAfterNewAsksToSaveCancelKeepsTheWindowNoClosesIt()
         {
-            using (FormMain form = NewProject())
-            {
-                Dialogs.Answer(() => form.Close(), "Cancel");
-                Assert.False(form.IsDisposed);
-                Assert.True(form.Visible);
-            }
+            FormMain form = new FormMain();
+            form.Show();
+            Ui.Get<ToolStripMenuItem>(form, "newToolStripMenuItem").PerformClick();
+            ToolStripMenuItem exit = Ui.Get<ToolStripMenuItem>(form, "exitToolStripMenuItem");
+            Dialogs.Answer(() => exit.PerformClick(), "Cancel");
+            Assert.Contains("File not Saved", Assert.Single(Dialogs.Shown));
+            Assert.True(form.Visible);
+            Dialogs.Answer(() => exit.PerformClick(), "No");
+            Assert.Contains("File not Saved", Assert.Single(Dialogs.Shown));
+            Assert.True(form.IsDisposed);
         }
 
         [Fact]

@@ -723,6 +723,7 @@ namespace Lanrolor
             // 0, and runGridding refuses to run. Type 1 needs no search radius, so that field is
             // hidden.
             se.GriddingType = griddingTypeCB.SelectedIndex + 1;
+            searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
             switch (se.GriddingType)
             {
                 case 1:
@@ -732,12 +733,10 @@ namespace Lanrolor
                 case 2:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
-                    searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
                     break;
                 case 3:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
-                    searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
                     break;
 
             }
