@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Lanrolor;
 using Xunit;
@@ -41,20 +42,24 @@ namespace Tests
         }
 
         [Fact]
-        public void LayersAddedAboveAndBelowAndDeletedKeepTheCount()
+        public void LayersAddedAboveAndBelowAndDeletedKeepTheirTypesAndTheCount()
         {
             using (Dustin.FormMain form = NewProject())
             {
                 DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
-                lpDgv.CurrentCell = lpDgv.Rows[0].Cells[5];
-                Ui.Call(form, "addLayerAboveButton_Click", null, null);
-                lpDgv.CurrentCell = lpDgv.Rows[2].Cells[5];
-                Ui.Call(form, "addLayerBelowButton_Click", null, null);
-                Assert.Equal(4, lpDgv.Rows.Count);
-                Assert.Equal(4, Ui.Get<SimulationEntity>(form, "se").NrLayers);
-                Assert.Equal("Select V type", lpDgv.Rows[3].Cells[2].Value);
-                lpDgv.CurrentCell = lpDgv.Rows[1].Cells[5];
-                Ui.Call(form, "deleteLayerButton_Click", null, null);
+                Ui.SelectCell(lpDgv, 0, 5);
+                lpDgv.Rows[0].Cells[2].Value = "Vint";
+                lpDgv.Rows[1].Cells[2].Value = "V0 and K";
+                Ui.Click(form, "addLayerAboveButton");
+                Ui.SelectCell(lpDgv, 2, 5);
+                Ui.Click(form, "addLayerBelowButton");
+                Assert.Equal(new[] { "Select V type", "Vint", "V0 and K", "Select V type" }, lpDgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.Equal(new[] { 0, 1, 3, 0 }, se.AlLayerParams.Cast<LayerparamsEntity>().Take(4).Select(l => l.V0vintOption));
+                Assert.Equal(4, se.NrLayers);
+                Ui.SelectCell(lpDgv, 1, 5);
+                Ui.Click(form, "deleteLayerButton");
+                Assert.Equal(new[] { "Select V type", "V0 and K", "Select V type" }, lpDgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
                 Assert.Equal(3, Ui.Get<SimulationEntity>(form, "se").NrLayers);
                 Assert.Equal("3", Ui.Get<TextBox>(form, "nrLayersTextBox").Text);
             }

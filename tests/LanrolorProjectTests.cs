@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Lanrolor;
 using Xunit;
@@ -43,20 +44,25 @@ namespace Tests
         }
 
         [Fact]
-        public void LayerAddedAboveAndDeletedKeepsTableAndLayerListsInStep()
+        public void LayerAddedAboveAndDeletedKeepsTypesTableAndLayerListsInStep()
         {
             using (FormMain form = NewProject())
             {
                 DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
-                lpDgv.CurrentCell = lpDgv.Rows[1].Cells[5];
-                Ui.Call(form, "addLayerAboveButton_Click", null, null);
-                Assert.Equal(3, lpDgv.Rows.Count);
-                Assert.Equal(3, Ui.Get<SimulationEntity>(form, "se").NrLayers);
+                Ui.SelectCell(lpDgv, 0, 5);
+                lpDgv.Rows[0].Cells[2].Value = "Vint";
+                lpDgv.Rows[1].Cells[2].Value = "V0 and K";
+                Ui.Click(form, "addLayerAboveButton");
+                Assert.Equal(new[] { "Select V type", "Vint", "V0 and K" }, lpDgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.Equal(new[] { 0, 1, 3 }, se.AlLayerParams.Cast<LayerparamsEntity>().Take(3).Select(l => l.V0vintOption));
+                Assert.Equal(3, se.NrLayers);
                 Assert.Equal(3, Ui.Get<ComboBox>(form, "maplayCb").Items.Count);
                 Assert.Equal(3, Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").Items.Count);
-                lpDgv.CurrentCell = lpDgv.Rows[0].Cells[5];
-                Ui.Call(form, "deleteLayerButton_Click", null, null);
-                Assert.Equal(2, lpDgv.Rows.Count);
+                Ui.SelectCell(lpDgv, 1, 5);
+                Ui.Click(form, "deleteLayerButton");
+                Assert.Equal(new[] { "Select V type", "V0 and K" }, lpDgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
+                Assert.Equal(new[] { 0, 3 }, Ui.Get<SimulationEntity>(form, "se").AlLayerParams.Cast<LayerparamsEntity>().Take(2).Select(l => l.V0vintOption));
                 Assert.Equal(2, Ui.Get<ComboBox>(form, "maplayerwell_ComboBox").Items.Count);
             }
         }

@@ -24,6 +24,7 @@ namespace Tests
             Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
             DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
             LayerparamsDataTable lpDt = Ui.Get<LayerparamsDataTable>(form, "lpDt");
+            Ui.SelectCell(lpDgv, 0, 5);
             for (int layer = 0; layer < 2; layer++)
             {
                 string grid = Path.Combine(folder, "layer" + layer + ".twt");
@@ -61,31 +62,33 @@ namespace Tests
         }
 
         [Fact]
-        public void PreparePickPointAndRunSinglePointShowsDepths()
+        public void PreparePickPointAndRunSinglePointShowsDepthsAndTheSigmaTwtTypedLast()
         {
             using (FormMain form = PreparedProject())
             {
+                Ui.TypeInCell(Ui.Get<DataGridView>(form, "lpDgv"), 1, Constants.CELL_COL_TWTDEV, "10");
+                Ui.Click(form, "joinUnequalButton");
                 SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
-                Ui.Call(form, "joinUnequalButton_Click", null, null);
-                se = Ui.Get<SimulationEntity>(form, "se");
                 Assert.True(se.GridsJoined);
                 Assert.Equal(9, File.ReadAllLines(se.JoinInputFile).Length);
 
+                Ui.Get<TextBox>(form, "xSelTextBox").Focus();
                 Ui.Get<TextBox>(form, "xSelTextBox").Text = "210";
-                Ui.Call(form, "xSelTextBox_Validated", null, null);
+                Ui.Get<TextBox>(form, "ySelTextBox").Focus();
                 Ui.Get<TextBox>(form, "ySelTextBox").Text = "590";
-                Ui.Call(form, "ySelTextBox_Validated", null, null);
-                Ui.Call(form, "pointSelButton_Click", null, null);
+                Ui.Click(form, "pointSelButton");
                 Assert.Equal("200", Ui.Get<TextBox>(form, "xTextBox").Text);
 
                 Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
-                Ui.Call(form, "runButton_Click", null, null);
+                Ui.Click(form, "runButton");
                 Ui.WaitUntil(() => Application.OpenForms.OfType<FormSingleresults>().Any());
                 FormSingleresults results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
                 Assert.NotNull(results);
                 DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
                 Assert.Equal(1000.0, Convert.ToDouble(table.Rows[0]["Avz"]), 0);
-                Assert.Equal(2500.0, Convert.ToDouble(table.Rows[1]["Avz"]), 0);
+                Assert.InRange(Convert.ToDouble(table.Rows[1]["Avz"]), 2480.0, 2520.0);
+                Assert.Equal(10.0, Convert.ToDouble(table.Rows[1]["σTwt"]));
+                Assert.True(Convert.ToDouble(table.Rows[1]["Sdz"]) > 0);
                 results.Close();
             }
         }

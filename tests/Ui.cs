@@ -32,6 +32,37 @@ namespace Tests
             }
         }
 
+        /// <summary>Clicks the button as a user does: its tab shown, the focus moved to it (which validates the box left), the click.</summary>
+        public static void Click(object form, string name)
+        {
+            Button button = Get<Button>(form, name);
+            ShowTab(button);
+            button.Focus();
+            button.PerformClick();
+        }
+
+        /// <summary>Clicks a table cell, its tab shown.</summary>
+        public static void SelectCell(DataGridView grid, int row, int column)
+        {
+            ShowTab(grid);
+            grid.Focus();
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+        }
+
+        /// <summary>Types into a table cell as a user does; the text stays in the cell's editor until the focus moves on.</summary>
+        public static void TypeInCell(DataGridView grid, int row, int column, string text)
+        {
+            SelectCell(grid, row, column);
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+        }
+
+        static void ShowTab(Control control)
+        {
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+        }
+
         public static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, Any).Invoke(form, args);

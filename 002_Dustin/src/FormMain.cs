@@ -1312,6 +1312,7 @@ namespace Dustin
 			DataGridViewCellEventArgs e)
 		{
 			se.SavedFile = false;
+			BoundGridColumns.CommitEditedCell(lpDgv, e);
 			se = lpDt.updateSimulationEntity(se);
 		}
 
@@ -1419,7 +1420,7 @@ namespace Dustin
 			{
 				// Needs a selected cell; SelectedCells[0] throws if none is selected.
 				int rowNr = lpDgv.SelectedCells[0].RowIndex;
-				this.lpDt.insertRow(rowNr);
+				BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowNr, () => this.lpDt.insertRow(rowNr));
 				lpDgv.Rows[rowNr].Height = 20;
 				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[2]).Value =
 					this.alVtypes[0];	// "Select V type"
@@ -1470,7 +1471,7 @@ namespace Dustin
 			else
 			{
 				int rowNr = lpDgv.SelectedCells[0].RowIndex + 1;
-				this.lpDt.insertRow(rowNr);
+				BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowNr, () => this.lpDt.insertRow(rowNr));
 				lpDgv.Rows[rowNr].Height = 20;
 				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[2]).Value =
 					this.alVtypes[0];	// "Select V type"
@@ -1516,7 +1517,8 @@ namespace Dustin
 			}
 			else
 			{
-				this.lpDt.Rows.RemoveAt(lpDgv.SelectedCells[0].RowIndex);
+				int rowNr = lpDgv.SelectedCells[0].RowIndex;
+				BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowNr, () => this.lpDt.Rows.RemoveAt(rowNr));
 				se.NrLayers -= 1;
 				this.nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
 				se.SavedFile = false;

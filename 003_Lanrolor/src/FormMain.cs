@@ -875,6 +875,7 @@ namespace Lanrolor
             if (fileOpening == false) { se.SavedFile = false; }
             // The entity is resynced from the table after every validated cell, so se always
             // mirrors the grid before a save or a run.
+            BoundGridColumns.CommitEditedCell(lpDgv, e);
             se = lpDt.updateSimulationEntity(se);
 
             // apply update of layer names (col name 16))
@@ -984,7 +985,7 @@ namespace Lanrolor
             // get rowindex sel
             int rowindexsel=lpDgv.SelectedCells[0].RowIndex;
             // create a new row
-            lpDt.insertRow(rowindexsel);
+            BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowindexsel, () => lpDt.insertRow(rowindexsel));
             lpDgv.Rows[rowindexsel].Height = 20;
             
             ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
@@ -1023,7 +1024,7 @@ namespace Lanrolor
             // get rowindex sel
             int rowindexsel = lpDgv.SelectedCells[0].RowIndex+1;
             // create a new row
-            lpDt.insertRow(rowindexsel);
+            BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowindexsel, () => lpDt.insertRow(rowindexsel));
             lpDgv.Rows[rowindexsel].Height = 20;
            
             ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
@@ -1058,7 +1059,7 @@ namespace Lanrolor
             // get rowindex sel
             int rowindexsel = lpDgv.SelectedCells[0].RowIndex;
             // remove a rows
-            lpDt.Rows.RemoveAt(rowindexsel);
+            BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowindexsel, () => lpDt.Rows.RemoveAt(rowindexsel));
 
             se.NrLayers -= 1;
             nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
