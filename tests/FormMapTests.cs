@@ -38,10 +38,15 @@ namespace Tests
             return map;
         }
 
+        /// <summary>Clicks the button of the window's toolbar as a user does, where it is shown.</summary>
         static void Tool(FormMap map, string bar, string tag)
         {
             ToolBar toolBar = Ui.Get<ToolBar>(map, bar);
-            Ui.Call(map, bar + "_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(toolBar.Buttons.Cast<ToolBarButton>().First(b => (string)b.Tag == tag)));
+            Assert.Same(map, toolBar.FindForm());
+            System.Drawing.Rectangle button = toolBar.Buttons.Cast<ToolBarButton>().First(b => (string)b.Tag == tag).Rectangle;
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0);
+            Ui.Call(toolBar, "OnMouseDown", click);
+            Ui.Call(toolBar, "OnMouseUp", click);
         }
 
         [Fact]
@@ -172,7 +177,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LegendMenuAddsRenamesMovesAndRemovesGroupsAndSetsIcons()
+        public void LegendMenuAndToolbarAddRenameMoveAndRemoveGroupsAndSetIcons()
         {
             using (FormMap map = Viewer())
             {
@@ -184,9 +189,13 @@ namespace Tests
                 Assert.Equal("Wells", legend.Groups.ItemByHandle(group).Text);
                 Tool(map, "toolBar2", "MoveGroupDown");
                 Assert.Equal(0, legend.Groups.PositionOf(group));
+                Tool(map, "toolBar2", "MoveGroupUp");
+                Assert.Equal(1, legend.Groups.PositionOf(group));
                 Dialogs.Answer(() => Ui.Call(map, "menuRenameLayer_Click", null, null), "Depth grid");
                 Assert.Equal("Depth grid", Ui.Get<AxMapWinGIS.AxMap>(map, "axMap1").get_LayerName(legend.SelectedLayer));
                 string icon = Directory.GetFiles(Path.Combine(Application.StartupPath, "Icons"), "*.ico")[0];
+                Dialogs.Answer(() => Tool(map, "toolBar2", "SetGroupIcon"), icon);
+                Assert.NotNull(legend.Groups.ItemByHandle(group).Icon);
                 Dialogs.Answer(() => Tool(map, "toolBar2", "SetLayerIcon"), icon);
                 Assert.NotNull(legend.Layers.ItemByHandle(legend.SelectedLayer).Icon);
                 Ui.Call(map, "menuRemoveGroup_Click", null, null);

@@ -634,6 +634,7 @@ namespace Lanrolor
             // panel2
             //
             this.panel2.Controls.Add(this.legend1);
+            this.panel2.Controls.Add(this.toolBar2);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
             this.panel2.Location = new System.Drawing.Point(0, 0);
             this.panel2.Name = "panel2";
