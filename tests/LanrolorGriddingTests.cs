@@ -19,16 +19,12 @@ namespace Tests
             File.WriteAllLines(folder + "points.xyz", new[] { "0 0 1000", "100 0 1100", "0 100 1200", "100 100 1300", "50 50 1150", "20 80 1180", "80 30 1140" });
             FormMain form = new FormMain();
             form.Show();
-            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
-            Dialogs.Answer(() => Ui.Call(form, "inputXYZfileSelectbutton_Click", null, null), folder + "points.xyz");
-            foreach (string box in new[] { "xMin:0", "xMax:100", "yMin:0", "yMax:100", "interval:25" })
-            {
-                Ui.Get<TextBox>(form, box.Split(':')[0] + "TextBox").Text = box.Split(':')[1];
-                Ui.Call(form, box.Split(':')[0] + "TextBox_Validated", null, null);
-            }
+            Ui.Get<ToolStripMenuItem>(form, "newToolStripMenuItem").PerformClick();
+            Dialogs.Answer(() => Ui.Click(form, "inputXYZfileSelectbutton"), folder + "points.xyz");
             Ui.Get<ComboBox>(form, "griddingTypeCB").SelectedIndex = griddingType;
-            Ui.Get<TextBox>(form, "searchRadiusTextBox").Text = "60";
-            Ui.Call(form, "searchRadiusTextBox_Validated", null, null);
+            foreach (string box in new[] { "xMin:0", "xMax:100", "yMin:0", "yMax:100", "interval:25", "searchRadius:60" })
+                if (Ui.Get<TextBox>(form, box.Split(':')[0] + "TextBox").Visible) Ui.Type(form, box.Split(':')[0] + "TextBox", box.Split(':')[1]);
+            Ui.Get<ComboBox>(form, "griddingTypeCB").Focus();
             return form;
         }
 
@@ -42,20 +38,23 @@ namespace Tests
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
-        public void EachGriddingTypeGridsTheScatteredPoints(int griddingType)
+        public void EachGriddingTypeGridsTheScatteredPointsOnTheTypedGridAfterAView(int griddingType)
         {
             using (FormMain form = GriddingSetUp(griddingType))
             {
-                Dialogs.Answer(() => Ui.Call(form, "outputXYZbutton_Click", null, null), folder + "grid.xyz");
-                Ui.Call(form, "runGriddingButton_Click", null, null);
+                // Viewing the input (a grid of its own) leaves the typed grid as it is.
+                Ui.MapOpenedBy(() => Ui.Click(form, "inputXYZfileViewButton")).Close();
+                Dialogs.Answer(() => Ui.Click(form, "outputXYZbutton"), folder + "grid.xyz");
+                Ui.Click(form, "runGriddingButton");
                 Ui.WaitUntil(() => Ui.Get<Button>(form, "gmtlogButton").Enabled);
                 string[] xyz = File.ReadAllLines(folder + "grid.xyz");
                 Assert.Equal(16, xyz.Length);
                 Assert.InRange(At(xyz, 50, 50), 1145.0, 1155.0);
+                Assert.InRange(At(xyz, 75, 75), 1200.0, 1250.0);
                 if (griddingType != 1) Assert.Equal(1225.0, At(xyz, 75, 75), 3);
                 Assert.True(File.Exists(Path.GetTempPath() + "GMT_gr.LOG"));
 
-                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "outputXYZviewButton_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Click(form, "outputXYZviewButton"));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Grid>(map, "grid").Header.NumberCols);
                 map.Close();
             }
@@ -85,26 +84,29 @@ namespace Tests
         }
 
         [Fact]
-        public void GridCalculatorSubtractsAConstant()
+        public void GridCalculatorSubtractsAConstantOnTheGriddingTabsNodesAfterEveryView()
         {
             using (FormMain form = GriddingSetUp(0))
             {
-                Ui.Call(form, "gridCalculatorToolStripMenuItem_Click", null, null);
+                Ui.Get<ToolStripMenuItem>(form, "gridCalculatorToolStripMenuItem").PerformClick();
                 frmMapCalculator calc = Application.OpenForms.OfType<frmMapCalculator>().Single();
                 Ui.Get<TextBox>(calc, "tbFile1").Text = folder + "points.xyz";
                 Ui.Get<TextBox>(calc, "tbConstant").Text = "1000";
                 Ui.Get<ComboBox>(calc, "cbOperator").SelectedIndex = 1;
                 Ui.Get<TextBox>(calc, "tbFileOut").Text = folder + "minus.xyz";
-                Ui.Get<Button>(calc, "buRun").PerformClick();
-                Ui.WaitUntil(() => Ui.Get<Button>(calc, "buLog").Enabled);
-                string[] xyz = File.ReadAllLines(folder + "minus.xyz");
-                Assert.Equal(25, xyz.Length);
-                Assert.Equal(300.0, At(xyz, 100, 100), 3);
-                Assert.Equal(175.0, At(xyz, 25, 75), 3);
+                for (int run = 0; run < 2; run++)
+                {
+                    Ui.Get<Button>(calc, "buRun").PerformClick();
+                    Ui.WaitUntil(() => Ui.Get<Button>(calc, "buView").Enabled);
+                    string[] xyz = File.ReadAllLines(folder + "minus.xyz");
+                    Assert.Equal(16, xyz.Length);
+                    Assert.Equal(225.0, At(xyz, 75, 75), 3);
+                    Assert.Equal(175.0, At(xyz, 25, 75), 3);
 
-                FormMap map = Ui.MapOpenedBy(() => Ui.Get<Button>(calc, "buView").PerformClick());
-                Assert.Equal(300.0, Convert.ToDouble(Ui.Get<MapWinGIS.Grid>(map, "grid").Maximum), 3);
-                map.Close();
+                    FormMap map = Ui.MapOpenedBy(() => Ui.Get<Button>(calc, "buView").PerformClick());
+                    Assert.Equal(225.0, Convert.ToDouble(Ui.Get<MapWinGIS.Grid>(map, "grid").Maximum), 3);
+                    map.Close();
+                }
                 calc.Close();
             }
         }

@@ -94,6 +94,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SigmaTwtGridInSecondsJoinsInMilliseconds()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                string twtdev = Path.Combine(folder, "layer0.twtdev");
+                File.WriteAllLines(twtdev, from x in new[] { 100, 200, 300 } from y in new[] { 500, 600, 700 } select x + " " + y + " 0.010");
+                LayerparamsDataTable lpDt = Ui.Get<LayerparamsDataTable>(form, "lpDt");
+                lpDt.Rows[0]["GridTwtDevFile"] = twtdev;
+                Ui.Set(form, "se", lpDt.updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
+                Ui.Get<CheckBox>(form, "gridTWTdevBox").Checked = true;
+                Ui.Click(form, "joinUnequalButton");
+                Assert.Equal("100 500 1000 2000.0000 10.0000", File.ReadAllLines(Ui.Get<SimulationEntity>(form, "se").JoinInputFile)[0]);
+            }
+        }
+
+        [Fact]
         public void FullGridRunWritesDepthsForEveryPoint()
         {
             using (FormMain form = PreparedProject())

@@ -41,6 +41,15 @@ namespace Tests
             button.PerformClick();
         }
 
+        /// <summary>Types into a box as a user does; its Validated handlers run when the focus moves on.</summary>
+        public static void Type(object form, string name, string text)
+        {
+            TextBox box = Get<TextBox>(form, name);
+            ShowTab(box);
+            box.Focus();
+            box.Text = text;
+        }
+
         /// <summary>Clicks a table cell, its tab shown.</summary>
         public static void SelectCell(DataGridView grid, int row, int column)
         {

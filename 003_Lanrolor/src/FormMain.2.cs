@@ -279,7 +279,8 @@ namespace Lanrolor
 
             // The fileseq offsets of 10, 20 and 30 keep the temp file names apart, for example
             // _join11 to _join1N for TWT-dev. This holds as long as NrLayers stays below 10.
-            se = writeJoinedArraylistFile(se, se.AlInputFileTWTdev, 10);
+            // σTWT grids in seconds (Legacy tab) are joined in milliseconds.
+            se = writeJoinedArraylistFile(se, se.AlInputFileTWTdev, 10, se.GridTWTdevinseconds ? 1000.0 : 1.0);
             if (se.ErrorMessage != null)
             {
                 MessageBox.Show(se.ErrorMessage);
@@ -434,7 +435,7 @@ namespace Lanrolor
             return (se);
         }
 
-        public SimulationEntity writeJoinedArraylistFile(SimulationEntity se, ArrayList al, int fileseq)
+        public SimulationEntity writeJoinedArraylistFile(SimulationEntity se, ArrayList al, int fileseq, double stomsfactor = 1.0)
         {
             if (!File.Exists(se.JoinInputFile))
             {
@@ -466,7 +467,7 @@ namespace Lanrolor
 
                     if (se.GridsCondOption == 2)
                     {
-                        smess = joinLayer(s_inputFile, s_layerFile, s_joinfile);
+                        smess = joinLayer(s_inputFile, s_layerFile, s_joinfile, stomsfactor);
                     }
                     else
                     {
@@ -486,7 +487,7 @@ namespace Lanrolor
             }
             return (se);
         }
-        public string joinLayer(string inputFile, string layerFile, string outputFile)
+        public string joinLayer(string inputFile, string layerFile, string outputFile, double stomsfactor = 1.0)
         {
             int nr = 0;
             string sline = null;
@@ -525,7 +526,7 @@ namespace Lanrolor
                     // Layer points with a NaN value are left out of the dictionary. The matching
                     // points of the input file are then dropped from the output.
                     if (s[2].Contains("NaN")) continue;
-                    grval = parseDoubleString(s[2]);
+                    grval = parseDoubleString(s[2]) * stomsfactor;
                     try
                     {
                         // If a coordinate key repeats, the first value is kept and later lines are

@@ -486,6 +486,8 @@ namespace Lanrolor
         /// </summary>
         private void griddingViewFiles(string gridFile)
         {
+            // The view works on a copy: the grid it reads leaves the gridding definition as shown.
+            SimulationEntity se = new SimulationEntity(this.se);
             se.ErrorMessage = null;
             // Kriging is switched off for this map type, so only the XYZ file feeds the map.
             se.Kb2dGo = false;
@@ -509,8 +511,8 @@ namespace Lanrolor
                 return;
             }
 
-            // getMapParams returns the entity, and se is reassigned, so its geometry replaces the
-            // earlier values.
+            // getMapParams returns the entity, and the copy is reassigned, so its geometry replaces
+            // the earlier values.
             se = xyptMap.getMapParams(se, gridFile);
             if (se.ErrorMessage != null)
             {

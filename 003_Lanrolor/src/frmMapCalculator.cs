@@ -47,11 +47,14 @@ namespace Lanrolor
                     tbFile1.Text = se.MapXyzFile;
                 }
                 se.GridXMin = se.MapXllcenter;
-                se.GridXMax = se.MapXllcenter + (se.MapNcols - 1) * se.MapCellsize;
+                se.GridXMax = se.MapXllcenter + se.MapNcols * se.MapCellsize;
                 se.GridYMin = se.MapYllcenter;
-                se.GridYMax = se.MapYllcenter + (se.MapNrows - 1) * se.MapCellsize;
+                se.GridYMax = se.MapYllcenter + se.MapNrows * se.MapCellsize;
                 se.GridInterval = se.MapCellsize;
             }
+            // The Gridding tab's nodes: its output leaves out the row and column at XMax and YMax.
+            se.GridXMax -= se.GridInterval;
+            se.GridYMax -= se.GridInterval;
             rbGrid.Text = "Grid 2";
             rbConstant.Text = "Constant";
             rbConstant.Checked = true;
@@ -183,6 +186,8 @@ namespace Lanrolor
         /// <summary>Shows the result in a map window, as the Gridding tab's View does.</summary>
         private void buView_Click(object sender, EventArgs e)
         {
+            // The view works on a copy, so the calculator's grid stays as it is.
+            SimulationEntity se = new SimulationEntity(this.se);
             se.ErrorMessage = null;
             se.Kb2dGo = false;
             se.MapType = Constants.MAP_GENXYZ;
