@@ -67,22 +67,30 @@ namespace Tests
         }
 
         [Fact]
-        public void JoinPickPointAndRunSinglePointShowsDepths()
+        public void JoinPickPointAndRunSinglePointShowsThePointDepthsAndSpreadsOfTheSigmaTwtTyped()
         {
             using (Dustin.FormMain form = Project(true))
             {
-                Ui.Call(form, "joinGridsButton_Click", null, null);
+                DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
+                Ui.TypeInCell(lpDgv, 0, Constants.CELL_COL_TWTDEV, "10");
+                Ui.TypeInCell(lpDgv, 1, Constants.CELL_COL_TWTDEV, "10");
+                Ui.Click(form, "joinGridsButton");
                 Assert.True(Ui.Get<SimulationEntity>(form, "se").GridsJoined);
 
-                Ui.Get<SimulationEntity>(form, "se").SingleSearch.X = 190;
-                Ui.Get<SimulationEntity>(form, "se").SingleSearch.Y = 610;
-                Ui.Call(form, "pointSelButton_Click", null, null);
-                Ui.Call(form, "runButton_Click", null, null);
+                Ui.Type(form, "xSelTextBox", "190");
+                Ui.Type(form, "ySelTextBox", "610");
+                Ui.Click(form, "pointSelButton");
+                Assert.Equal("200", Ui.Get<TextBox>(form, "xTextBox").Text);
+                Ui.Click(form, "runButton");
                 Ui.WaitUntil(() => Application.OpenForms.OfType<FormSingleresults>().Any());
                 FormSingleresults results = Application.OpenForms.OfType<FormSingleresults>().FirstOrDefault();
                 Assert.NotNull(results);
+                Assert.Equal("200", Ui.Get<TextBox>(results, "singleXTextBox").Text);
+                Assert.Equal("600", Ui.Get<TextBox>(results, "singleYTextBox").Text);
                 DataTable table = (DataTable)Ui.Get<DataGridView>(results, "sireDgv").DataSource;
-                Assert.Equal(2500.0, Convert.ToDouble(table.Rows[1]["Avz"]), 0);
+                Assert.InRange(Convert.ToDouble(table.Rows[1]["Avz"]), 2480.0, 2520.0);
+                Assert.Equal(10.0, Convert.ToDouble(table.Rows[1]["σTwt"]));
+                Assert.True(Convert.ToDouble(table.Rows[0]["Sdz"]) > 0 && Convert.ToDouble(table.Rows[1]["Sdz"]) > 0);
                 results.Close();
             }
         }

@@ -384,8 +384,9 @@ namespace Dustin
                         strResult = str;
                     }
                 }
-                se.SingleFound.X = foundxyp.X;
-                se.SingleFound.Y = foundxyp.Y;
+                // The entity keeps the found point in tenths, as the results popup reads it.
+                se.SingleFound.X = foundxyp.X * 10;
+                se.SingleFound.Y = foundxyp.Y * 10;
                 ws.WriteLine(strResult);
                 ws.Close();
                 return se;

@@ -2014,8 +2014,8 @@ namespace Dustin
 				MessageBox.Show(se.ErrorMessage);
 				return;
 			}
-			this.xTextBox.Text = se.SingleFound.X.ToString();
-			this.yTextBox.Text = se.SingleFound.Y.ToString();
+			this.xTextBox.Text = (se.SingleFound.X / 10.0).ToString();
+			this.yTextBox.Text = (se.SingleFound.Y / 10.0).ToString();
 			se.SingleSelected = true;
 
 			Cursor.Current = Cursors.Default;
