@@ -526,8 +526,8 @@ namespace Lanrolor
             calc.Show();
         }
 
-        // Closing validates the box being edited, as on .NET, not every box: the gridding boxes
-        // stay empty until a grid is defined.
+        // Closing validates what Validate() does (on .NET the box being edited), not every box as
+        // on Mono: the gridding boxes stay empty until a grid is defined.
         public override bool ValidateChildren() { return Validate(); }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
