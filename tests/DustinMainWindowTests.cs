@@ -11,7 +11,7 @@ namespace Tests
             using (Dustin.FormMain form = new Dustin.FormMain())
             {
                 DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
-                Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+                Ui.Menu(form, "newToolStripMenuItem");
                 Assert.Equal(2, lpDgv.Rows.Count);
                 Assert.Equal("Get Grid TWT", lpDgv.Rows[0].Cells[0].Value);
                 Assert.IsType<DataGridViewDisableButtonCell>(lpDgv.Rows[1].Cells[3]);

@@ -12,7 +12,7 @@ namespace Tests
         {
             Dustin.FormMain form = new Dustin.FormMain();
             form.Show();
-            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Menu(form, "newToolStripMenuItem");
             return form;
         }
 
@@ -28,12 +28,12 @@ namespace Tests
                 Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field2";
                 Dustin.LayerparamsDataTable lpDt = Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt");
                 lpDt.Rows[1]["V0vint"] = 3100;
-                Dialogs.Answer(() => Ui.Call(form, "saveToolStripMenuItem_Click", null, null), file);
+                Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
                 Assert.True(File.Exists(file));
             }
             using (Dustin.FormMain form = NewProject())
             {
-                Dialogs.Answer(() => Ui.Call(form, "openToolStripMenuItem_Click", null, null), "No", file);
+                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", file);
                 Assert.Equal("Field2", Ui.Get<TextBox>(form, "projNameTextBox").Text);
                 Dustin.LayerparamsDataTable lpDt = Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt");
                 Assert.Equal(2, lpDt.Rows.Count);

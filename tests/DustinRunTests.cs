@@ -19,7 +19,7 @@ namespace Tests
             Directory.CreateDirectory(folder);
             Dustin.FormMain form = new Dustin.FormMain();
             form.Show();
-            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Menu(form, "newToolStripMenuItem");
             Ui.Get<TextBox>(form, "projNameTextBox").Text = "Dus";
             SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
             if (resultFolder) se.ResultFolderpath = folder;
@@ -42,7 +42,7 @@ namespace Tests
         {
             Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = mapTypeIndex;
             Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-            return Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
+            return Ui.MapOpenedBy(() => Ui.Click(form, "showMapButton"));
         }
 
         [Fact]
@@ -50,14 +50,14 @@ namespace Tests
         {
             using (Dustin.FormMain form = Project(false))
             {
-                Dialogs.Answer(() => Ui.Call(form, "joinGridsButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "joinGridsButton"));
                 Assert.Contains("First specify Result Folder", Dialogs.Shown[0]);
-                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "runButton"));
                 Assert.Contains("First Join Grids", Dialogs.Shown[0]);
                 Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
-                Ui.Call(form, "joinGridsButton_Click", null, null);
+                Ui.Click(form, "joinGridsButton");
                 Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
-                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "runButton"));
                 Assert.Contains("First Select single point", Dialogs.Shown[0]);
                 object selectVType = Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { 2, 0, "Select V type" }, null);
@@ -102,9 +102,9 @@ namespace Tests
             {
                 Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").Rows[1]["V0vintDev"] = 200;
                 Ui.Set(form, "se", Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
-                Ui.Call(form, "joinGridsButton_Click", null, null);
+                Ui.Click(form, "joinGridsButton");
                 Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
-                Ui.Call(form, "runButton_Click", null, null);
+                Ui.Click(form, "runButton");
                 string rep = Path.Combine(folder, "Dus.REP");
                 Ui.WaitUntil(() => File.Exists(rep) && new FileInfo(rep).Length > 0);
                 Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "Dus.AVZ")).Length);
@@ -119,9 +119,8 @@ namespace Tests
 
                 string wells = Path.Combine(folder, "wells.txt");
                 File.WriteAllLines(wells, new[] { "2 100 500" });
-                Dialogs.Answer(() => Ui.Call(form, "wellLayerFileButton_Click", null, null), wells);
-                Ui.Get<TextBox>(form, "rangeTextBox").Text = "120";
-                Ui.Call(form, "rangeTextBox_Validated", null, null);
+                Dialogs.Answer(() => Ui.Click(form, "wellLayerFileButton"), wells);
+                Ui.Type(form, "rangeTextBox", "120");
                 FormMap calibrated = ShowMap(form, 5);
                 Assert.Equal(0.0, Ui.GridValue(calibrated, 100, 500), 2);
                 Assert.Equal(Ui.GridValue(sigmaZ, 200, 600), Ui.GridValue(calibrated, 200, 600), 1);
@@ -140,9 +139,9 @@ namespace Tests
                 File.WriteAllLines(twtdev, from x in new[] { 100, 200 } from y in new[] { 500, 600 } select x + " " + y + " 0.004");
                 Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").Rows[0]["GridTwtDevFile"] = twtdev;
                 Ui.Set(form, "se", Ui.Get<Dustin.LayerparamsDataTable>(form, "lpDt").updateSimulationEntity(Ui.Get<SimulationEntity>(form, "se")));
-                Dialogs.Answer(() => Ui.Call(form, "selectTWTbutton_Click", null, null), joined);
+                Dialogs.Answer(() => Ui.Click(form, "selectTWTbutton"), joined);
                 Ui.Get<CheckBox>(form, "gridTWTdevBox").Checked = true;
-                Ui.Call(form, "joinGridsButton_Click", null, null);
+                Ui.Click(form, "joinGridsButton");
                 SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
                 Assert.Equal(joined, se.InputFileTWT);
                 Assert.Equal("100 500 1000 2000 4.0000", File.ReadAllLines(se.JoinInputFile)[0]);

@@ -14,7 +14,7 @@ namespace Tests
         static string folder;
 
         /// <summary>Opens the viewer as FormMain.showMap does, on the entity's map file.</summary>
-        static FormMap Viewer()
+        static FormMap Viewer(bool residualWorkflow = false)
         {
             folder = Path.Combine(Path.GetTempPath(), "lanrolor_map_" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(folder);
@@ -33,7 +33,7 @@ namespace Tests
             se.GridYMax = 800;
             se.AlLayername = new ArrayList { "Base" };
             Ui.InstallBesideProgram();
-            FormMap map = new FormMap(false, false, null, se, "Z");
+            FormMap map = new FormMap(false, residualWorkflow, null, se, "Z");
             map.Show();
             return map;
         }
@@ -105,16 +105,16 @@ namespace Tests
         {
             using (FormMap map = Viewer())
             {
-                Ui.Call(map, "bu3_Click", null, null);
+                Ui.Click(map, "bu3");
                 Assert.NotNull(Ui.Get<PictureBox>(map, "pb1").Image);
                 ArrayList counts = Ui.Get<ArrayList>(map, "ary1");
                 Assert.Equal(12.0, counts.Cast<object>().Sum(c => Convert.ToDouble(c)));
                 float left = Ui.Get<float>(map, "leftReal");
                 // Grab the left line (80 px into the plot, 20 px margin) and drag it 40 px right.
                 PictureBox pb1 = Ui.Get<PictureBox>(map, "pb1");
-                Ui.Call(map, "pb1_MouseMove", pb1, new MouseEventArgs(MouseButtons.None, 0, 100, 40, 0));
-                Ui.Call(map, "pb1_MouseDown", pb1, new MouseEventArgs(MouseButtons.Left, 1, 100, 40, 0));
-                Ui.Call(map, "pb1_MouseUp", pb1, new MouseEventArgs(MouseButtons.Left, 1, 140, 40, 0));
+                Ui.Call(pb1, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 100, 40, 0));
+                Ui.Call(pb1, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 40, 0));
+                Ui.Call(pb1, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 140, 40, 0));
                 Assert.True(Ui.Get<float>(map, "leftReal") > left);
             }
         }
@@ -124,13 +124,12 @@ namespace Tests
         {
             using (FormMap map = Viewer())
             {
-                Ui.Call(map, "bu1_Click", null, null);
+                Ui.Click(map, "bu1");
                 FormContour contour = Application.OpenForms.OfType<FormContour>().Single();
-                Ui.Get<TextBox>(contour, "texb_int").Text = "2";
-                Ui.Get<TextBox>(contour, "texb_min").Text = "1100";
-                Ui.Get<TextBox>(contour, "texb_max").Text = "1300";
-                foreach (string box in new[] { "texb_int", "texb_min", "texb_max" }) Ui.Call(contour, box + "_Validated", null, null);
-                Ui.Get<Button>(contour, "bu_apply").PerformClick();
+                Ui.Type(contour, "texb_int", "2");
+                Ui.Type(contour, "texb_min", "1100");
+                Ui.Type(contour, "texb_max", "1300");
+                Ui.Click(contour, "bu_apply");
                 contour.Close();
                 MapWinGIS.Shapefile lines = Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_cont");
                 double[] levels = Enumerable.Range(0, lines.NumShapes).Select(i => Convert.ToDouble(lines.get_CellValue(0, i))).Distinct().OrderBy(v => v).ToArray();
@@ -151,7 +150,7 @@ namespace Tests
             using (FormMap map = Viewer())
             {
                 string xyz = folder + "grid.xyz";
-                Dialogs.Answer(() => Ui.Call(map, "bu2_Click", null, null), xyz);
+                Dialogs.Answer(() => Ui.Click(map, "bu2"), xyz);
                 string[] lines = File.ReadAllLines(xyz);
                 Assert.Equal(12, lines.Length);
                 Assert.Contains("400.0 700.0 1325.0", lines);
@@ -160,15 +159,15 @@ namespace Tests
         }
 
         [Fact]
-        public void DepthFileOpensAsALayerAndIsSavedAsAnother()
+        public void DepthFileOpensAsALayerAndIsSavedAsAnotherInTheResidualWorkflowMap()
         {
-            using (FormMap map = Viewer())
+            using (FormMap map = Viewer(true))
             {
                 File.WriteAllLines(folder + "wells.txt", new[] { "150 550 1100 W1", "350 650 1300 W2", "250 750 1200 W3" });
-                Dialogs.Answer(() => Ui.Call(map, "openToolStripMenuItem_Click", null, null), folder + "wells.txt");
+                Dialogs.Answer(() => Ui.Menu(map, "openToolStripMenuItem"), folder + "wells.txt");
                 Assert.Equal(3, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
                 Assert.Contains("wells.txt", map.Text);
-                Dialogs.Answer(() => Ui.Call(map, "saveAsToolStripMenuItem_Click", null, null), folder + "saved.txt");
+                Dialogs.Answer(() => Ui.Menu(map, "saveAsToolStripMenuItem"), folder + "saved.txt");
                 string[] saved = File.ReadAllLines(folder + "saved.txt");
                 Assert.Equal("SavedByLanrolor", saved[0]);
                 Assert.Equal("350.0\t650.0\t1300.0\t1300.0\tW2", saved[4]);
@@ -182,23 +181,23 @@ namespace Tests
             using (FormMap map = Viewer())
             {
                 LegendControl.Legend legend = Ui.Get<LegendControl.Legend>(map, "legend1");
-                Ui.Call(map, "menuAddGroup_Click", null, null);
+                Ui.Menu(map, "menuAddGroup");
                 int group = legend.Groups.PositionOf(1) == 1 ? 1 : -1;
                 Ui.Call(map, "legend1_GroupMouseDown", group, MouseButtons.Right);
-                Dialogs.Answer(() => Ui.Call(map, "menuRenameGroup_Click", null, null), "Wells");
+                Dialogs.Answer(() => Ui.Menu(map, "menuRenameGroup"), "Wells");
                 Assert.Equal("Wells", legend.Groups.ItemByHandle(group).Text);
                 Tool(map, "toolBar2", "MoveGroupDown");
                 Assert.Equal(0, legend.Groups.PositionOf(group));
                 Tool(map, "toolBar2", "MoveGroupUp");
                 Assert.Equal(1, legend.Groups.PositionOf(group));
-                Dialogs.Answer(() => Ui.Call(map, "menuRenameLayer_Click", null, null), "Depth grid");
+                Dialogs.Answer(() => Ui.Menu(map, "menuRenameLayer"), "Depth grid");
                 Assert.Equal("Depth grid", Ui.Get<AxMapWinGIS.AxMap>(map, "axMap1").get_LayerName(legend.SelectedLayer));
                 string icon = Directory.GetFiles(Path.Combine(Application.StartupPath, "Icons"), "*.ico")[0];
                 Dialogs.Answer(() => Tool(map, "toolBar2", "SetGroupIcon"), icon);
                 Assert.NotNull(legend.Groups.ItemByHandle(group).Icon);
                 Dialogs.Answer(() => Tool(map, "toolBar2", "SetLayerIcon"), icon);
                 Assert.NotNull(legend.Layers.ItemByHandle(legend.SelectedLayer).Icon);
-                Ui.Call(map, "menuRemoveGroup_Click", null, null);
+                Ui.Menu(map, "menuRemoveGroup");
                 Assert.False(legend.Groups.IsValidHandle(group));
             }
         }

@@ -65,7 +65,7 @@ namespace Tests
         {
             using (FormMain form = GriddingSetUp(0))
             {
-                Dialogs.Answer(() => Ui.Call(form, "runGriddingButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "runGriddingButton"));
                 Assert.Contains("Input for gridding incomplete", Dialogs.Shown[0]);
             }
         }
@@ -76,9 +76,9 @@ namespace Tests
             using (FormMain form = GriddingSetUp(0))
             {
                 File.WriteAllLines(folder + "saved.txt", new[] { "SavedByLanrolor", "1", "Sim Layer 2 Marker depths", "100.0\t500.0\t2550.0\t2560.0\tW1" });
-                Dialogs.Answer(() => Ui.Call(form, "inputXYZfileSelectbutton_Click", null, null), folder + "saved.txt");
+                Dialogs.Answer(() => Ui.Click(form, "inputXYZfileSelectbutton"), folder + "saved.txt");
                 Assert.Equal(new[] { "100.0\t500.0\t2560.0" }, File.ReadAllLines(Ui.Get<SimulationEntity>(form, "se").GriddingInFile));
-                Dialogs.Answer(() => Ui.Call(form, "inputXYZfileViewButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "inputXYZfileViewButton"));
                 Assert.Contains("Cannot View this filetype", Dialogs.Shown[0]);
             }
         }
@@ -120,10 +120,10 @@ namespace Tests
             using (frmControlPointsCalculator calc = new frmControlPointsCalculator())
             {
                 calc.Show();
-                Dialogs.Answer(() => Ui.Call(calc, "inputXYZfileSelectbutton_Click", null, null), folder + "wells.txt");
-                Dialogs.Answer(() => Ui.Call(calc, "outputXYZbutton_Click", null, null), folder + "shifted.txt");
+                Dialogs.Answer(() => Ui.Click(calc, "button1"), folder + "wells.txt");
+                Dialogs.Answer(() => Ui.Click(calc, "outputXYZbutton"), folder + "shifted.txt");
                 Ui.Get<TextBox>(calc, "constantTextBox").Text = "10";
-                Dialogs.Answer(() => Ui.Call(calc, "runCalcButton_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(calc, "bu_calc"));
                 Assert.Contains("Calculation completed", Dialogs.Shown[0]);
                 string[] lines = File.ReadAllLines(folder + "shifted.txt");
                 Assert.Equal(2610.0, At(lines.Select(l => string.Join(" ", l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).Take(3))).ToArray(), 300, 700), 3);

@@ -15,7 +15,7 @@ namespace Tests
                 Assert.Equal(5, tabs.TabPages.Count);
                 DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
                 Assert.Equal(17, lpDgv.Columns.Count);
-                Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+                Ui.Menu(form, "newToolStripMenuItem");
                 Assert.Equal(2, lpDgv.Rows.Count);
                 Assert.IsType<DataGridViewDisableButtonCell>(lpDgv.Rows[0].Cells[3]);
                 Assert.Equal(4, Ui.Get<ComboBox>(form, "simulOptionBox").Items.Count);

@@ -13,7 +13,7 @@ namespace Tests
         {
             FormMain form = new FormMain();
             form.Show();
-            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Menu(form, "newToolStripMenuItem");
             return form;
         }
 
@@ -27,14 +27,14 @@ namespace Tests
                 DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
                 Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field1";
                 lpDgv.CurrentCell = lpDgv.Rows[0].Cells[5];
-                Ui.Call(form, "addLayerAboveButton_Click", null, null);
+                Ui.Click(form, "addLayerAboveButton");
                 Ui.Get<LayerparamsDataTable>(form, "lpDt").Rows[2][Constants.LPDT_COL_TWTFILE] = "/data/base.twt";
-                Dialogs.Answer(() => Ui.Call(form, "saveToolStripMenuItem_Click", null, null), file);
+                Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
                 Assert.True(File.Exists(file));
             }
             using (FormMain form = NewProject())
             {
-                Dialogs.Answer(() => Ui.Call(form, "openToolStripMenuItem_Click", null, null), "No", file);
+                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", file);
                 Assert.Equal("Field1", Ui.Get<TextBox>(form, "projNameTextBox").Text);
                 LayerparamsDataTable lpDt = Ui.Get<LayerparamsDataTable>(form, "lpDt");
                 Assert.Equal(3, lpDt.Rows.Count);

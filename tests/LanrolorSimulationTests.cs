@@ -19,7 +19,7 @@ namespace Tests
             Directory.CreateDirectory(folder);
             FormMain form = new FormMain();
             form.Show();
-            Ui.Call(form, "newToolStripMenuItem_Click", null, null);
+            Ui.Menu(form, "newToolStripMenuItem");
             Ui.Get<TextBox>(form, "projNameTextBox").Text = "Sim";
             Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
             DataGridView lpDgv = Ui.Get<DataGridView>(form, "lpDgv");
@@ -41,11 +41,11 @@ namespace Tests
         /// <summary>Prepare Simulation Grid, then RUN with the full simulation, until the report is written.</summary>
         internal static void RunFullGrid(FormMain form)
         {
-            Ui.Call(form, "joinUnequalButton_Click", null, null);
+            Ui.Click(form, "joinUnequalButton");
             Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 3;
             Dialogs.Answer(() =>
             {
-                Ui.Call(form, "runButton_Click", null, null);
+                Ui.Click(form, "runButton");
                 // The run's progress monitor ends with its message once the result stops growing.
                 Ui.WaitUntil(() => Dialogs.Shown.Any(text => text.Contains("Simulation completed")));
             });
@@ -56,7 +56,7 @@ namespace Tests
         {
             using (FormMain form = PreparedProject())
             {
-                Dialogs.Answer(() => Ui.Call(form, "runButton_Click", null, null), "OK");
+                Dialogs.Answer(() => Ui.Click(form, "runButton"), "OK");
                 Assert.Contains("First Prepare Simulation Grid", Dialogs.Shown[0]);
             }
         }
@@ -130,12 +130,12 @@ namespace Tests
             {
                 Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 4;
                 Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-                Dialogs.Answer(() => Ui.Call(form, "showMapButton_Click", null, null), "OK");
+                Dialogs.Answer(() => Ui.Click(form, "showMapButton"), "OK");
                 Assert.Contains("does not exist", Dialogs.Shown[0]);
 
                 RunFullGrid(form);
                 Ui.InstallBesideProgram();
-                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Click(form, "showMapButton"));
                 MapWinGIS.Grid grid = Ui.Get<MapWinGIS.Grid>(map, "grid");
                 Assert.Equal(2500.0, Convert.ToDouble(grid.Maximum), 0);
                 Assert.Equal(3, grid.Header.NumberCols);

@@ -22,15 +22,14 @@ namespace Tests
                 Ui.InstallBesideProgram();
                 Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 5;
                 Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
-                FormMap sigmaZ = Ui.MapOpenedBy(() => Ui.Call(form, "showMapButton_Click", null, null));
+                FormMap sigmaZ = Ui.MapOpenedBy(() => Ui.Click(form, "showMapButton"));
 
                 string wells = Path.Combine(LanrolorSimulationTests.folder, "wells.txt");
                 File.WriteAllLines(wells, new[] { "2 100 500", "1 300 700" });
                 Ui.Get<TextBox>(form, "wellLayerFileTextBox").Text = wells;
-                Ui.Get<TextBox>(form, "rangeTextBox").Text = "150";
-                Ui.Call(form, "rangeTextBox_Validated", null, null);
+                Ui.Type(form, "rangeTextBox", "150");
                 Ui.Get<ComboBox>(form, "maplayerwell_ComboBox").SelectedIndex = 1;
-                FormMap calibrated = Ui.MapOpenedBy(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
+                FormMap calibrated = Ui.MapOpenedBy(() => Ui.Click(form, "showmapfilewell_Button"));
                 Assert.Equal(7, Ui.Get<SimulationEntity>(calibrated, "se").MapType);
                 Assert.True(Ui.GridValue(sigmaZ, 100, 500) > 0);
                 Assert.Equal(0.0, Ui.GridValue(calibrated, 100, 500), 2);
@@ -52,10 +51,10 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 2450 W2", "200 700 2500 W3", "300 700 2600 W4" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Click(form, "Well_residuals_workflow_button"));
                 Assert.Equal(4, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
 
-                Dialogs.Answer(() => Ui.Call(map, "labelerToolStripMenuItem_Click", null, null), "OK");
+                Dialogs.Answer(() => Ui.Menu(map, "labelerToolStripMenuItem"), "OK");
                 Assert.Equal("[well]", Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").Labels.Expression);
 
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
@@ -64,7 +63,7 @@ namespace Tests
                 Assert.Equal("Residuals Mean : 25.0", Ui.Get<Label>(map, "lbres_mean").Text);
 
                 // The editor takes W3's residual to 20; Apply hands the shapefile back to the map.
-                Ui.Call(map, "buedit_res_Click", null, null);
+                Ui.Click(map, "buedit_res");
                 TableEditorNew.Forms.frmTableEditor editor = Application.OpenForms.OfType<TableEditorNew.Forms.frmTableEditor>().Single();
                 DataGridView table = (DataGridView)editor.Controls.OfType<DataGridView>().Single();
                 ((DataTable)table.DataSource).Rows[2][3] = 20.0;
@@ -94,7 +93,7 @@ namespace Tests
         {
             using (FormMain form = LanrolorSimulationTests.PreparedProject())
             {
-                Dialogs.Answer(() => Ui.Call(form, "showmapfilewell_Button_Click", null, null));
+                Dialogs.Answer(() => Ui.Click(form, "showmapfilewell_Button"));
                 Assert.Contains("Well Layer file not specified", Dialogs.Shown[0]);
 
                 LanrolorSimulationTests.RunFullGrid(form);
@@ -103,7 +102,7 @@ namespace Tests
                 File.WriteAllLines(markers, new[] { "100 500 2550 W1", "300 500 99999 W2", "200 700 2500 W3" });
                 Ui.Get<TextBox>(form, "wellTvdMarkerTextBox").Text = markers;
                 Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").SelectedIndex = 1;
-                FormMap map = Ui.MapOpenedBy(() => Ui.Call(form, "Well_residuals_workflow_button_Click", null, null));
+                FormMap map = Ui.MapOpenedBy(() => Ui.Click(form, "Well_residuals_workflow_button"));
                 Ui.Get<RadioButton>(map, "rbres").Checked = true;
                 Dialogs.Answer(() => Ui.Get<RadioButton>(map, "rbvar").Checked = true);
                 Assert.Contains("Number of residuals<3", Dialogs.Shown[0]);

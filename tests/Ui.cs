@@ -41,6 +41,13 @@ namespace Tests
             button.PerformClick();
         }
 
+        /// <summary>Clicks a menu item (of the menu bar or a context menu) as a user does.</summary>
+        public static void Menu(object form, string name)
+        {
+            object item = form.GetType().GetField(name, Any).GetValue(form);
+            if (item is MenuItem) ((MenuItem)item).PerformClick(); else ((ToolStripItem)item).PerformClick();
+        }
+
         /// <summary>Types into a box as a user does; its Validated handlers run when the focus moves on.</summary>
         public static void Type(object form, string name, string text)
         {
