@@ -60,6 +60,7 @@ namespace Tests
                 Assert.Equal(3, Ui.Get<ComboBox>(form, "maplayCb").Items.Count);
                 Assert.Equal(3, Ui.Get<ComboBox>(form, "well_tied_layer_comboboxb").Items.Count);
                 Ui.SelectCell(lpDgv, 1, 5);
+                Assert.Equal(new object[] { 1, 2, 3 }, Ui.Get<LayerparamsDataTable>(form, "lpDt").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
                 Ui.Click(form, "deleteLayerButton");
                 Assert.Equal(new[] { "Select V type", "V0 and K" }, lpDgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
                 Assert.Equal(new[] { 0, 3 }, Ui.Get<SimulationEntity>(form, "se").AlLayerParams.Cast<LayerparamsEntity>().Take(2).Select(l => l.V0vintOption));

@@ -57,12 +57,15 @@ namespace Tests
             box.Text = text;
         }
 
-        /// <summary>Clicks a table cell, its tab shown.</summary>
+        /// <summary>Clicks a table cell with the mouse, its tab shown.</summary>
         public static void SelectCell(DataGridView grid, int row, int column)
         {
             ShowTab(grid);
             grid.Focus();
-            grid.CurrentCell = grid.Rows[row].Cells[column];
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            Call(grid, "OnMouseDown", click);
+            Call(grid, "OnMouseUp", click);
         }
 
         /// <summary>Types into a table cell as a user does; the text stays in the cell's editor until the focus moves on.</summary>

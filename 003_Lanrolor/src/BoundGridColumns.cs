@@ -27,13 +27,14 @@ public static class BoundGridColumns
     /// <summary>
     /// Inserts or removes the bound row at index and keeps the inserted columns' cells (V type, grid
     /// buttons) with their rows, as .NET does; Mono leaves them at their row index. The new row's cells
-    /// are the caller's to set.
+    /// are the caller's to set; a cell in edit shows its row's value again.
     /// </summary>
     public static void KeepInsertedCellsWithRows(DataGridView grid, int index, System.Action insertOrRemove)
     {
         int[] inserted = grid.Columns.Cast<DataGridViewColumn>().Where(c => !c.IsDataBound).Select(c => c.Index).ToArray();
         List<object[]> rows = grid.Rows.Cast<DataGridViewRow>().Select(r => inserted.Select(c => r.Cells[c].Value).ToArray()).ToList();
         insertOrRemove();
+        grid.RefreshEdit();
         if (grid.Rows.Count > rows.Count) rows.Insert(index, null); else rows.RemoveAt(index);
         for (int i = 0; i < rows.Count; i++)
             for (int k = 0; rows[i] != null && k < inserted.Length; k++)
