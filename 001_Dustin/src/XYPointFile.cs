@@ -77,9 +77,10 @@ namespace Dustin
                 string str1 = "";
                 str1 = tr1.ReadLine();
                 string[] words1 = str1.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                tr1.Close();
+                ifs1.Close();
                 // A joined file needs X, Y plus one column per layer; with 3 layers the first line
-                // must split into 5 words. Only the first line is checked, and the reader is not
-                // closed.
+                // must split into 5 words. Only the first line is checked.
                 if (words1.Length != 2 + se.NrLayers)
                 {
                     se.ErrorMessage = "Nr Layers in Joined TWT file " + (words1.Length - 2).ToString()
@@ -123,15 +124,20 @@ namespace Dustin
                         string sj = se.ResultFolderpath + "\\" + se.ProjectName + "_join" + (i + 1) + ".join";
                         // Unequal grids are matched by exact X,Y lookup; equal grids are read line
                         // by line and must share the same point order.
+                        string smess;
                         if (se.GridsCondOption == 2)
                         {
-                            // The join result string is not checked here, so a failed join still
-                            // advances to the next layer with a missing or partial file.
-                            joinLayer(twt, newgridfile, sj, 1.0);
+                            smess = joinLayer(twt, newgridfile, sj, 1.0);
                         }
                         else
                         {
-                            joinLayerEq(twt, newgridfile, sj, 1.0);
+                            smess = joinLayerEq(twt, newgridfile, sj, 1.0);
+                        }
+                        // A failed join stops the chain with its message.
+                        if (smess != null)
+                        {
+                            se.ErrorMessage = smess;
+                            return se;
                         }
                         // the output file is the new input file
                         twt = sj;
@@ -191,14 +197,20 @@ namespace Dustin
                         se.ErrorMessage = "Grid file " + newgridfile + " not existing";
                         return se;
                     }
+                    string smess;
                     if (se.GridsCondOption == 2)
                     {
                         // stomsfactor scales the z values, e.g. σTWT grids in seconds to ms.
-                        joinLayer(twt, newgridfile, sj, stomsfactor);
+                        smess = joinLayer(twt, newgridfile, sj, stomsfactor);
                     }
                     else
                     {
-                        joinLayerEq(twt, newgridfile, sj, stomsfactor);
+                        smess = joinLayerEq(twt, newgridfile, sj, stomsfactor);
+                    }
+                    if (smess != null)
+                    {
+                        se.ErrorMessage = smess;
+                        return se;
                     }
                     // the output file is the new input file
                     twt = sj;
@@ -219,10 +231,12 @@ namespace Dustin
         /// <param name="outputFile">Uitvoer: nieuwe file met z-waarden verrijkt</param>
         public string joinLayer(string inputFile, string layerFile, string outputFile, double stomsfactor)
         {
+            TextReader tr = null, trX = null;
+            TextWriter ws = null;
             try
             {
                 string str = null;
-                TextReader tr = new StreamReader(layerFile);
+                tr = new StreamReader(layerFile);
                 // maak een SortedList aan met de XYZ waarden van tr
                 SortedList<XYPointEntity, double> sl = new SortedList<XYPointEntity, double>();
                 char[] delimiterChars = { ' ', '\t' };
@@ -241,8 +255,8 @@ namespace Dustin
                 }
                 // Open layer met alleen X en Y and de z wordt gekoppeld van het andere bestand hierboven.
                 // volgorde van de uitvoer is volgens inpuitFile, niet sorted list <key, value>
-                TextReader trX = new StreamReader(inputFile);
-                TextWriter ws = new StreamWriter(outputFile);
+                trX = new StreamReader(inputFile);
+                ws = new StreamWriter(outputFile);
 
                 //deze blijft per RIJ veranderen
                 while ((str = trX.ReadLine()) != null)
@@ -269,10 +283,6 @@ namespace Dustin
                         zdouble = -999.25;
                     }
                 }
-                // Readers and writers are only closed on success; after an exception the files can
-                // stay locked.
-                ws.Close();
-                trX.Close();
                 sl.Clear();
                 return null;
             }
@@ -280,6 +290,12 @@ namespace Dustin
 		    {
                 return e.ToString();
 		    }
+            finally
+            {
+                if (tr != null) tr.Close();
+                if (trX != null) trX.Close();
+                if (ws != null) ws.Close();
+            }
         }
         //===========================================================================================================
         /// <summary>
@@ -290,6 +306,8 @@ namespace Dustin
         /// <param name="outputFile">Uitvoer: nieuwe file met z-waarden verrijkt</param>
         public string joinLayerEq(string inputFile, string layerFile, string outputFile, double stomsfactor)
         {
+            TextReader trX = null, tr = null;
+            TextWriter ws = null;
             try
             {
                 string str = null;
@@ -298,9 +316,9 @@ namespace Dustin
                 double zdouble = 0.0;
                 // Both files are read in lockstep; the layer file must have at least as many lines
                 // as the input, otherwise ReadLine returns null and Replace throws.
-                TextReader trX = new StreamReader(inputFile);
-                TextReader tr = new StreamReader(layerFile);
-                TextWriter ws = new StreamWriter(outputFile);
+                trX = new StreamReader(inputFile);
+                tr = new StreamReader(layerFile);
+                ws = new StreamWriter(outputFile);
 
                 //deze blijft per RIJ veranderen
                 while ((str = trX.ReadLine()) != null)
@@ -319,20 +337,22 @@ namespace Dustin
                     zdouble = parseDoubleString(words[2]) * stomsfactor;
                     if (pointxy.X != xyptemp.X || pointxy.Y != xyptemp.Y)
                     {
-                        // Returns on the first coordinate mismatch without closing the files,
-                        // leaving a partial output file open.
+                        // Returns on the first coordinate mismatch; the files are closed below.
                         return "XY's in Gridfile " + layerFile + " not equal to inputfile";
                     }
                     ws.WriteLine(str + " " + zdouble.ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture));
                 }
-                ws.Close();
-                trX.Close();
-                tr.Close();
                 return null;
             }
             catch (Exception e)
             {
                 return e.ToString();
+            }
+            finally
+            {
+                if (trX != null) trX.Close();
+                if (tr != null) tr.Close();
+                if (ws != null) ws.Close();
             }
         }
         //===========================================================================================================
@@ -345,6 +365,8 @@ namespace Dustin
         {
             // Picks the joined-file line nearest SingleSearch and writes it as the single-point
             // file; an empty join file writes an empty line and reports (0,0) as found.
+            TextReader tr = null;
+            TextWriter ws = null;
             try
             {
                 se.JoinSingleFile = se.ResultFolderpath + "\\SINGLE_join.join";
@@ -354,8 +376,8 @@ namespace Dustin
                     se.ErrorMessage = "Cannot Open Joined file " + se.JoinInputFile + "\r\nSomething may be wrong with the Input Grids\r\nContact Application Support";
                     return se;
                 }
-                TextReader tr = new StreamReader(se.JoinInputFile);
-                TextWriter ws = new StreamWriter(se.JoinSingleFile);
+                tr = new StreamReader(se.JoinInputFile);
+                ws = new StreamWriter(se.JoinSingleFile);
                 char[] delimiterChars = { ' ', '\t' };
                 XYPointEntity xyptemp = se.SingleSearch;
                 // Nearset = 1.0E+50 =infinity; haakje dichtdoen.
@@ -388,13 +410,17 @@ namespace Dustin
                 se.SingleFound.X = foundxyp.X * 10;
                 se.SingleFound.Y = foundxyp.Y * 10;
                 ws.WriteLine(strResult);
-                ws.Close();
                 return se;
             }
             catch (Exception e)
             {
                 se.ErrorMessage = e.ToString();
                 return se;
+            }
+            finally
+            {
+                if (tr != null) tr.Close();
+                if (ws != null) ws.Close();
             }
 
         }
@@ -424,8 +450,7 @@ namespace Dustin
                 char[] delimiterChars = { ' ', '\t' };
                 XYPointEntity firstxyp = new XYPointEntity();
                 // find first point in file
-                str = tr.ReadLine();
-                // The first line skips the comma-to-dot replacement used for the rest of the file.
+                str = tr.ReadLine().Replace(",", ".");
                 string[] mywords = str.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                 firstxyp.X = parseDoubleString(mywords[0]);
                 firstxyp.Y = parseDoubleString(mywords[1]);

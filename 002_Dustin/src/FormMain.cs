@@ -848,6 +848,8 @@ namespace Dustin
 				// savefileDustinDialog returns at once if nothing is unsaved.
 				savefileDustinDialog();
 			}
+			// A failed or cancelled save keeps the project.
+			if (!se.SavedFile) return;
 
 			OpenFileDialog ofd1 = new OpenFileDialog();
 			ofd1.Filter =
@@ -858,17 +860,17 @@ namespace Dustin
 			if (dr1 != DialogResult.Cancel)
 			{
 				DusFile df = new DusFile();
-				se = new SimulationEntity(df.readDusfile(ofd1.FileName));
-				se.DusFilename = ofd1.FileName;
-				// On a read error, se has already been replaced and the form still shows the
-				// previous project.
-				if (se.ErrorMessage != null)
+				SimulationEntity opened = new SimulationEntity(df.readDusfile(ofd1.FileName));
+				// On a read error the form and se keep the previous project.
+				if (opened.ErrorMessage != null)
 				{
-					MessageBox.Show(this, se.ErrorMessage,
+					MessageBox.Show(this, opened.ErrorMessage,
 						"**Error**", MessageBoxButtons.OK,
 						MessageBoxIcon.Error);
 					return;
 				}
+				se = opened;
+				se.DusFilename = ofd1.FileName;
 				// The grids-unequal flag and the σTWT-in-seconds flag are reset on every open
 				// rather than read from the file.
 				se.GridsCondOption = 1;
@@ -1069,6 +1071,7 @@ namespace Dustin
 		{
 
 			savefileDustinDialog();
+			if (!se.SavedFile) return;
 
 			se = new SimulationEntity();
 			projNameTextBox.Text = se.ProjectName;
@@ -1168,7 +1171,12 @@ namespace Dustin
 							if (dr1 != DialogResult.Cancel)
 							{	// update and save se to the dus file
 								se = lpDt.updateSimulationEntity(se);
-								df.saveDusfile(se, sfd1.FileName);
+								se.ErrorMessage = df.saveDusfile(se, sfd1.FileName);
+								if (se.ErrorMessage != null)
+								{
+									MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+									return;
+								}
 								se.SavedFile = true;
 								se.DusFilename = sfd1.FileName;
 							}
@@ -1178,7 +1186,12 @@ namespace Dustin
 							// update and save extra inputs to the dus file
 							se = lpDt.updateSimulationEntity(se);
 							DusFile df = new DusFile();
-							df.saveDusfile(se, se.DusFilename);
+							se.ErrorMessage = df.saveDusfile(se, se.DusFilename);
+							if (se.ErrorMessage != null)
+							{
+								MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+								return;
+							}
 							se.SavedFile = true;
 						}
 						break;
@@ -1200,6 +1213,8 @@ namespace Dustin
 			FormClosingEventArgs e)
 		{
 			savefileDustinDialog();
+			// A failed or cancelled save keeps the window open.
+			if (!se.SavedFile) e.Cancel = true;
 		}
 
 		private void selectTWTbutton_Click(object sender, System.EventArgs e)
@@ -2214,6 +2229,11 @@ namespace Dustin
 				return;
 			}
 			// set the working directory to the resultfolder
+			if (se.ResultFolderpath.Length == 0)
+			{
+				MessageBox.Show("First specify Result Folder in General tab");
+				return;
+			}
 			System.IO.Directory.SetCurrentDirectory(se.ResultFolderpath);
 			// Call kb2d_lanrolor.dll to get scaling for sigma map if requested
 			se.Kb2dGo = false;
@@ -2277,6 +2297,7 @@ namespace Dustin
 		/// </summary>
 		private SimulationEntity getSortedListKb2d(SimulationEntity se)
 		{
+			System.IO.TextReader tr = null;
 			try
 			{
 				System.IO.Directory.SetCurrentDirectory(se.ResultFolderpath);
@@ -2286,7 +2307,7 @@ namespace Dustin
 					MessageBox.Show("output file " + outputFile + " does not exist");
 				}
 
-				System.IO.TextReader tr = new System.IO.StreamReader(outputFile);
+				tr = new System.IO.StreamReader(outputFile);
 				SortedList<XYPointEntity, double> sl = new SortedList<XYPointEntity, double>();
 
 				char[] whiteSpace = new char[] { ' ', '\t' };
@@ -2336,6 +2357,7 @@ namespace Dustin
 			}
 			catch (Exception ee)
 			{
+				if (tr != null) tr.Close();
 				se.ErrorMessage = ee.ToString();
 				return se;
 			}
@@ -2348,11 +2370,13 @@ namespace Dustin
 		/// </summary>
 		private void createMapFile(string mapFile, string xyFile, int nrLay)
 		{
+			System.IO.TextReader tr = null;
+			System.IO.TextWriter tw = null;
 			try
 			{
 				se.ErrorMessage = null;
 				string inputLine = null;
-				System.IO.TextReader tr = new System.IO.StreamReader(xyFile);
+				tr = new System.IO.StreamReader(xyFile);
 				SortedList<XYPointEntity, double> sl = new SortedList<XYPointEntity, double>();
 				char[] whiteSpace = new char[] {' ', '\t'};
 				double depth = 0.0;
@@ -2421,7 +2445,7 @@ namespace Dustin
 						j++;
 					}
 				}
-				System.IO.TextWriter tw =
+				tw =
 					new System.IO.StreamWriter (mapFile);
 
 				tw.WriteLine("ncols " +this.se.MapNcols);
@@ -2508,6 +2532,8 @@ namespace Dustin
 			}
 			catch (Exception e)
 			{
+				if (tr != null) tr.Close();
+				if (tw != null) tw.Close();
 				se.ErrorMessage=e.ToString();
 			}
 		}

@@ -298,9 +298,8 @@ namespace Lanrolor
             gcb12.LowColor  = Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(midCol));
             gcb12.HighColor = Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(higCol));
             gcb12.LowValue  = rnd(minadd + (1)*div);
-            // This ends at minadd plus twice div, not at added, so the rounding of div can move
-            // the top edge slightly.
-            gcb12.HighValue = rnd(minadd + (2)*div);
+            // The last break ends at added itself, so rounding of div cannot leave a gap at the top.
+            gcb12.HighValue = rnd(added);
 
             gcs.InsertBreak(gcb11);
             gcs.InsertBreak(gcb12);

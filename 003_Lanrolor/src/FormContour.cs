@@ -30,9 +30,9 @@ namespace Lanrolor
 
             texb_int.Text = contNrInt.ToString();
             // Invariant culture always shows a point decimal, which parseDoubleString reads back
-            // on either culture.
-            texb_min.Text = contMin.ToString("0.0", CultureInfo.InvariantCulture);
-            texb_max.Text = contMax.ToString("0.0", CultureInfo.InvariantCulture);
+            // on either culture; every decimal is shown, so leaving a box keeps the value.
+            texb_min.Text = contMin.ToString(CultureInfo.InvariantCulture);
+            texb_max.Text = contMax.ToString(CultureInfo.InvariantCulture);
         }   // CONSTRUCTOR
 
         private void bu_close_Click(object sender, EventArgs e)
@@ -78,9 +78,9 @@ namespace Lanrolor
         private void texb_min_Validating(object sender, CancelEventArgs e)
         {
             double k;
-            // The current culture decides this check, so "1,5" may pass on a point-decimal system
-            // and still reach the comma fallback.
-            if (!Double.TryParse(texb_min.Text, out k))
+            // The check reads the text as Validated does, commas as points, so what passes here
+            // is what is stored.
+            if (!Double.TryParse(texb_min.Text.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out k))
             {
                 e.Cancel = true;
                 MessageBox.Show("Minimum must be numeric");
@@ -96,7 +96,7 @@ namespace Lanrolor
         private void texb_max_Validating(object sender, CancelEventArgs e)
         {
             double k;
-            if (!Double.TryParse(texb_max.Text, out k))
+            if (!Double.TryParse(texb_max.Text.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out k))
             {
                 e.Cancel = true;
                 MessageBox.Show("Maximum must be numeric");
@@ -126,7 +126,7 @@ namespace Lanrolor
             isParsed = Double.TryParse(sd, NumberStyles.Any, nfi, out dres);
             if (isParsed)
                 return dres;
-            // Sentinel when neither separator parses; callers cannot tell it from a typed -999.9.
+            // Sentinel when neither separator parses; the Validating checks keep such text out.
             return -999.9;
         }   // parseDoubleString
     }   // Class FormContour

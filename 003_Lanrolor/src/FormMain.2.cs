@@ -363,6 +363,8 @@ namespace Lanrolor
                 string instring = "";
                 instring = tr.ReadLine();
                 string[] s = instring.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+                tr.Close();
+                sth.Close();
                 // A combined TWT file must have X, Y and then one column per layer on its first
                 // line.
                 if (s.Length != 2 + se.NrLayers)
@@ -388,6 +390,7 @@ namespace Lanrolor
                     se.ErrorMessage = "Invalid TWT file layer 1 " + s_inputFile;
                     return (se);
                 }
+                se.JoinInputFile = s_inputFile;
 
                 // Layer 1 is the base file. Each later layer is joined onto the previous result,
                 // producing _join2 up to _joinN.
@@ -410,15 +413,14 @@ namespace Lanrolor
                     s_joinfile = se.TempFolderpath + "\\" + se.ProjectName + "_join" + (i + 1).ToString() + ".join";
                     string smess;
                     // Only option 2 (joinUnequalButton) is handled. Option 1, set by
-                    // joinGridsButton, reaches this message and returns without an ErrorMessage,
-                    // so the remaining joins run on old files.
+                    // joinGridsButton, returns this message as the join's error.
                     if (se.GridsCondOption == 2)
                     {
                         smess = joinLayer(s_inputFile, s_layerFile, s_joinfile);
                     }
                     else
                     {
-                        MessageBox.Show("Invalid Grid Conditioning option");
+                        se.ErrorMessage = "Invalid Grid Conditioning option";
                         return (se);
                     }
 
@@ -471,7 +473,7 @@ namespace Lanrolor
                     }
                     else
                     {
-                        MessageBox.Show("Invalid Grid Conditioning option");
+                        se.ErrorMessage = "Invalid Grid Conditioning option";
                         return (se);
                     }
 
@@ -492,12 +494,13 @@ namespace Lanrolor
             int nr = 0;
             string sline = null;
             string s_message;
+            TextReader tr = null, inf = null;
+            TextWriter outf = null;
             try
             {
                 // An exception thrown while reading or parsing, such as a line with fewer than
-                // three columns, is caught below and returned as text. The readers opened here are
-                // then left unclosed.
-                TextReader tr = new StreamReader(layerFile);
+                // three columns, is caught below and returned as text; the files are closed below.
+                tr = new StreamReader(layerFile);
                 Dictionary<Point, double> dict = new Dictionary<Point, double>();
                 Char[] delimiters = new Char[] { ' ', '\t' };
                 double grval = 0.0;
@@ -510,15 +513,15 @@ namespace Lanrolor
                     // Points, so matching between files is exact. Two values that differ by less
                     // than 0.05 map to the same key. Example: 1234.56 gives 12346.
                     p.X = (int)(Math.Round(parseDoubleString(s[0]), 1) * 10);
-                    // The check is against -999990, which is -99999 * 10. This assumes
-                    // parseDoubleString returns -99999 for text it cannot parse.
-                    if (p.X == -999990)
+                    // The check is against -999999, which is -99999.9 * 10, what parseDoubleString
+                    // returns for text it cannot parse.
+                    if (p.X == -999999)
                     {
                         s_message = "Non numeric characters in file";
                         return s_message;
                     }
                     p.Y = (int)(Math.Round(parseDoubleString(s[1]), 1) * 10);
-                    if (p.Y == -999990)
+                    if (p.Y == -999999)
                     {
                         s_message = "Non numeric characters in file";
                         return s_message;
@@ -535,8 +538,9 @@ namespace Lanrolor
                     }
                     catch (ArgumentException) { continue; }
                 }
-                TextReader inf = new StreamReader(inputFile);
-                TextWriter outf = new StreamWriter(outputFile);
+                tr.Close();
+                inf = new StreamReader(inputFile);
+                outf = new StreamWriter(outputFile);
                 while ((sline = inf.ReadLine()) != null)
                 {
                     Point p = new Point();
@@ -546,15 +550,14 @@ namespace Lanrolor
                     if (sline.Contains("NaN")) continue;
                     string[] s = sline.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
                     p.X = (int)(Math.Round(parseDoubleString(s[0]), 1) * 10);
-                    // This sentinel is -9999, unlike the -999990 used for the layer file above, so
-                    // the two loops do not apply the same non-numeric check.
-                    if (p.X == -9999)
+                    // The same non-numeric check as for the layer file above.
+                    if (p.X == -999999)
                     {
                         s_message = "Non numeric characters in file";
                         return s_message;
                     }
                     p.Y = (int)(Math.Round(parseDoubleString(s[1]), 1) * 10);
-                    if (p.Y == -9999)
+                    if (p.Y == -999999)
                     {
                         s_message = "Non numeric characters in file";
                         return s_message;
@@ -585,6 +588,12 @@ namespace Lanrolor
             catch (Exception ex)
             {
                 s_message = ex.ToString();
+            }
+            finally
+            {
+                if (tr != null) tr.Close();
+                if (inf != null) inf.Close();
+                if (outf != null) outf.Close();
             }
             return s_message;
         }

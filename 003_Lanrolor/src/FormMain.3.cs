@@ -22,6 +22,7 @@ namespace Lanrolor
         /// </summary>
         private SimulationEntity getDictKb2d(SimulationEntity se)
         {
+            TextReader tr1 = null, tr = null;
             try
             {
                 // The current directory is set to the temp folder so that relative paths resolve
@@ -37,7 +38,7 @@ namespace Lanrolor
                 }
 
                 // first run determines min x and y values
-                TextReader tr1 = new StreamReader(inputFileKb2d);
+                tr1 = new StreamReader(inputFileKb2d);
 
                 //Declaring a Dictionary to hold map data
                 Dictionary<Point, double> dict = new Dictionary<Point, double>();
@@ -105,7 +106,7 @@ namespace Lanrolor
                 tr1.Close();
 
                 // The second pass builds the keyed values, using the offsets from the first pass.
-                TextReader tr = new StreamReader(inputFileKb2d);
+                tr = new StreamReader(inputFileKb2d);
 
                 // progress bar stuff, only 100 steps, not 456*455
                 double totalsteps = se.MapNcols * se.MapNrows;
@@ -195,6 +196,8 @@ namespace Lanrolor
             }
             catch (Exception ex)
             {
+                if (tr1 != null) tr1.Close();
+                if (tr != null) tr.Close();
                 se.ErrorMessage = ex.ToString();
                 return se;
             }
@@ -462,6 +465,7 @@ namespace Lanrolor
             {
                 TextReader tr = new StreamReader(inputXYZfileTextbox.Text);
                 string a = tr.ReadLine();
+                tr.Close();
                 // Files whose first line carries this marker cannot be viewed. Other files go to
                 // the grid viewer. An empty file makes ReadLine return null, and the resulting
                 // exception shows the generic error.
@@ -554,6 +558,11 @@ namespace Lanrolor
                 default:
                     XYPointFile xyptInput = new XYPointFile();
                     se = xyptInput.getMapParams(se, openFileDialog.FileName);
+                    if (se.ErrorMessage != null)
+                    {
+                        MessageBox.Show(se.ErrorMessage);
+                        break;
+                    }
 
                     // The upper bounds are the lower-left value plus cell count times cell size.
                     // Example: 1000 + 50 * 25 = 2250.

@@ -88,7 +88,7 @@ namespace Lanrolor
 
         /// <summary>
         /// Offers to save unsaved work first, then loads the project. When the load reports an
-        /// error, the form is left unchanged apart from se. Combo selections use SimulOption-1 and
+        /// error, the form and se are left unchanged. Combo selections use SimulOption-1 and
         /// MapType-1, so both values are 1-based.
         /// </summary>
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
@@ -97,6 +97,8 @@ namespace Lanrolor
             {
                 savefileDialog();
             }
+            // Cancel in the save prompt, or a failed save, keeps the project.
+            if (!se.SavedFile) return;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Lanrolor project files|*.vsw";
             openFileDialog.FilterIndex = 1;
@@ -107,13 +109,14 @@ namespace Lanrolor
                     break;
                 default:
                     VswFile vsw= new VswFile();
-                    se=new SimulationEntity(vsw.readVswfile(openFileDialog.FileName));
-                    se.VswFilename = openFileDialog.FileName;
-                    if (se.ErrorMessage != null)
+                    SimulationEntity opened = new SimulationEntity(vsw.readVswfile(openFileDialog.FileName));
+                    if (opened.ErrorMessage != null)
                     {
-                        MessageBox.Show(this, se.ErrorMessage, "**Error**", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        MessageBox.Show(this, opened.ErrorMessage, "**Error**", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         return;
                     }
+                    se = opened;
+                    se.VswFilename = openFileDialog.FileName;
                     se.GridTWTdevinseconds = false;
                     gridTWTdevBox.Checked = se.GridTWTdevinseconds;
                     se.TempFolderpath = Path.GetTempPath();
@@ -277,6 +280,7 @@ namespace Lanrolor
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
             savefileDialog();
+            if (!se.SavedFile) return;
             se = new SimulationEntity();
             projNameTextBox.Text = se.ProjectName;
             twtFiletextBox.Text = se.InputFileTWT;
@@ -448,7 +452,12 @@ namespace Lanrolor
                             // The entity is refreshed from the table before writing, so edits
                             // still only in the grid are saved too.
                             se = lpDt.updateSimulationEntity(se);
-                            sVswFile.saveVswfile(se, sfdiag.FileName);
+                            se.ErrorMessage = sVswFile.saveVswfile(se, sfdiag.FileName);
+                            if (se.ErrorMessage != null)
+                            {
+                                MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                                return;
+                            }
                             se.SavedFile = true;
                             // VswFilename is set only after a successful write, so later saves
                             // reuse this path.
@@ -459,17 +468,21 @@ namespace Lanrolor
                     {
                         se = lpDt.updateSimulationEntity(se);
                         VswFile sVswFile = new VswFile();
-                        sVswFile.saveVswfile(se, se.VswFilename);
+                        se.ErrorMessage = sVswFile.saveVswfile(se, se.VswFilename);
+                        if (se.ErrorMessage != null)
+                        {
+                            MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            return;
+                        }
                         se.SavedFile = true;
                     }
                     break;
-                // Both No and Cancel mark the project as saved, so the prompt is not shown again
-                // for the same changes.
+                // No marks the project as saved, so the prompt is not shown again for the same
+                // changes; Cancel leaves them unsaved.
                 case DialogResult.No:
                     se.SavedFile = true;
                     break;
                 case DialogResult.Cancel:
-                    se.SavedFile = true;
                     break;
             }
 
@@ -557,7 +570,13 @@ namespace Lanrolor
                             if (result != DialogResult.Cancel)
                             {
                                 se = lpDt.updateSimulationEntity(se);
-                                sVswFile.saveVswfile(se, sfdiag.FileName);
+                                se.ErrorMessage = sVswFile.saveVswfile(se, sfdiag.FileName);
+                                if (se.ErrorMessage != null)
+                                {
+                                    MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                                    e.Cancel = true;
+                                    break;
+                                }
                                 se.SavedFile = true;
                                 se.VswFilename = sfdiag.FileName;
                             }
@@ -572,7 +591,13 @@ namespace Lanrolor
                         {
                             se = lpDt.updateSimulationEntity(se);
                             VswFile sVswFile = new VswFile();
-                            sVswFile.saveVswfile(se, se.VswFilename);
+                            se.ErrorMessage = sVswFile.saveVswfile(se, se.VswFilename);
+                            if (se.ErrorMessage != null)
+                            {
+                                MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                                e.Cancel = true;
+                                break;
+                            }
                             se.SavedFile = true;
                         }
                         break;

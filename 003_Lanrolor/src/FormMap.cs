@@ -1334,6 +1334,8 @@ namespace Lanrolor
             if (!bSuccess)
             {
                 MessageBox.Show("Create contour shape file failed");
+                Cursor.Current = Cursors.Default;
+                return;
             }
             // Only one contour layer is kept, so the previous one is replaced.
             if (handle_contour > -1)

@@ -180,7 +180,7 @@ namespace Lanrolor
             x2 = x2 + XSlice;
             y1 = Height - YSlice - y1;
             y2 = Height - YSlice - y2;
-            objGraphics.DrawLine(new Pen(new SolidBrush(Color.Black), 1), x1, y1, x2, y2);
+            using (Pen pen = new Pen(Color.Black, 1)) objGraphics.DrawLine(pen, x1, y1, x2, y2);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace Lanrolor
             float height = Math.Abs(y2 - y1);
             x1 = x1 + XSlice;
             float yl = Height - YSlice - y2;
-            objGraphics.FillRectangle(new SolidBrush(c1), x1, yl, width, height);
+            using (SolidBrush brush = new SolidBrush(c1)) objGraphics.FillRectangle(brush, x1, yl, width, height);
         }
 
         /// <summary>
@@ -205,7 +205,8 @@ namespace Lanrolor
         {
             x1 = x1 + XSlice;
             y1 = Height - YSlice - y1;
-            objGraphics.DrawString(text, new Font("Verdana", size), new SolidBrush(Color.Black), x1, y1);
+            using (Font font = new Font("Verdana", size))
+            using (SolidBrush brush = new SolidBrush(Color.Black)) objGraphics.DrawString(text, font, brush, x1, y1);
         }
 
         /// <summary>
@@ -215,8 +216,8 @@ namespace Lanrolor
         {
             x1 = x1 + XSlice;
             y1 = Height - YSlice - y1;
-            objGraphics.FillEllipse(new SolidBrush(Color.Red), x1, y1, size, size);
-            objGraphics.DrawEllipse(new Pen(new SolidBrush(Color.Red)), x1, y1, size, size);
+            using (SolidBrush brush = new SolidBrush(Color.Red)) objGraphics.FillEllipse(brush, x1, y1, size, size);
+            using (Pen pen = new Pen(Color.Red)) objGraphics.DrawEllipse(pen, x1, y1, size, size);
         }
 
         /// <summary>
@@ -226,6 +227,7 @@ namespace Lanrolor
         public void InitializeGraph()
         {
             objBitmap = new Bitmap(Width, Height);
+            if (objGraphics != null) objGraphics.Dispose();
             objGraphics = Graphics.FromImage(objBitmap);
             objGraphics.FillRectangle(new SolidBrush(Color.White), 0, 0, Width, Height);
             DrawLine(0, 0, Width - 2 * XSlice, 0);
@@ -261,7 +263,7 @@ namespace Lanrolor
         /// Rounds a value to a coarse step for axis scales. Values of 1 or less are rounded to the
         /// decimal place of their first significant digit, so 0.0347 gives 0.03. Larger values keep
         /// one significant digit plus one decimal of the next power of ten, so 347 gives 300 (0.347
-        /// rounds to 0.3, times 1000). A value of 0 or below never reaches 1 in the first loop.
+        /// rounds to 0.3, times 1000). A value of 0 or below skips the loop and is rounded whole.
         /// </summary>
         public float Multip(float number)
         {
@@ -274,7 +276,7 @@ namespace Lanrolor
                 po = 1;
                 pow = 0;
 
-                while (number < 1)
+                while (number < 1 && number > 0)
                 {
                     po = po * 10;
                     pow++;
@@ -457,8 +459,8 @@ namespace Lanrolor
 
         private void CreateTitle(ref Graphics objGraphics)
         {
-            objGraphics.FillRectangle(new SolidBrush(TitleBackColor), Width / 2 - XSlice, 10, Width - 2 * XSlice, YSlice);
             Rectangle titleRectangle = new Rectangle((int)(Width / 2 - XSlice), 0, (int)(Width - 2 * XSlice), 20);
+            objGraphics.FillRectangle(new SolidBrush(TitleBackColor), titleRectangle);
             objGraphics.DrawString(Title, new Font("Verdana", 8), new SolidBrush(TitleForeColor), titleRectangle);
         }
 

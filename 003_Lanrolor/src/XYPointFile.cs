@@ -49,6 +49,8 @@ namespace Lanrolor
         //creates necessary file for single grid contour plot of all layers
         public SimulationEntity writeSingleJoinedFile(SimulationEntity se)
         {
+            TextReader tr = null;
+            TextWriter tw = null;
             try
             {
                 // Only the single line of the joined file closest to SingleSearch is written to
@@ -59,8 +61,8 @@ namespace Lanrolor
                     se.ErrorMessage = "Cannot Open Joined file " + se.JoinInputFile + "\r\nSomething may be wrong with the Input Grids" + "\r\n" + "Contact Application Support";
                     return se;
                 }
-                TextReader tr = new StreamReader(se.JoinInputFile); //prepared by mix_layers and by Surface use
-                TextWriter tw = new StreamWriter(se.JoinSingleFile);
+                tr = new StreamReader(se.JoinInputFile); //prepared by mix_layers and by Surface use
+                tw = new StreamWriter(se.JoinSingleFile);
                 char[] delimiterChars = { ' ', '\t' };
                 XYPointEntity wellOld = se.SingleSearch;
                 double minD = 1.0E50;
@@ -97,6 +99,8 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tr != null) tr.Close();
+                if (tw != null) tw.Close();
                 se.ErrorMessage = e.ToString();
                 return se;
             }
@@ -107,15 +111,16 @@ namespace Lanrolor
         /// </summary>
         public SimulationEntity getMapParams(SimulationEntity se, String xyFile)
         {
+            TextReader tr = null;
             try
             {
-                TextReader tr = new StreamReader(xyFile);
+                tr = new StreamReader(xyFile);
                 String s1 = "";
                 String s = "";
                 int cnt = 0;
                 bool isDataNan = false;// Datapoint equals not a Number?  
                 char[] delimiterChars = { ' ', '\t' };
-                s1 = tr.ReadLine();
+                s1 = tr.ReadLine().Replace(",", ".");
                 string[] words = s1.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                 double x1 = parseDoubleString(words[0]);
                 double y1 = parseDoubleString(words[1]);
@@ -256,6 +261,7 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tr != null) tr.Close();
                 se.ErrorMessage = "Error reading Map file" + "\r\n" + "Input file may contain non numeric characters" + "\r\n" + "and Check Simulation results Output->Rep";
                 return se;
             }
@@ -267,6 +273,8 @@ namespace Lanrolor
         /// </summary>
         public SimulationEntity saveKb2dWellLayerFile(Shapefile sp1, SimulationEntity se)
         {
+            TextReader tr = null;
+            TextWriter tw = null;
             try
             {
                 //26October 2013 new two functions if mapType=8 and 12 the use shapefile return sp1 too
@@ -275,7 +283,7 @@ namespace Lanrolor
                     se.ErrorMessage = "Invalid option creating Kriging controlfile";
                     return se;
                 }
-                TextWriter tw = new StreamWriter(se.Kb2dControlPointsFile);
+                tw = new StreamWriter(se.Kb2dControlPointsFile);
                 string s = "";
                 char[] delimiterChars = { ' ', '\t' };
                 se.NrWellLayers = 0;
@@ -286,7 +294,7 @@ namespace Lanrolor
                 tw.WriteLine("Primary");
                 if (se.MapType == 7) //Wells proportions
                 {
-                    TextReader tr = new StreamReader(se.WellLayerFile);
+                    tr = new StreamReader(se.WellLayerFile);
                     while ((s = tr.ReadLine()) != null)
                     {
                         s = s.Replace(",", ".");
@@ -348,6 +356,8 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tr != null) tr.Close();
+                if (tw != null) tw.Close();
                 se.ErrorMessage = e.ToString();
                 return se;
             }
@@ -405,9 +415,10 @@ namespace Lanrolor
         /// </summary>
         public Shapefile file2Shape(string fileName, ref SimulationEntity se)
         {
+            TextReader tr = null;
             try
             {
-                TextReader tr = new StreamReader(fileName);
+                tr = new StreamReader(fileName);
                 Shapefile sf = new Shapefile();
                 sf.CreateNew("", ShpfileType.SHP_POINT);
                 Field fld = new Field();
@@ -529,6 +540,10 @@ namespace Lanrolor
             {
                 se.ErrorMessage = "Invalid file format check documentation";
                 return null;
+            }
+            finally
+            {
+                if (tr != null) tr.Close();
             }
         }
 
@@ -759,11 +774,11 @@ namespace Lanrolor
                     line = line.Replace(",", ".");//18may2013 comma and dot need to be replaced danish configurations
                     Point xy = new Point();
                     string[] words = line.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
-                    // Coordinates are scaled by ten and truncated so they can be used as integer
+                    // Coordinates are scaled by ten and rounded so they can be used as integer
                     // Point keys with 0.1 resolution; createMapFile must build its keys the same
                     // way.
-                    xy.X = (int)(parseDoubleString(words[0]) * 10);
-                    xy.Y = (int)(parseDoubleString(words[1]) * 10);
+                    xy.X = (int)Math.Round(parseDoubleString(words[0]) * 10);
+                    xy.Y = (int)Math.Round(parseDoubleString(words[1]) * 10);
                     isDataNan = false;
                     // For these map types, column 1+nrLay holds the value for layer nrLay;
                     // otherwise the third column holds it.
@@ -845,14 +860,14 @@ namespace Lanrolor
                         }
 
                         Point xy = new Point();
-                        // Keys are coordinates times ten truncated to int, so points must agree to
+                        // Keys are coordinates times ten rounded to int, so points must agree to
                         // 0.1 units; e.g. xllcenter 1000.0, cellsize 25.0, i=3 gives X key 10500.
-                        xy.X = (int)((se.MapXllcenter + (i - 1) * se.MapCellsize) * 10);
+                        xy.X = (int)Math.Round((se.MapXllcenter + (i - 1) * se.MapCellsize) * 10);
                         // Row j counts down from MapNrows to 1, so the first text row written is
                         // the northernmost (yllcenter + (nrows-1)*cellsize), as the ASCII grid
-                        // layout expects; the key is built with the same *10 truncation as
+                        // layout expects; the key is built with the same *10 rounding as
                         // createDict so lookups hit the same Point.
-                        xy.Y = (int)((se.MapYllcenter + (j - 1) * se.MapCellsize) * 10);
+                        xy.Y = (int)Math.Round((se.MapYllcenter + (j - 1) * se.MapCellsize) * 10);
                         Point xyOld = new Point();
                         xyOld = xy;
                         Point xyNew = new Point();
@@ -950,7 +965,7 @@ namespace Lanrolor
 
                         // NaN values and missing cells both go out as the NODATA_value 99999
                         // declared in the header.
-                        if (isNoDataVal == true || z1.ToString().Equals("NaN"))//ToString can never be undefined
+                        if (isNoDataVal == true || double.IsNaN(z1))//ToString can never be undefined
                         {
                             line = line + " 99999"; //the data 999999 are saved as 99999 to avoid mistake in Surfer
                         }
@@ -1026,7 +1041,7 @@ namespace Lanrolor
                             wrt = 0;
                         }
                         z1 = data[j, i];
-                        if (z1.ToString().Equals("NaN"))
+                        if (double.IsNaN(z1))
                         {
                             line = line + " 99999"; //the data 999999 are saved as 99999 to avoid mistake in Surfer
                         }

@@ -74,8 +74,8 @@ namespace Lanrolor
             /* validate numbers */
 
             double z;
-            // This check parses with the current culture, before any comma is replaced.
-            if (!Double.TryParse(constantTextBox.Text, out z))
+            // This check reads the text as it is used below, commas as periods.
+            if (!Double.TryParse(constantTextBox.Text.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out z))
             {
                 MessageBox.Show("Constant must be Numeric");
                 return;

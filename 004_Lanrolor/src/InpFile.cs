@@ -17,9 +17,10 @@ namespace Lanrolor
 
         public string saveInpfile(ref SimulationEntity se, string inpFilename)
         {
+            TextWriter tw = null;
             try
             {
-                TextWriter tw = new StreamWriter(inpFilename);
+                tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);                   
                 if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
@@ -170,6 +171,7 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tw != null) tw.Close();
                 return e.ToString();
             }
 
@@ -181,9 +183,10 @@ namespace Lanrolor
         /// </summary>
         public string saveInpfile_Velsim(ref SimulationEntity se, string inpFilename)
         {
+            TextWriter tw = null;
             try
             {
-                TextWriter tw = new StreamWriter(inpFilename);
+                tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);
                 if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
@@ -292,6 +295,7 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tw != null) tw.Close();
                 return e.ToString();
             }
 

@@ -32,7 +32,7 @@ namespace Lanrolor
                     var key = row.Substring(0, index).Trim();
                     var value = row.Substring(index + 1).Trim();
                     // One pair of matching surrounding quotes is removed.
-                    if ((value.StartsWith("\"") && value.EndsWith("\"")) || (value.StartsWith("'") && value.EndsWith("'")))
+                    if (value.Length > 1 && ((value.StartsWith("\"") && value.EndsWith("\"")) || (value.StartsWith("'") && value.EndsWith("'"))))
                     {
                         value = value.Substring(1, value.Length - 2);
                     }

@@ -31,7 +31,7 @@ namespace Lanrolor
                 // Each value is written as given and unquoted, so a folder containing spaces ends
                 // up as the whole rest of the line.
                 fileOut.WriteLine("set GMT_SHAREDIR=" + GMTshr);
-                fileOut.WriteLine("set PATH=$PATH;" + GMTbin);
+                fileOut.WriteLine("set PATH=%PATH%;" + GMTbin);
 				fileOut.WriteLine("date /t");
 				fileOut.WriteLine("time /t");
 				fileOut.WriteLine("copy \"" + 
@@ -135,7 +135,7 @@ namespace Lanrolor
 				fileOut = 
 					new StreamWriter(se.RunGmtFile); 
                 fileOut.WriteLine("set GMT_SHAREDIR=" + GMTshr);
-                fileOut.WriteLine("set PATH=$PATH;" + GMTbin);
+                fileOut.WriteLine("set PATH=%PATH%;" + GMTbin);
                 fileOut.WriteLine("date /t");
 				fileOut.WriteLine("time /t");
 				fileOut.WriteLine("copy \"" + se.Gc_File1 + "\"" +
@@ -266,7 +266,7 @@ namespace Lanrolor
 				{
 					fileOut.WriteLine("\"" + grdmathexe + "\" " +
 						"grd1.grd " +
-						se.Gc_Constant.ToString("0.0", CultureInfo.InvariantCulture) + " " +
+						se.Gc_Constant.ToString(CultureInfo.InvariantCulture) + " " +
 						OperatorString + 
 						" = grdout.grd" + " 2>&1");
 				}

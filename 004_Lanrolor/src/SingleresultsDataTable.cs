@@ -119,6 +119,7 @@ namespace Lanrolor
         /// <returns></returns>
         public SimulationEntity fillSingleresultsDataTable(SimulationEntity se, ArrayList alVtypes)
         {
+            TextReader tr2 = null, tr3 = null, tr4 = null;
             try
             {
                 // One running counter across all three loops, so indices run first over
@@ -192,19 +193,17 @@ namespace Lanrolor
 
 
 
-                TextReader tr2 = new StreamReader(se.JoinSingleFile);
-                TextReader tr3 = new StreamReader(se.SingleAvzFile);
-                TextReader tr4 = new StreamReader(se.SingleSdzFile);
+                tr2 = new StreamReader(se.JoinSingleFile);
+                tr3 = new StreamReader(se.SingleAvzFile);
+                tr4 = new StreamReader(se.SingleSdzFile);
 
                 char[] splitChar = { ' ', '\t' };
                 string simfileJoinstring;                   // 0 .... n-3 : TWT ; n-2 : Avz ; n-1 : Sdz ; n : V0 int
                 string AvzString;
                 string SdzString;
-                // Only the first line of each file is read. Replace returns a new string and the
-                // result is not kept, so the line is unchanged here; parseDoubleString handles the
-                // comma.
+                // Only the first line of each file is read; a decimal comma becomes a point.
                 simfileJoinstring = tr2.ReadLine();
-                simfileJoinstring.Replace(',', '.');
+                simfileJoinstring = simfileJoinstring.Replace(',', '.');
                 tr2.Close();
 
                 // Tokens 0 and 1 are skipped; tokens 2..NrLayers+1 are per-layer TWT, and
@@ -289,6 +288,9 @@ namespace Lanrolor
             {
                 // Any failure, including too few tokens, is returned as text in ErrorMessage
                 // rather than thrown; rows added before the failure stay in the table.
+                if (tr2 != null) tr2.Close();
+                if (tr3 != null) tr3.Close();
+                if (tr4 != null) tr4.Close();
                 se.ErrorMessage = e.ToString();
                 return se;
             }

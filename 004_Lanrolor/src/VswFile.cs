@@ -67,6 +67,7 @@ namespace Lanrolor
 		{
 			if (vswFilename.Contains (".vsw"))
 			{
+				TextReader fileIn = null;
 				try
 				{
 					// returns SimulationEntity with ErrorMessage == null if no problems
@@ -75,7 +76,6 @@ namespace Lanrolor
 
 					string zeile;
 				
-					TextReader fileIn;			
 				
 					zeile = null;
 					fileIn = 
@@ -229,7 +229,7 @@ namespace Lanrolor
 					return se;
 				}
 				catch (Exception e)
-				{ se.ErrorMessage = e.ToString(); return se; }
+				{ if (fileIn != null) fileIn.Close(); se.ErrorMessage = e.ToString(); return se; }
 			}
 			else
 			{
@@ -249,7 +249,7 @@ namespace Lanrolor
 			
 			if (vswFilename.Contains (".vsw"))
 			{
-			TextWriter fileOut;
+			TextWriter fileOut = null;
 			
 			try
 				{							
@@ -325,7 +325,7 @@ namespace Lanrolor
 					return null;
 				}
 				catch (Exception e)
-				{ return e.ToString(); }
+				{ if (fileOut != null) fileOut.Close(); return e.ToString(); }
 			}
 			else
 			{ return "Filename must have extension .vsw"; }

@@ -44,7 +44,8 @@ namespace Lanrolor
         
         public double GetValue(double distance)
         {
-            double a=distance/Range;
+            // Distance 0 gives a = 0 also when Range is 0, where the formula would be 0/0.
+            double a = distance == 0 ? 0 : distance/Range;
              
             if (distance <= Range)
             {

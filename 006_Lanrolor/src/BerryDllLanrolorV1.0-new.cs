@@ -25,9 +25,10 @@ namespace Lanrolor
             // Returns null on success and the exception text on failure, so callers must test for
             // null rather than catch. Because se is passed by ref, the output paths set below stay
             // on the caller's entity.
+            TextWriter tw = null;
             try
             {
-                TextWriter tw = new StreamWriter(inpFilename);
+                tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);
                 // SimulOption 1 and 2 select the single-run join file and the _SINGLE output names
@@ -180,6 +181,7 @@ namespace Lanrolor
             }
             catch (Exception ex)
             {
+                if (tw != null) tw.Close();
                 return ex.ToString();
             }
         }
@@ -195,11 +197,12 @@ namespace Lanrolor
         public string saveInpfile_Velsim(ref SimulationEntity se, string inpFilename)
         {
             // Same return and ref contract as saveInpfile.
+            TextWriter tw = null;
             try
             {
                 // Unlike saveInpfile, no input file names or "a" placeholders are written here,
                 // only the count and the index tables. The F list is not used at all.
-                TextWriter tw = new StreamWriter(inpFilename);
+                tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);
                 if (se.SimulOption == 1 || se.SimulOption == 2) tw.WriteLine(se.JoinSingleFile);
@@ -307,6 +310,7 @@ namespace Lanrolor
             }
             catch (Exception ex)
             {
+                if (tw != null) tw.Close();
                 return ex.ToString();
             }
         }

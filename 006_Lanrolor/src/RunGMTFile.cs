@@ -36,7 +36,7 @@ namespace Lanrolor
             {
                 resulttw = new StreamWriter(se.RunGmtFile); //overwrite result file
                 resulttw.WriteLine("set GMT_SHAREDIR=" + GMTshr);
-                resulttw.WriteLine("set PATH=$PATH;" + GMTbin);
+                resulttw.WriteLine("set PATH=%PATH%;" + GMTbin);
                 // The input is copied to a fixed local name so the gridding commands need no
                 // quoting of the original path.
                 resulttw.WriteLine("copy \"" + se.GriddingInFile + "\" xyzin.xyz");

@@ -141,9 +141,9 @@ namespace Lanrolor
             int k, i, j; //declare counter
 
 
-            TextReader Joinedtr; //declare text reader for join file
-            TextReader Avztr; //declare text reader for avz file object
-            TextReader Sdztr; //declare text reader for sdz file object
+            TextReader Joinedtr = null; //declare text reader for join file
+            TextReader Avztr = null; //declare text reader for avz file object
+            TextReader Sdztr = null; //declare text reader for sdz file object
 
             char[] splitter; //declare splitter
 
@@ -244,9 +244,8 @@ namespace Lanrolor
 
                 //single.join protocol
                 linejoin = Joinedtr.ReadLine();
-                // The result of Replace is discarded, so the joined line keeps its commas;
-                // parseDoubleString's "," fallback handles a comma decimal separator.
-                linejoin.Replace(',', '.');
+                // A comma decimal separator becomes a point.
+                linejoin = linejoin.Replace(',', '.');
                 Joinedtr.Close();
 
                 tokensjoin = linejoin.Split(splitter, System.StringSplitOptions.RemoveEmptyEntries); //set splitter
@@ -284,9 +283,9 @@ namespace Lanrolor
                     }
                     else
                     {
-                        // Optional grid columns are offset from NrLayers as shown; an index past
-                        // the token count throws and becomes the error message.
-                        dr[2] = parseDoubleString(tokensjoin[(se.NrLayers + TdevEmpty[l])]); //set data to TdevCol col
+                        // Optional grid columns follow X, Y and the NrLayers TWT values; an index
+                        // past the token count throws and becomes the error message.
+                        dr[2] = parseDoubleString(tokensjoin[(2 + se.NrLayers + TdevEmpty[l])]); //set data to TdevCol col
                     }
 
                     //set V0vint value
@@ -297,7 +296,7 @@ namespace Lanrolor
                     }
                     else
                     {
-                        dr[3] = parseDoubleString(tokensjoin[(se.NrLayers + VEmpty[l])]); //set data to V0vint col
+                        dr[3] = parseDoubleString(tokensjoin[(2 + se.NrLayers + VEmpty[l])]); //set data to V0vint col
                     }
 
                     //set V0vintDev
@@ -307,7 +306,7 @@ namespace Lanrolor
                     }
                     else
                     {
-                        dr[4] = parseDoubleString(tokensjoin[(se.NrLayers + NdevEmpty[l])]); //set data to V0vintDev col
+                        dr[4] = parseDoubleString(tokensjoin[(2 + se.NrLayers + NdevEmpty[l])]); //set data to V0vintDev col
                     }
 
                     //set Kcol value
@@ -336,6 +335,9 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (Joinedtr != null) Joinedtr.Close();
+                if (Avztr != null) Avztr.Close();
+                if (Sdztr != null) Sdztr.Close();
                 //set error message
                 se.ErrorMessage = e.ToString();
             }

@@ -32,10 +32,10 @@ namespace Lanrolor
             NumberFormatInfo nficlone = (NumberFormatInfo)cIN.NumberFormat.Clone();
 
             // Tries "." first on a copy of the installed UI culture's format, so the shared
-            // culture object is never modified.
+            // culture object is never modified; no thousands separator, so "12,5" is not 125.
             nficlone.NumberDecimalSeparator = ".";
 
-            if (Double.TryParse(sd, NumberStyles.Any, nficlone, out darr))
+            if (Double.TryParse(sd, NumberStyles.Float, nficlone, out darr))
             {
                 return darr;
             }
@@ -71,8 +71,8 @@ namespace Lanrolor
         public SimulationEntity writeSingleJoinedFile(SimulationEntity se)
         {
 
-            TextReader Joinedtr;  //declare text reader
-            TextWriter outputtw; //declare text writer
+            TextReader Joinedtr = null;  //declare text reader
+            TextWriter outputtw = null; //declare text writer
             char[] splitter = new char[2] { ' ', '\t' }; //declare splitter
             XYPointEntity SingleSearch = se.SingleSearch; //get input Location x/y point
             // Starts far above any real squared distance so the first parsed line always becomes
@@ -133,6 +133,8 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (Joinedtr != null) Joinedtr.Close();
+                if (outputtw != null) outputtw.Close();
                 se.ErrorMessage = e.ToString();
             }
             return se;
@@ -146,7 +148,7 @@ namespace Lanrolor
         /// <returns>simulation entity</returns>
         public SimulationEntity getMapParams(SimulationEntity se, string xyFile)
         {
-            TextReader tr; //declare text reader
+            TextReader tr = null; //declare text reader
             string line = ""; //first line
             string lineX = ""; //each next line
             double xmin; //smallest x
@@ -166,9 +168,8 @@ namespace Lanrolor
                 flag = 0;
 
                 //read first line of inpufile
-                line = tr.ReadLine();
-                // The first line is split without replacing "," by "." as later lines are, and a
-                // missing first line throws and lands in the generic error message.
+                line = tr.ReadLine().Replace(",", ".");
+                // A missing first line throws and lands in the generic error message.
                 String[] token = line.Split(splitter, System.StringSplitOptions.RemoveEmptyEntries); //split
                 XYcurrent.X = (int)(parseDoubleString(token[0]) * 10.0); //set each x of split
                 XYcurrent.Y = (int)(parseDoubleString(token[1]) * 10.0); //set each y of split
@@ -225,8 +226,8 @@ namespace Lanrolor
                 se.MapXllcenter = xmin;
                 se.MapYllcenter = ymin;
                 // Count includes both end points; xmin 10000, xmax 12500, cellsize 250 gives 11
-                // columns. A single-point file leaves cellsize 0, so the division yields a
-                // non-finite value before the int cast.
+                // columns. A single-point file leaves cellsize 0 and is reported as an error.
+                if (cellsize == 0.0) throw new DivideByZeroException();
                 se.MapNcols = (int)((xmax - xmin) / cellsize) + 1; //set nrcols
                 se.MapNrows = (int)((ymax - ymin) / cellsize) + 1; //set nrrows
                 // Extents and cell size are stored in the same tenfold scaled units used when
@@ -239,6 +240,7 @@ namespace Lanrolor
 
             catch (Exception)
             {
+                if (tr != null) tr.Close();
                 //set error message
                 se.ErrorMessage = "Error reading Map file" + "\r\n" + "Input file may contain non numeric characters" + "\r\n" + "and Check Simulation results Output->Rep";
             }
@@ -254,8 +256,8 @@ namespace Lanrolor
         /// <returns>SimulationEntity</returns>
         public SimulationEntity saveKb2dWellLayerFile(SimulationEntity se)
         {
-            TextReader wellLayersFiletr; //declare well layer file text reader
-            TextWriter kb2dControlPtsFiletw; //declare kb2d control point file text writer
+            TextReader wellLayersFiletr = null; //declare well layer file text reader
+            TextWriter kb2dControlPtsFiletw = null; //declare kb2d control point file text writer
             string line = ""; //line
             char[] splitter = new char[2];
 
@@ -317,6 +319,8 @@ namespace Lanrolor
 
             catch (Exception e)
             {
+                if (wellLayersFiletr != null) wellLayersFiletr.Close();
+                if (kb2dControlPtsFiletw != null) kb2dControlPtsFiletw.Close();
                 se.ErrorMessage = e.ToString(); //set error message
             }
 

@@ -175,7 +175,7 @@ namespace Lanrolor
 
         /// <summary>
         /// Offers to save unsaved work first, then loads the project. When the load reports an
-        /// error, the form is left unchanged apart from se. Combo selections use SimulOption-1 and
+        /// error, the form and se are left unchanged. Combo selections use SimulOption-1 and
         /// MapType-1, so both values are 1-based.
         /// </summary>
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
@@ -184,6 +184,8 @@ namespace Lanrolor
             {
                 savefileDustinDialog();
             }
+            // A failed or cancelled save keeps the project.
+            if (!se.SavedFile) return;
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Windows lanrolor files (.duw)|*.duw|Linux dustin files (*.dus)|*.dus";
             openFileDialog.FilterIndex = 1;
@@ -194,13 +196,14 @@ namespace Lanrolor
                     break;
                 default:
                     DusFile dus= new DusFile();
-                    se=new SimulationEntity(dus.readDusfile(openFileDialog.FileName));
-                    se.DusFilename = openFileDialog.FileName;
-                    if (se.ErrorMessage != null)
+                    SimulationEntity opened = new SimulationEntity(dus.readDusfile(openFileDialog.FileName));
+                    if (opened.ErrorMessage != null)
                     {
-                        MessageBox.Show(this, se.ErrorMessage, "**Error**", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        MessageBox.Show(this, opened.ErrorMessage, "**Error**", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         return;
                     }
+                    se = opened;
+                    se.DusFilename = openFileDialog.FileName;
                     se.GridTWTdevinseconds = false;
                     gridTWTdevBox.Checked = se.GridTWTdevinseconds;
                     projNameTextBox.Text = se.ProjectName;;
@@ -379,6 +382,7 @@ namespace Lanrolor
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
             savefileDustinDialog();
+            if (!se.SavedFile) return;
             se = new SimulationEntity();
             projNameTextBox.Text = se.ProjectName;
             twtFiletextBox.Text = se.InputFileTWT;
@@ -470,7 +474,7 @@ namespace Lanrolor
 
         /// <summary>
         /// Asks to save only when SavedFile is false. Answering No marks it saved, so closing does
-        /// not ask again. The save errors returned here are not displayed.
+        /// not ask again. A failed save is shown and leaves the project unsaved.
         /// </summary>
         private void savefileDustinDialog()
         {
@@ -498,7 +502,12 @@ namespace Lanrolor
                                 break;
                             default:
                                 se = lpDt.updateSimulationEntity(se);
-                                dus.saveDusfile(se, saveFileDialog.FileName);
+                                se.ErrorMessage = dus.saveDusfile(se, saveFileDialog.FileName);
+                                if (se.ErrorMessage != null)
+                                {
+                                    MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                                    return;
+                                }
                                 se.SavedFile = true;
                                 se.DusFilename = saveFileDialog.FileName;
                                 break;
@@ -508,7 +517,12 @@ namespace Lanrolor
                     {
                         se = lpDt.updateSimulationEntity(se);
                         DusFile dus=new DusFile();
-                        dus.saveDusfile(se, se.DusFilename);
+                        se.ErrorMessage = dus.saveDusfile(se, se.DusFilename);
+                        if (se.ErrorMessage != null)
+                        {
+                            MessageBox.Show(this, se.ErrorMessage, "Error Occurred", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                            return;
+                        }
                         se.SavedFile = true;
                     }
                     break;
@@ -528,6 +542,7 @@ namespace Lanrolor
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             savefileDustinDialog();
+            if (!se.SavedFile) e.Cancel = true;
         }
 
 
@@ -849,7 +864,7 @@ namespace Lanrolor
         /// </summary>
         private void lpDgv_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if ((e.ColumnIndex == 0) || (e.ColumnIndex == 1) || (e.ColumnIndex == 3) || (e.ColumnIndex == 4))
+            if (e.RowIndex > -1 && ((e.ColumnIndex == 0) || (e.ColumnIndex == 1) || (e.ColumnIndex == 3) || (e.ColumnIndex == 4)))
             {
                 OpenFileDialog openFileDialog = new OpenFileDialog();
                 int iFile = 0;
@@ -1334,7 +1349,7 @@ namespace Lanrolor
 
         private void lpDgv_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if ((e.ColumnIndex == 6)|| (e.ColumnIndex == 8) || (e.ColumnIndex == 11) || (e.ColumnIndex == 13))
+            if (e.RowIndex > -1 && ((e.ColumnIndex == 6)|| (e.ColumnIndex == 8) || (e.ColumnIndex == 11) || (e.ColumnIndex == 13)))
             {
                 CommandLineProcess cmd = new CommandLineProcess();
                 cmd.Command = "notepad.exe";
@@ -1573,11 +1588,13 @@ namespace Lanrolor
         private Dictionary<Point, double> createMapFile(string mapFile, string xyFile, int nrLay)
         {
             Point lastpt = new Point();
+            TextReader tr = null;
+            TextWriter writer = null;
             try
             {
                 se.ErrorMessage = null;
                 string line = null;
-                TextReader tr = new StreamReader(xyFile);
+                tr = new StreamReader(xyFile);
                 Dictionary<Point, double> dict = new Dictionary<Point, double>();
                 char[] srp = { ' ', '	' }; //space or tab
                 bool res = false;
@@ -1658,7 +1675,7 @@ namespace Lanrolor
                     }
 
                 }
-                TextWriter writer = new StreamWriter(mapFile);
+                writer = new StreamWriter(mapFile);
                 writer.WriteLine("ncols " + se.MapNcols.ToString());
                 writer.WriteLine("nrows " + se.MapNrows.ToString());
                 writer.WriteLine("xllcenter " + se.MapXllcenter.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture));
@@ -1757,6 +1774,8 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (tr != null) tr.Close();
+                if (writer != null) writer.Close();
                 se.ErrorMessage = lastpt.X.ToString() +" "+lastpt.Y.ToString()+ e.ToString();
                 return null;
             }
@@ -2141,6 +2160,8 @@ namespace Lanrolor
         /// </summary>
         public string joinLayerEq(string inputFile, string layerFile, string outputFile, double stomsfactor)
         {
+            TextReader trInput = null, trLayer = null;
+            TextWriter tw = null;
             try
             {
                 //open layerfile
@@ -2148,9 +2169,9 @@ namespace Lanrolor
                 string line2 = null;
                 char[] srp = { ' ', '	' }; //space or tab
                 double val = 0.0;
-                TextReader trInput = new StreamReader(inputFile);
-                TextReader trLayer = new StreamReader(layerFile);
-                TextWriter tw = new StreamWriter(outputFile);
+                trInput = new StreamReader(inputFile);
+                trLayer = new StreamReader(layerFile);
+                tw = new StreamWriter(outputFile);
                 string[] words;
                 while ((line = trInput.ReadLine()) != null)
                 {
@@ -2184,6 +2205,9 @@ namespace Lanrolor
             }
             catch (Exception e)
             {
+                if (trInput != null) trInput.Close();
+                if (trLayer != null) trLayer.Close();
+                if (tw != null) tw.Close();
                 return e.ToString();
             }
         }
@@ -2213,6 +2237,9 @@ namespace Lanrolor
             se.MapLayernr = maplayerwell_ComboBox.SelectedIndex + 1;
             se.MapType = 7;
             showMapButton_Click(sender, e);
+            // showMapButton_Click can return early, before it restores these.
+            se.MapType = mapTypeComboBox.SelectedIndex+1;
+            se.MapLayernr = maplayCb.SelectedIndex+1;
         }
 
         private void maplayerwell_ComboBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -258,18 +258,17 @@ namespace Lanrolor
 			// dust file
 			runDustFile = se2.RunDustFile;   // dust file to run
 			
-			// Fields are assigned directly, bypassing the property setters that wrap the value in
-			// a new ArrayList; both entities hold the same lists, and editing a layer in one edits
-			// the other.
-			alInputFileTWT = se2.AlInputFileTWT;
-			alInputFileV0 = se2.AlInputFileV0;
-			alInputFileF = se2.AlInputFileF;
-			alInputFileVVNdev = se2.AlInputFileVVNdev;
-			alInputFileTWTdev = se2.AlInputFileTWTdev;
+			// The property setters wrap each value in a new ArrayList, so the entities hold lists
+			// of their own.
+			AlInputFileTWT = se2.AlInputFileTWT;
+			AlInputFileV0 = se2.AlInputFileV0;
+			AlInputFileF = se2.AlInputFileF;
+			AlInputFileVVNdev = se2.AlInputFileVVNdev;
+			AlInputFileTWTdev = se2.AlInputFileTWTdev;
 			gridTWTdevinseconds = se2.GridTWTdevinseconds;
 			
-			// The layer list and the LayerparamsEntity objects in it are shared with se2.
-			alLayerParams = se2.AlLayerParams;
+			// The LayerparamsEntity objects in the layer list are shared with se2.
+			AlLayerParams = se2.AlLayerParams;
 			
 			// rep file
 			repFile = se2.RepFile;
