@@ -54,6 +54,10 @@ namespace Tests
                 Assert.Contains("First specify Result Folder", Dialogs.Shown[0]);
                 Dialogs.Answer(() => Ui.Click(form, "runButton"));
                 Assert.Contains("First Join Grids", Dialogs.Shown[0]);
+                Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 0;
+                Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 1;
+                Dialogs.Answer(() => Ui.Click(form, "showMapButton"));
+                Assert.Contains("First specify Result Folder", Dialogs.Shown[0]);
                 Ui.Get<SimulationEntity>(form, "se").ResultFolderpath = folder;
                 Ui.Click(form, "joinGridsButton");
                 Ui.Get<ComboBox>(form, "simulOptionBox").SelectedIndex = 0;
@@ -92,6 +96,37 @@ namespace Tests
                 Assert.Equal(10.0, Convert.ToDouble(table.Rows[1]["σTwt"]));
                 Assert.True(Convert.ToDouble(table.Rows[0]["Sdz"]) > 0 && Convert.ToDouble(table.Rows[1]["Sdz"]) > 0);
                 results.Close();
+            }
+        }
+
+        [Fact]
+        public void JoinOfAShortLayerLineSaysSoAndLeavesTheFileFree()
+        {
+            using (Dustin.FormMain form = Project(true))
+            {
+                string layer1 = Path.Combine(folder, "layer1.twt");
+                File.WriteAllLines(layer1, File.ReadAllLines(layer1).Take(3).Concat(new[] { "200" }));
+                Dialogs.Answer(() => Ui.Click(form, "joinGridsButton"));
+                Assert.Contains(Dialogs.Shown, text => text.Contains("IndexOutOfRange"));
+                Assert.False(Ui.Get<SimulationEntity>(form, "se").GridsJoined);
+                File.AppendAllText(layer1, "");
+            }
+        }
+
+        [Fact]
+        public void MapOfATwtGridWithDecimalCommasHasItsCellSize()
+        {
+            using (Dustin.FormMain form = Project(true))
+            {
+                string layer0 = Path.Combine(folder, "layer0.twt");
+                File.WriteAllLines(layer0, from x in new[] { "100,5", "200,5" } from y in new[] { "500", "600" } select x + " " + y + " 1000");
+                Ui.InstallBesideProgram();
+                Ui.Get<ComboBox>(form, "mapTypeComboBox").SelectedIndex = 0;
+                Ui.Get<ComboBox>(form, "maplayCb").SelectedIndex = 0;
+                Ui.MapOpenedBy(() => Ui.Click(form, "showMapButton")).Close();
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.Equal(100.0, se.MapCellsize);
+                Assert.Equal(2, se.MapNcols);
             }
         }
 

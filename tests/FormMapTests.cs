@@ -120,6 +120,29 @@ namespace Tests
         }
 
         [Fact]
+        public void HistogramWithoutCountsIsDrawn()
+        {
+            GraphicHistogram histogram = new GraphicHistogram { Width = 500, Height = 90, XSlice = 20, YSlice = 20, XAxisText = "Value", YAxisText = "Hist", Title = "Histogram", XrealValue = 1, YrealValue = 0 };
+            System.Threading.Tasks.Task<System.Drawing.Bitmap> draw = System.Threading.Tasks.Task.Run(() => { histogram.InitializeGraph(); return histogram.GetGraph(); });
+            Assert.True(draw.Wait(10000));
+        }
+
+        [Fact]
+        public void ContourLimitsLeftUnchangedKeepAllTheirDecimals()
+        {
+            double min = 0, max = 0;
+            using (FormContour contour = new FormContour((n, low, high) => { min = low; max = high; }, 4, 1100.25, 1299.125))
+            {
+                contour.Show();
+                Ui.Get<TextBox>(contour, "texb_min").Focus();
+                Ui.Get<TextBox>(contour, "texb_max").Focus();
+                Ui.Click(contour, "bu_apply");
+                Assert.Equal(1100.25, min);
+                Assert.Equal(1299.125, max);
+            }
+        }
+
+        [Fact]
         public void ContourLinesAtTheChosenLevelsAreAddedAsALayer()
         {
             using (FormMap map = Viewer())
@@ -166,6 +189,7 @@ namespace Tests
                 File.WriteAllLines(folder + "wells.txt", new[] { "150 550 1100 W1", "350 650 1300 W2", "250 750 1200 W3" });
                 Dialogs.Answer(() => Ui.Menu(map, "openToolStripMenuItem"), folder + "wells.txt");
                 Assert.Equal(3, Ui.Get<MapWinGIS.Shapefile>(map, "shpfile_depth").NumShapes);
+                File.AppendAllText(folder + "wells.txt", "");
                 Assert.Contains("wells.txt", map.Text);
                 Dialogs.Answer(() => Ui.Menu(map, "saveAsToolStripMenuItem"), folder + "saved.txt");
                 string[] saved = File.ReadAllLines(folder + "saved.txt");

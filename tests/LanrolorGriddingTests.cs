@@ -61,6 +61,35 @@ namespace Tests
         }
 
         [Fact]
+        public void ReferenceGridWithDecimalCommasSetsTheGridAndAnUnreadableOneSaysSo()
+        {
+            using (FormMain form = GriddingSetUp(0))
+            {
+                File.WriteAllLines(folder + "ref.xyz", from x in new[] { "100,5", "200,5", "300,5" } from y in new[] { "500,5", "600,5" } select x + " " + y + " 1");
+                Dialogs.Answer(() => Ui.Click(form, "selGridRefButton"), folder + "ref.xyz");
+                Assert.Equal(100.5, double.Parse(Ui.Get<TextBox>(form, "xMinTextBox").Text));
+                Assert.Equal(400.5, double.Parse(Ui.Get<TextBox>(form, "xMaxTextBox").Text));
+                File.WriteAllLines(folder + "bad.xyz", new[] { "abc", "def" });
+                Dialogs.Answer(() => Ui.Click(form, "selGridRefButton"), folder + "bad.xyz");
+                Assert.Contains(Dialogs.Shown, text => text.Contains("Error reading Map file"));
+            }
+        }
+
+        [Fact]
+        public void ViewOfAGridOfUnevenCellSizeKeepsEveryCell()
+        {
+            using (FormMain form = GriddingSetUp(0))
+            {
+                File.WriteAllLines(folder + "uneven.xyz", from y in new[] { 5000.0, 5010.1 } from k in Enumerable.Range(0, 60)
+                                                          select (1000 + k * 10.1).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " " + y.ToString(System.Globalization.CultureInfo.InvariantCulture) + " 7");
+                Dialogs.Answer(() => Ui.Click(form, "inputXYZfileSelectbutton"), folder + "uneven.xyz");
+                FormMap map = Ui.MapOpenedBy(() => Ui.Click(form, "inputXYZfileViewButton"));
+                Assert.Equal(7.0, Ui.GridValue(map, 1525.2, 5000));
+                map.Close();
+            }
+        }
+
+        [Fact]
         public void GriddingWithoutOutputFileIsRefused()
         {
             using (FormMain form = GriddingSetUp(0))
@@ -107,6 +136,11 @@ namespace Tests
                     Assert.Equal(225.0, Convert.ToDouble(Ui.Get<MapWinGIS.Grid>(map, "grid").Maximum), 3);
                     map.Close();
                 }
+                Ui.Get<TextBox>(calc, "tbConstant").Text = "0.25";
+                Ui.Get<ComboBox>(calc, "cbOperator").SelectedIndex = 2;
+                Ui.Get<Button>(calc, "buRun").PerformClick();
+                Ui.WaitUntil(() => Ui.Get<Button>(calc, "buView").Enabled);
+                Assert.Equal(306.25, At(File.ReadAllLines(folder + "minus.xyz"), 75, 75), 3);
                 calc.Close();
             }
         }
@@ -122,6 +156,9 @@ namespace Tests
                 calc.Show();
                 Dialogs.Answer(() => Ui.Click(calc, "button1"), folder + "wells.txt");
                 Dialogs.Answer(() => Ui.Click(calc, "outputXYZbutton"), folder + "shifted.txt");
+                Ui.Get<TextBox>(calc, "constantTextBox").Text = "1,000.5";
+                Dialogs.Answer(() => Ui.Click(calc, "bu_calc"));
+                Assert.Contains("Constant must be Numeric", Dialogs.Shown[0]);
                 Ui.Get<TextBox>(calc, "constantTextBox").Text = "10";
                 Dialogs.Answer(() => Ui.Click(calc, "bu_calc"));
                 Assert.Contains("Calculation completed", Dialogs.Shown[0]);

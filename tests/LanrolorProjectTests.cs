@@ -84,6 +84,44 @@ namespace Tests
         }
 
         [Fact]
+        public void CancelInTheSavePromptOfOpenKeepsTheProjectUnsaved()
+        {
+            using (FormMain form = NewProject())
+            {
+                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Edited";
+                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "Cancel", "Cancel");
+                Assert.Contains("File not Saved", Assert.Single(Dialogs.Shown));
+                Dialogs.Answer(() => Ui.Menu(form, "exitToolStripMenuItem"), "Cancel");
+                Assert.Contains("File not Saved", Assert.Single(Dialogs.Shown));
+                Assert.True(form.Visible);
+            }
+        }
+
+        [Fact]
+        public void FailedSaveOnExitKeepsTheWindowAndFailedOpenKeepsTheProject()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "lanrolor_failed_save_test.vsw");
+            string broken = Path.Combine(Path.GetTempPath(), "lanrolor_broken_test.vsw");
+            File.Delete(file);
+            File.WriteAllLines(broken, new[] { "version1.2", "Broken", "x" });
+            using (FormMain form = NewProject())
+            {
+                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field3";
+                Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
+                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field4";
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    Dialogs.Answer(() => Ui.Menu(form, "exitToolStripMenuItem"), "Yes");
+                Assert.Contains(Dialogs.Shown, text => text.Contains("Sharing violation"));
+                Assert.True(form.Visible);
+
+                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", broken);
+                Assert.Contains(Dialogs.Shown, text => text.Contains("FormatException"));
+                Assert.Equal("Field4", Ui.Get<SimulationEntity>(form, "se").ProjectName);
+                Assert.Equal(file, Ui.Get<SimulationEntity>(form, "se").VswFilename);
+            }
+        }
+
+        [Fact]
         public void RealisationsOutOfRangeAreRefused()
         {
             using (FormMain form = NewProject())

@@ -94,6 +94,20 @@ namespace Tests
         }
 
         [Fact]
+        public void JoinRefusesNonNumericCoordinatesAndLeavesTheGridFileFree()
+        {
+            using (FormMain form = PreparedProject())
+            {
+                string layer1 = Path.Combine(folder, "layer1.twt");
+                File.WriteAllLines(layer1, new[] { "x 500 2000" }.Concat(File.ReadAllLines(layer1).Skip(1)));
+                Dialogs.Answer(() => Ui.Click(form, "joinUnequalButton"));
+                Assert.Contains(Dialogs.Shown, text => text.Contains("Non numeric characters in file"));
+                Assert.False(Ui.Get<SimulationEntity>(form, "se").GridsJoined);
+                File.AppendAllText(layer1, "");
+            }
+        }
+
+        [Fact]
         public void SigmaTwtGridInSecondsJoinsInMilliseconds()
         {
             using (FormMain form = PreparedProject())
