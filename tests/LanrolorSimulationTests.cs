@@ -94,6 +94,27 @@ namespace Tests
         }
 
         [Fact]
+        public void OneLayerProjectJoinsItsOwnTwtFile()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "lanrolor_one_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string grid = Path.Combine(folder, "layer0.twt");
+            File.WriteAllLines(grid, from x in new[] { 100, 200 } from y in new[] { 500, 600 } select x + " " + y + " 1000");
+            string project = Path.Combine(folder, "One.vsw");
+            File.WriteAllLines(project, new[] { "version1.2", "One", "1", "1", "0", folder, "", grid }.Concat(Enumerable.Repeat("", 49))
+                                        .Concat(new[] { "1 2000.0 0.0 0.0000 0.0000 1.0000 0 0.0000 0", "Top" }));
+            using (FormMain form = new FormMain())
+            {
+                form.Show();
+                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), project);
+                Dialogs.Answer(() => Ui.Click(form, "joinUnequalButton"));
+                SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+                Assert.True(se.GridsJoined);
+                Assert.Equal(grid, se.JoinInputFile);
+            }
+        }
+
+        [Fact]
         public void JoinRefusesNonNumericCoordinatesAndLeavesTheGridFileFree()
         {
             using (FormMain form = PreparedProject())
