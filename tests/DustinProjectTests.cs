@@ -45,24 +45,8 @@ namespace Tests
         public void FailedSaveOnExitKeepsTheWindowAndFailedOpenKeepsTheProject()
         {
             string file = Path.Combine(Path.GetTempPath(), "dustin_failed_save_test.duw");
-            string broken = Path.Combine(Path.GetTempPath(), "dustin_broken_test.duw");
-            File.Delete(file);
-            File.WriteAllLines(broken, new[] { "version3.0", "Broken", "x" });
             using (Dustin.FormMain form = NewProject())
-            {
-                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field3";
-                Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
-                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field4";
-                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
-                    Dialogs.Answer(() => Ui.Menu(form, "exitToolStripMenuItem"), "Yes");
-                Assert.Contains(Dialogs.Shown, text => text.Contains("Sharing violation"));
-                Assert.True(form.Visible);
-
-                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", broken);
-                Assert.Contains(Dialogs.Shown, text => text.Contains("FormatException"));
-                Assert.Equal("Field4", Ui.Get<SimulationEntity>(form, "se").ProjectName);
-                Assert.Equal(file, Ui.Get<SimulationEntity>(form, "se").DusFilename);
-            }
+                Assert.Equal(file, LanrolorProjectTests.FailedSaveOnExitThenFailedOpen(form, file, "version3.0").DusFilename);
         }
 
         [Fact]

@@ -101,24 +101,32 @@ namespace Tests
         public void FailedSaveOnExitKeepsTheWindowAndFailedOpenKeepsTheProject()
         {
             string file = Path.Combine(Path.GetTempPath(), "lanrolor_failed_save_test.vsw");
-            string broken = Path.Combine(Path.GetTempPath(), "lanrolor_broken_test.vsw");
-            File.Delete(file);
-            File.WriteAllLines(broken, new[] { "version1.2", "Broken", "x" });
             using (FormMain form = NewProject())
-            {
-                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field3";
-                Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
-                Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field4";
-                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
-                    Dialogs.Answer(() => Ui.Menu(form, "exitToolStripMenuItem"), "Yes");
-                Assert.Contains(Dialogs.Shown, text => text.Contains("Sharing violation"));
-                Assert.True(form.Visible);
+                Assert.Equal(file, FailedSaveOnExitThenFailedOpen(form, file, "version1.2").VswFilename);
+        }
 
-                Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", broken);
-                Assert.Contains(Dialogs.Shown, text => text.Contains("FormatException"));
-                Assert.Equal("Field4", Ui.Get<SimulationEntity>(form, "se").ProjectName);
-                Assert.Equal(file, Ui.Get<SimulationEntity>(form, "se").VswFilename);
-            }
+        /// <summary>
+        /// Saves the new project as file, renames it, exits while another program holds the file, then opens a file that
+        /// does not read: the window and the renamed project stay. Returns the project entity.
+        /// </summary>
+        internal static SimulationEntity FailedSaveOnExitThenFailedOpen(Form form, string file, string version)
+        {
+            string broken = Path.Combine(Path.GetTempPath(), "broken_test" + Path.GetExtension(file));
+            File.Delete(file);
+            File.WriteAllLines(broken, new[] { version, "Broken", "x" });
+            Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field3";
+            Dialogs.Answer(() => Ui.Menu(form, "saveToolStripMenuItem"), file);
+            Ui.Get<TextBox>(form, "projNameTextBox").Text = "Field4";
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Dialogs.Answer(() => Ui.Menu(form, "exitToolStripMenuItem"), "Yes");
+            Assert.Contains(Dialogs.Shown, text => text.Contains("Sharing violation"));
+            Assert.True(form.Visible);
+
+            Dialogs.Answer(() => Ui.Menu(form, "openToolStripMenuItem"), "No", broken);
+            Assert.Contains(Dialogs.Shown, text => text.Contains("FormatException"));
+            SimulationEntity se = Ui.Get<SimulationEntity>(form, "se");
+            Assert.Equal("Field4", se.ProjectName);
+            return se;
         }
 
         [Fact]

@@ -538,7 +538,6 @@ namespace Lanrolor
                     }
                     catch (ArgumentException) { continue; }
                 }
-                tr.Close();
                 inf = new StreamReader(inputFile);
                 outf = new StreamWriter(outputFile);
                 while ((sline = inf.ReadLine()) != null)

@@ -965,7 +965,7 @@ namespace Lanrolor
 
                         // NaN values and missing cells both go out as the NODATA_value 99999
                         // declared in the header.
-                        if (isNoDataVal == true || double.IsNaN(z1))//ToString can never be undefined
+                        if (isNoDataVal == true || double.IsNaN(z1))
                         {
                             line = line + " 99999"; //the data 999999 are saved as 99999 to avoid mistake in Surfer
                         }
