@@ -38,7 +38,7 @@ namespace Lanrolor
             se.RunVelsimFile = s_runitBatch;
             string s_runsingle = se.TempFolderpath + "\\" + se.ProjectName + "_RUN_SINGLE.BAT";
 
-            if (se.SimulOption == 3 || se.SimulOption == 4)         // batch
+            if (se.SimulOption == Constants.SIM_FULL_TD || se.SimulOption == Constants.SIM_FULL)         // batch
             {
                 InpFile InpW = new InpFile();
                 se.ErrorMessage = InpW.saveInpfile_Velsim(ref se, s_input);
@@ -62,16 +62,16 @@ namespace Lanrolor
                 ov_thread = new Thread(new ThreadStart(batch_Runvelsim));
                 ov_thread.IsBackground = true;
                 ov_thread.Start();
-                if (se.SimulOption == 4 || se.SimulOption == 3)
+                if (se.SimulOption == Constants.SIM_FULL || se.SimulOption == Constants.SIM_FULL_TD)
                 {
-                    if (se.SimulOption == 4) // all points
+                    if (se.SimulOption == Constants.SIM_FULL) // all points
                     {
                         // Batch runtime estimate in minutes, scaled from a 41000-point, 5-layer
                         // base of 1.5 minutes and a 2000-realisation count. Example: 82000 points,
                         // 10 layers, 4000 realisations give 2 * 2 * 1.5 * 2 = 12 minutes.
                         timesim = (double)se.NrPoints / 41000 * ((double)se.NrLayers / 5) * 1.5 * ((double)se.SimulNr / 2000);
                     }
-                    else if (se.SimulOption == 3)	// points in grid
+                    else if (se.SimulOption == Constants.SIM_FULL_TD)	// points in grid
                     {
                         // Points-in-grid runs use a fixed factor of 500 / 1000000 in place of the
                         // realisation count, so the estimate is far shorter than for all points.
@@ -97,7 +97,7 @@ namespace Lanrolor
                 }
                 return;
             }
-            if (se.SimulOption == 1 || se.SimulOption == 2)  // single point
+            if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT)  // single point
             {
                 if (!se.SingleSelected)
                 {
@@ -705,52 +705,52 @@ namespace Lanrolor
 
             switch (se.MapType)
             {
-                case 1:
+                case Constants.MAP_TWT:
                     gridFile = (string)se.AlInputFileTWT[se.MapLayernr - 1];
                     gridType = "TWT";
                     break;
-                case 2:
+                case Constants.MAP_TWTDEV:
                     gridFile = (string)se.AlInputFileTWTdev[se.MapLayernr - 1];
                     gridType = "TWTDEV";
                     break;
-                case 3:
+                case Constants.MAP_V:
                     gridFile = (string)se.AlInputFileV0[se.MapLayernr - 1];
                     gridType = "V";
                     break;
-                case 4:
+                case Constants.MAP_VDEV:
                     gridFile = (string)se.AlInputFileVVNdev[se.MapLayernr - 1];
                     gridType = "VDEV";
                     break;
-                case 5:
+                case Constants.MAP_Z:
                     gridFile = se.AvzFile;
                     gridType = "Z";
                     break;
-                case 6:
+                case Constants.MAP_ZDEV:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV";
                     break;
 
-                case 7:
+                case Constants.MAP_ZDEV_WELL:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV_WELL";
                     break;
 
-                case 11:
+                case Constants.MAP_WELL_BULL:
                     gridFile = se.SdzFile;
                     gridType = "WELL_BULL";
                     break;
 
-                case 10:
+                case Constants.MAP_ZDEV_WELL2:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV_WELL2";
                     break;
 
-                case 12:
+                case Constants.MAP_RES_KRIG:
                     gridFile = se.AvzFile;
                     gridType = "RES_KRIG";
                     break;
 
-                case 8:
+                case Constants.MAP_Z_WELL:
                     gridFile = se.AvzFile;
                     gridType = "Z_WEll";
                     break;
@@ -835,50 +835,50 @@ namespace Lanrolor
 
             switch (se.MapType)
             {
-                case 1:
+                case Constants.MAP_TWT:
                     if (File.Exists(se.InputFileTWT))
                         gridFile = se.InputFileTWT;
                     else
                         gridFile = (string)se.AlInputFileTWT[se.MapLayernr - 1];
                     gridType = "TWT";
                     break;
-                case 2:
+                case Constants.MAP_TWTDEV:
                     gridFile = (string)se.AlInputFileTWTdev[se.MapLayernr - 1];
                     gridType = "TWTDEV";
                     break;
-                case 3:
+                case Constants.MAP_V:
                     gridFile = (string)se.AlInputFileV0[se.MapLayernr - 1];
                     gridType = "V";
                     break;
-                case 4:
+                case Constants.MAP_VDEV:
                     gridFile = (string)se.AlInputFileVVNdev[se.MapLayernr - 1];
                     gridType = "VDEV";
                     break;
-                case 5:
+                case Constants.MAP_Z:
                     gridFile = se.AvzFile;
                     gridType = "Z";
                     break;
-                case 6:
+                case Constants.MAP_ZDEV:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV";
                     break;
-                case 7:
+                case Constants.MAP_ZDEV_WELL:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV_WELL";
                     break;
-                case 11:
+                case Constants.MAP_WELL_BULL:
                     gridFile = se.SdzFile;
                     gridType = "WELL_BULL";
                     break;
-                case 10:
+                case Constants.MAP_ZDEV_WELL2:
                     gridFile = se.SdzFile;
                     gridType = "ZDEV_WELL2";
                     break;
-                case 12:
+                case Constants.MAP_RES_KRIG:
                     gridFile = se.AvzFile;
                     gridType = "RES_KRIG";
                     break;
-                case 8:
+                case Constants.MAP_Z_WELL:
                     gridFile = se.AvzFile;
                     gridType = "Z_WEll";
                     break;
@@ -903,7 +903,7 @@ namespace Lanrolor
             se.Kb2dOutputFile = "kb2d.out";
             // Map types 8, 10, 11 and 12 always try kriging. Type 7 does so only when a well layer
             // file exists.
-            if ((File.Exists(se.WellLayerFile) && se.MapType == 7) || se.MapType == 8 || se.MapType == 10 || se.MapType == 11 || se.MapType == 12)
+            if ((File.Exists(se.WellLayerFile) && se.MapType == Constants.MAP_ZDEV_WELL) || se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL || se.MapType == Constants.MAP_RES_KRIG)
             {
                 se = XYW.saveKb2dWellLayerFile(sf, se);
                 if (se.ErrorMessage != null)
@@ -914,7 +914,7 @@ namespace Lanrolor
 
                 // Kb2dGo is set by saveKb2dWellLayerFile. If it stays false, the map is drawn
                 // without kriging.
-                if ((se.Kb2dGo && se.MapType == 7) || (se.Kb2dGo && se.MapType == 8) || (se.Kb2dGo && se.MapType == 10) || (se.Kb2dGo && se.MapType == 11) || (se.Kb2dGo && se.MapType == 12))
+                if ((se.Kb2dGo && se.MapType == Constants.MAP_ZDEV_WELL) || (se.Kb2dGo && se.MapType == Constants.MAP_Z_WELL) || (se.Kb2dGo && se.MapType == Constants.MAP_ZDEV_WELL2) || (se.Kb2dGo && se.MapType == Constants.MAP_WELL_BULL) || (se.Kb2dGo && se.MapType == Constants.MAP_RES_KRIG))
                 {
                     Kb2dParFile Kb2dW = new Kb2dParFile();
                     se = Kb2dW.saveKb2dParFile(se);
@@ -947,7 +947,7 @@ namespace Lanrolor
         private void call_map()
         {
             Dictionary<Point, double> dict;
-            if (se.Kb2dGo && (se.MapType == 7 || se.MapType == 8 || se.MapType == 10 || se.MapType == 11 || se.MapType == 12))
+            if (se.Kb2dGo && (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL || se.MapType == Constants.MAP_RES_KRIG))
             {
                 se = getDictKb2d(se);
                 if (se.ErrorMessage != null)
@@ -967,12 +967,12 @@ namespace Lanrolor
                 MessageBox.Show(se.ErrorMessage);
                 return;
             }
-            if (se.MapType == 7)
+            if (se.MapType == Constants.MAP_ZDEV_WELL)
             {
                 dictMapA = dict;
                 se.MapAReady = true;
             }
-            else if (se.MapType == 8)
+            else if (se.MapType == Constants.MAP_Z_WELL)
             {
                 dictMapB = dict;
                 se.MapBReady = true;

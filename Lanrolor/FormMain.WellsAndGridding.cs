@@ -151,7 +151,7 @@ namespace Lanrolor
                     pct.Y = (int)(parseDoubleString(words[1]) * 10) + extraY;
 
                     // for isopach map: kriging option 1 gives kriging variance in column 3, kriging option 4 (with input min max value) gives kb2d in column 3 and kriging variance in column 4
-                    if (se.MapType == 7 || se.MapType == 10 || se.MapType == 11)
+                    if (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                     {
                         // Variance map types read column 4, which is index 3, and cap the value at
                         // 1.
@@ -161,7 +161,7 @@ namespace Lanrolor
                             val = 1;
                         }
                     }
-                    else if (se.MapType == 8 || se.MapType == 12)
+                    else if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                     {
                         // A run of asterisks marks a number too wide for its output field. It is
                         // stored as 99999 rather than parsed.
@@ -469,7 +469,7 @@ namespace Lanrolor
                 // Files whose first line carries this marker cannot be viewed. Other files go to
                 // the grid viewer. An empty file makes ReadLine return null, and the resulting
                 // exception shows the generic error.
-                if (a.Contains("SavedByLanrolor"))
+                if (a.Contains(Constants.SAVED_DEPTH_FILE_STRING))
                 {
                     MessageBox.Show("Cannot View this filetype");
                 }
@@ -737,15 +737,15 @@ namespace Lanrolor
             searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
             switch (se.GriddingType)
             {
-                case 1:
+                case Constants.GRIDDINGTYPE_TRIANG:
                     searchRadiuslabel.Hide();
                     searchRadiusTextBox.Hide();
                     break;
-                case 2:
+                case Constants.GRIDDINGTYPE_NEARNEIGH:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
                     break;
-                case 3:
+                case Constants.GRIDDINGTYPE_CONTCURV:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
                     break;

@@ -120,7 +120,7 @@ namespace Lanrolor
                     se.GridTWTdevinseconds = false;
                     gridTWTdevBox.Checked = se.GridTWTdevinseconds;
                     se.TempFolderpath = Path.GetTempPath();
-                    projNameTextBox.Text = se.ProjectName;;
+                    projNameTextBox.Text = se.ProjectName;
                     nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
                      se.MapLayernr = se.NrLayers;
                      twtFiletextBox.Text = se.InputFileTWT;
@@ -140,11 +140,11 @@ namespace Lanrolor
                     for (i = 0; i < lpDgv.Rows.Count; i++)
                     {
                         lpDgv.Rows[i].Height = 20;
-                        ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                        ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
                     }
                     simulOptionBox.SelectedIndex = se.SimulOption-1;
                     mapTypeComboBox.SelectedIndex = se.MapType-1;
@@ -380,11 +380,11 @@ namespace Lanrolor
             {
                 // Rows are forced to a height of 20 for every row.
                 lpDgv.Rows[i].Height = 20;
-                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[0];
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             }
         }
 
@@ -701,12 +701,12 @@ namespace Lanrolor
             // The position of each entry is the value stored in V0vintOption. Index 0 is the
             // placeholder that validation rejects, so new entries must be appended to keep saved
             // options meaning the same type.
-            alVtypes.Add("Select V type");
-            alVtypes.Add("Vint");
-            alVtypes.Add("Grid Vint");
-            alVtypes.Add("V0 and K");
-            alVtypes.Add("Grid V0 and K");
-            alVtypes.Add("dZ=F.dT+G");
+            alVtypes.Add(Constants.VEL_SELECT);
+            alVtypes.Add(Constants.VEL_VINT);
+            alVtypes.Add(Constants.VEL_VINT_GRID);
+            alVtypes.Add(Constants.VEL_V0K);
+            alVtypes.Add(Constants.VEL_V0_GRID_K);
+            alVtypes.Add(Constants.VEL_LINREG);
 
             // add the button cols 
             DataGridViewButtonColumn btnCol1 = new DataGridViewButtonColumn();
@@ -818,7 +818,7 @@ namespace Lanrolor
         
             double tmpdbl;
             // Column 7 takes a non-negative real. Column 9 takes any real, negatives included.
-            if (e.ColumnIndex == 7)
+            if (e.ColumnIndex == Constants.CELL_COL_TWTDEV)
             {
                 if (!double.TryParse(e.FormattedValue.ToString(), out tmpdbl) || tmpdbl < 0)
                 {
@@ -828,7 +828,7 @@ namespace Lanrolor
                 }
             }
 
-            if (e.ColumnIndex == 9)
+            if (e.ColumnIndex == Constants.CELL_COL_K)
             {
                 if (!double.TryParse(e.FormattedValue.ToString(), out tmpdbl))
                 {
@@ -840,7 +840,7 @@ namespace Lanrolor
 
             int tmpInt;
             // Columns 10 and 12 take non-negative integers. Columns 14 and 15 take any integer.
-            if (e.ColumnIndex == 10 || e.ColumnIndex == 12)
+            if (e.ColumnIndex == Constants.CELL_COL_V || e.ColumnIndex == Constants.CELL_COL_VDEV)
             {
                 if (!int.TryParse(e.FormattedValue.ToString(), out tmpInt) || tmpInt < 0)
                 {
@@ -850,7 +850,7 @@ namespace Lanrolor
                 }
             }
 
-            if (e.ColumnIndex == 15 || e.ColumnIndex == 14)
+            if (e.ColumnIndex == Constants.CELL_COL_DEPV0K || e.ColumnIndex == Constants.CELL_COL_DEPVEL)
             {
                 if (!int.TryParse(e.FormattedValue.ToString(), out tmpInt))
                 {
@@ -862,10 +862,10 @@ namespace Lanrolor
 
 
             // Validate velocity type selection and set the velocity type option accordingly
-            if (e.ColumnIndex == 2)
+            if (e.ColumnIndex == Constants.CELL_COL_VSELCOMBO)
             {
                 // Index 0 is only a prompt, so a layer cannot keep it as its velocity type.
-                if (e.FormattedValue.ToString() == "Select V type")
+                if (e.FormattedValue.ToString() == Constants.VEL_SELECT)
                 {
                     e.Cancel = true;
                     MessageBox.Show("Please Select Velocity type");
@@ -885,7 +885,7 @@ namespace Lanrolor
             }
 
             // when the velocities change we need to recompute the joined grids 
-            if (e.ColumnIndex == 6 || e.ColumnIndex == 8 || e.ColumnIndex==11 || e.ColumnIndex==13)
+            if (e.ColumnIndex == Constants.CELL_COL_TWTFILE || e.ColumnIndex == Constants.CELL_COL_TWTDEVFILE || e.ColumnIndex==Constants.CELL_COL_VFILE || e.ColumnIndex==Constants.CELL_COL_VDEVFILE)
             {
                 // Changing one of these columns invalidates the previously joined grids, so they
                 // are rebuilt before the next use.
@@ -904,7 +904,7 @@ namespace Lanrolor
             se = lpDt.updateSimulationEntity(se);
 
             // apply update of layer names (col name 16))
-            if (e.ColumnIndex == 16)
+            if (e.ColumnIndex == Constants.CELL_COL_LAYERNAME)
             {
                 // Column 16 holds the layer names, which the layer comboboxes list.
                 setLayerComboboxes();
@@ -915,10 +915,10 @@ namespace Lanrolor
         {
             // if the vtype combo in one of the rows is selected we update the layerparamsentity V0vintOption correspondigly
             // and check the combo to determine which cells to grey out
-            if (e.RowIndex > -1 && e.ColumnIndex == 2)
+            if (e.RowIndex > -1 && e.ColumnIndex == Constants.CELL_COL_VSELCOMBO)
             {
                 DataGridViewComboBoxCell tmpc;
-                tmpc = (DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[2];
+                tmpc = (DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VSELCOMBO];
                 
                 for (int i = 0; i < alVtypes.Count; i++)
                 {
@@ -929,42 +929,42 @@ namespace Lanrolor
                 }
                 
                 // set entries for style for the velocity modeling option
-                if ("Vint".Equals(tmpc.Value.ToString()))
+                if (Constants.VEL_VINT.Equals(tmpc.Value.ToString()))
                 {
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value = "";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
                     lpDgv.Invalidate();
                 }
-                else if ("Grid Vint".Equals(tmpc.Value.ToString()))
+                else if (Constants.VEL_VINT_GRID.Equals(tmpc.Value.ToString()))
                 {
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
                     lpDgv.Invalidate();
                 }
-                else if ("V0 and K".Equals(tmpc.Value.ToString())  || "dZ=F.dT+G".Equals(tmpc.Value.ToString()))
+                else if (Constants.VEL_V0K.Equals(tmpc.Value.ToString())  || Constants.VEL_LINREG.Equals(tmpc.Value.ToString()))
                 {
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value ="";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value ="";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
                     lpDgv.Invalidate();
                 }
-                else if ("Grid V0 and K".Equals(tmpc.Value.ToString()))
+                else if (Constants.VEL_V0_GRID_K.Equals(tmpc.Value.ToString()))
                 {
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+                    ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+                    ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
                     lpDgv.Invalidate();
                 }
 
@@ -975,7 +975,7 @@ namespace Lanrolor
         private void lpDgv_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
 
-            if (lpDgv.IsCurrentCellDirty && lpDgv.CurrentCell.ColumnIndex ==2 )
+            if (lpDgv.IsCurrentCellDirty && lpDgv.CurrentCell.ColumnIndex ==Constants.CELL_COL_VSELCOMBO )
             {
                 // Committing a combo edit at once makes CellValueChanged fire as soon as a V type
                 // is picked, rather than only when the cell loses focus, so the dependent cells
@@ -987,7 +987,7 @@ namespace Lanrolor
         private void lpDgv_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // cell are text fileds, one can open them for inspection
-            if (e.RowIndex > -1 && (e.ColumnIndex == 6 || e.ColumnIndex == 8 || e.ColumnIndex == 11 || e.ColumnIndex == 13))
+            if (e.RowIndex > -1 && (e.ColumnIndex == Constants.CELL_COL_TWTFILE || e.ColumnIndex == Constants.CELL_COL_TWTDEVFILE || e.ColumnIndex == Constants.CELL_COL_VFILE || e.ColumnIndex == Constants.CELL_COL_VDEVFILE))
             {
                 twComps.CommandLineProcess sCommand = new twComps.CommandLineProcess();
                 sCommand.Command = "notepad.exe";
@@ -1013,11 +1013,11 @@ namespace Lanrolor
             BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowindexsel, () => lpDt.insertRow(rowindexsel));
             lpDgv.Rows[rowindexsel].Height = 20;
             
-            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[0]).Value = "Get Grid TWT";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[3]).Value = "Get Grid V";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[4]).Value = "Get Grid σV";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[1]).Value = "Get Grid σTWT";
+            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
 
             // NrLayers is kept in step with the table row count by hand. Every add or delete must
             // adjust it, or the progress estimate and the layer lists drift.
@@ -1033,7 +1033,7 @@ namespace Lanrolor
             {
                 for (int j = 0; j < alVtypes.Count; j++)
                 {
-                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
                     }
@@ -1052,11 +1052,11 @@ namespace Lanrolor
             BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowindexsel, () => lpDt.insertRow(rowindexsel));
             lpDgv.Rows[rowindexsel].Height = 20;
            
-            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[2]).Value = alVtypes[0];
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[0]).Value = "Get Grid TWT";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[3]).Value = "Get Grid V";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[4]).Value = "Get Grid σV";
-            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[1]).Value = "Get Grid σTWT";
+            ((DataGridViewComboBoxCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[rowindexsel].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
 
             se.NrLayers += 1;
             nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
@@ -1068,7 +1068,7 @@ namespace Lanrolor
             {
                 for (int j = 0; j < alVtypes.Count; j++)
                 {
-                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
                     }
@@ -1101,7 +1101,7 @@ namespace Lanrolor
             {
                 for (int j = 0; j < alVtypes.Count; j++)
                 {
-                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    if (alVtypes[j].Equals(lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = j;
                     }
@@ -1113,7 +1113,7 @@ namespace Lanrolor
 
         private void lpDgv_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex > -1 && (e.ColumnIndex == 0 || e.ColumnIndex == 1 || e.ColumnIndex==3 || e.ColumnIndex ==4))
+            if (e.RowIndex > -1 && (e.ColumnIndex == Constants.CELL_COL_TWTBUT || e.ColumnIndex == Constants.CELL_COL_TWTDEVBUT || e.ColumnIndex==Constants.CELL_COL_VBUT || e.ColumnIndex ==Constants.CELL_COL_VDEVBUT))
             {
                
                 // Open a file dialog
@@ -1122,28 +1122,28 @@ namespace Lanrolor
 
                 switch (e.ColumnIndex)
                 {
-                    case 0:
+                    case Constants.CELL_COL_TWTBUT:
                         dlg.Filter = "Grid TWT files|*.twt|All files|*.*";
-                        tmpInd = 1;
+                        tmpInd = Constants.LPDT_COL_TWTFILE;
                         break;
-                    case 1:
+                    case Constants.CELL_COL_TWTDEVBUT:
                         dlg.Filter = "Grid TWTdev files|*.twtdev|All files|*.*";
-                        tmpInd = 3;
+                        tmpInd = Constants.LPDT_COL_TWTDEVFILE;
                         break;
-                    case 3:
+                    case Constants.CELL_COL_VBUT:
                         dlg.Filter = "Grid VVN files|*.vvn|All files|*.*";
-                        tmpInd = 6;
+                        tmpInd = Constants.LPDT_COL_VFILE;
                         break;
-                    case 4:
+                    case Constants.CELL_COL_VDEVBUT:
                         dlg.Filter = "Grid VVNdev files|*.vvndev|All files|*.*";
-                        tmpInd = 8;
+                        tmpInd = Constants.LPDT_COL_VDEVFILE;
                         break;
                 }
 
                 DialogResult result = dlg.ShowDialog();
                 if (result != DialogResult.Cancel)
                 {
-                    ((DataTable)lpDt).Rows[e.RowIndex][tmpInd] = dlg.FileName;
+                    lpDt.Rows[e.RowIndex][tmpInd] = dlg.FileName;
                     se.SavedFile = false;
                     se.GridsJoined = false;
                     se = lpDt.updateSimulationEntity(se);
@@ -1161,20 +1161,20 @@ namespace Lanrolor
         {
             for (int i = 0; i < lpDgv.Rows.Count; i++)
             {
-                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             }
 
             // The tooltips are set on every repaint of the tab, like the combo values above.
             for (int i = 0; i < lpDgv.Rows.Count; i++)
             {
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).ToolTipText = "Get grid (xyz file)";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).ToolTipText = "Get grid (xyz file)";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).ToolTipText = "Get grid (xyz file)";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).ToolTipText = "Get grid (xyz file)";
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).ToolTipText = "Get grid (xyz file)";
             }
             
             

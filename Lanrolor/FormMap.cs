@@ -151,15 +151,15 @@ namespace Lanrolor
             // The map file is added first. AddLayer for a shapefile calls
             // grid.AssignNewProjection, so the grid must already exist.
             AddLayer(se.MapFile, false, true);
-            if (se.MapType == 8)
+            if (se.MapType == Constants.MAP_Z_WELL)
             { // showing a marker file , not results of phase1 workflow
                 AddLayer(se.Shpfilename_mar, false, true);
             }
-            else if (se.MapType == 12)
+            else if (se.MapType == Constants.MAP_RES_KRIG)
             {
                 AddLayer(se.Shpfilename_open, false, true);
             }
-            else if (se.MapType == 10)
+            else if (se.MapType == Constants.MAP_ZDEV_WELL2)
             {
                 AddLayer(se.Shpfilename_open, false, true);
             }
@@ -358,7 +358,7 @@ namespace Lanrolor
                 this.exitToolStripMenuItem.Text = "Exit";
                 this.exitToolStripMenuItem.Click += new System.EventHandler(exitToolStripMenuItem_Click);
             }
-            if (resWorkflow || se.MapType == 12 || se.MapType == 8) { // show always for markers of residual workflow
+            if (resWorkflow || se.MapType == Constants.MAP_RES_KRIG || se.MapType == Constants.MAP_Z_WELL) { // show always for markers of residual workflow
                 this.labelsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.labelerToolStripMenuItem });
                 this.labelsToolStripMenuItem.Name = "labelsToolStripMenuItem";
                 this.labelsToolStripMenuItem.Size = new System.Drawing.Size(67, 24);
@@ -1947,7 +1947,7 @@ namespace Lanrolor
                         string labelsformat;
                         // Files with MapType 10 are labelled with the well name only. All other
                         // depth files show the name and depth.
-                        if (se.MapType == 10)
+                        if (se.MapType == Constants.MAP_ZDEV_WELL2)
                         { //probe file
                            labelsformat = "[well]";
                         }
@@ -1975,7 +1975,7 @@ namespace Lanrolor
 
                     // The residual statistics are shown only for residuals in the workflow, or for
                     // MapType 12 outside it.
-                    if ((resWorkflow && rwf_phase == 2) || (!resWorkflow && se.MapType == 12))
+                    if ((resWorkflow && rwf_phase == 2) || (!resWorkflow && se.MapType == Constants.MAP_RES_KRIG))
                     { //residuals and probe file
                         lbres_mean.Text = "Residuals Mean : " + meanz.ToString("0.0");
                         lbres_stdev.Text = "Residuals Stdev : " + stdevz.ToString("0.0");

@@ -125,7 +125,7 @@ namespace Lanrolor
                 double x1 = parseDoubleString(words[0]);
                 double y1 = parseDoubleString(words[1]);
                 double z1;
-                if (se.MapType == 5 || se.MapType == 6)
+                if (se.MapType == Constants.MAP_Z || se.MapType == Constants.MAP_ZDEV)
                 {//ArealProportions or PermProportions
                     // For proportion maps the value for layer MapLayernr is in column
                     // 1+MapLayernr; the literal "NaN" marks missing data.
@@ -181,7 +181,7 @@ namespace Lanrolor
                     string[] words2 = s.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                     x2 = parseDoubleString(words2[0]);
                     y2 = parseDoubleString(words2[1]);
-                    if (se.MapType == 5 || se.MapType == 6)
+                    if (se.MapType == Constants.MAP_Z || se.MapType == Constants.MAP_ZDEV)
                     {//ArealProportions or PermProportions
                         if (words2[1 + se.MapLayernr].Equals("NaN"))
                         {
@@ -278,7 +278,7 @@ namespace Lanrolor
             try
             {
                 //26October 2013 new two functions if mapType=8 and 12 the use shapefile return sp1 too
-                if (se.MapType != 7 && se.MapType != 10 && se.MapType != 11 && se.MapType != 8 && se.MapType != 12)
+                if (se.MapType != Constants.MAP_ZDEV_WELL && se.MapType != Constants.MAP_ZDEV_WELL2 && se.MapType != Constants.MAP_WELL_BULL && se.MapType != Constants.MAP_Z_WELL && se.MapType != Constants.MAP_RES_KRIG)
                 {
                     se.ErrorMessage = "Invalid option creating Kriging controlfile";
                     return se;
@@ -292,7 +292,7 @@ namespace Lanrolor
                 tw.WriteLine("xlocation");
                 tw.WriteLine("ylocation");
                 tw.WriteLine("Primary");
-                if (se.MapType == 7) //Wells proportions
+                if (se.MapType == Constants.MAP_ZDEV_WELL) //Wells proportions
                 {
                     tr = new StreamReader(se.WellLayerFile);
                     while ((s = tr.ReadLine()) != null)
@@ -322,7 +322,7 @@ namespace Lanrolor
                     tr.Close();
                     tw.Close();
                 }
-                else if (se.MapType == 8 || se.MapType == 12)
+                else if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                 {//Surfaciclike
                     double x = 0, y = 0, z = 0;
                     for (int i = 0; i < sp1.NumShapes; i++)
@@ -339,7 +339,7 @@ namespace Lanrolor
                     se.Kb2dGo = true;
                     tw.Close();
                 }
-                else if (se.MapType == 10 || se.MapType == 11)
+                else if (se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                 {//zero and ones map
                     double x = 0, y = 0;
                     for (int i = 0; i < sp1.NumShapes; i++)
@@ -374,7 +374,7 @@ namespace Lanrolor
             double y = 0;
             double z_org = 0;
             double z = 0;
-            tw.WriteLine("SavedByLanrolor");
+            tw.WriteLine(Constants.SAVED_DEPTH_FILE_STRING);
             tw.WriteLine(se.Rwf_phase);
             string layer;
             // AlLayername is indexed from zero while MapLayernr starts at 1.
@@ -451,7 +451,7 @@ namespace Lanrolor
                 string well;
                 while ((s = tr.ReadLine()) != null)
                 {
-                    if (s.Contains("SavedByLanrolor"))//must always be SavedByLanrolor
+                    if (s.Contains(Constants.SAVED_DEPTH_FILE_STRING))//must always be SavedByLanrolor
                     {
                         isLanrolor = true;
                         string wellPhase = tr.ReadLine();
@@ -560,7 +560,7 @@ namespace Lanrolor
                 double x = 0, y = 0, z = 0;
                 TextReader tr = new StreamReader(se.GriddingInFile);
                 s = tr.ReadLine();
-                if (s.Contains("SavedByLanrolor"))
+                if (s.Contains(Constants.SAVED_DEPTH_FILE_STRING))
                 {
                     string filenameTemp = System.IO.Path.GetTempPath() + System.Guid.NewGuid().ToString() + ".xyz";
                     TextWriter tw = new StreamWriter(filenameTemp);
@@ -600,7 +600,7 @@ namespace Lanrolor
                 string well = null;
                 TextReader tr = new StreamReader(filein);
                 s = tr.ReadLine();
-                if (s.Contains("SavedByLanrolor"))
+                if (s.Contains(Constants.SAVED_DEPTH_FILE_STRING))
                 {
                     TextWriter tw = new StreamWriter(fileout);
                     // The three header lines of a saved file are copied unchanged.
@@ -626,12 +626,12 @@ namespace Lanrolor
                         }
                         switch (oper)
                         {
-                            case 1: { z_org += constant; z += constant; break; }//add
-                            case 2: { z_org -= constant; z -= constant; break; }//subtract
-                            case 3: { z_org *= constant; z *= constant; break; }//multiply
+                            case Constants.CONTCALCOPER_ADD: { z_org += constant; z += constant; break; }//add
+                            case Constants.CONTCALCOPER_SUB: { z_org -= constant; z -= constant; break; }//subtract
+                            case Constants.CONTCALCOPER_MULT: { z_org *= constant; z *= constant; break; }//multiply
                             // Dividing by a constant of 0 gives infinity or NaN in the output, not
                             // an exception.
-                            case 4: { z_org /= constant; z /= constant; break; }//divide
+                            case Constants.CONTCALCOPER_DIV: { z_org /= constant; z /= constant; break; }//divide
                         }
                         tw.WriteLine(x.ToString("0.0", CultureInfo.InvariantCulture) + " " + y.ToString("0.0", CultureInfo.InvariantCulture) + " " + z_org.ToString("0.0", CultureInfo.InvariantCulture)
                             + " " + z.ToString("0.0", CultureInfo.InvariantCulture) + " " + well);
@@ -659,10 +659,10 @@ namespace Lanrolor
                     }
                     switch (oper)
                     {
-                        case 1: { z += constant; break; }//add
-                        case 2: { z -= constant; break; }//subtract
-                        case 3: { z *= constant; break; }//multiply
-                        case 4: { z /= constant; break; }//divide
+                        case Constants.CONTCALCOPER_ADD: { z += constant; break; }//add
+                        case Constants.CONTCALCOPER_SUB: { z -= constant; break; }//subtract
+                        case Constants.CONTCALCOPER_MULT: { z *= constant; break; }//multiply
+                        case Constants.CONTCALCOPER_DIV: { z /= constant; break; }//divide
                     }
                     tw2.WriteLine(x.ToString("0.0", CultureInfo.InvariantCulture) + " " + y.ToString("0.0", CultureInfo.InvariantCulture)
                         + " " + z.ToString("0.0", CultureInfo.InvariantCulture) + " " + well);
@@ -782,7 +782,7 @@ namespace Lanrolor
                     isDataNan = false;
                     // For these map types, column 1+nrLay holds the value for layer nrLay;
                     // otherwise the third column holds it.
-                    if (se.MapType == 5 || se.MapType == 8 || se.MapType == 6 || se.MapType == 7 || se.MapType == 10)//PermProportions
+                    if (se.MapType == Constants.MAP_Z || se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_ZDEV || se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2)//PermProportions
                     {
                         z1 = parseDoubleString(words[1 + nrLay]);
                     }
@@ -886,7 +886,7 @@ namespace Lanrolor
                         }
                         if (isNoDataVal == false && se.Kb2dGo == true)
                         { //water saturation maps map*(1-kb2d_proportion with fraction
-                            if (se.MapType == 7 || se.MapType == 10)//wellLayers yes and 1/0
+                            if (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2)//wellLayers yes and 1/0
                             {
                                 try
                                 {
@@ -907,7 +907,7 @@ namespace Lanrolor
                         {
                             //kb2d
                             //16sep2013 z= 1 when no well supplies information
-                            if (se.MapType == 11)
+                            if (se.MapType == Constants.MAP_WELL_BULL)
                             {
                                 try
                                 {
@@ -927,7 +927,7 @@ namespace Lanrolor
                         {
                             //kb2d
                             //10feb2013 z= 0 when no well supplies information
-                            if (se.MapType == 12)
+                            if (se.MapType == Constants.MAP_RES_KRIG)
                             {
                                 try
                                 {
@@ -946,7 +946,7 @@ namespace Lanrolor
                         if (isNoDataVal == false && se.Kb2dGo == true)
                         {
                             //Depth map original and +-0 27okt2013 Mapcalculations
-                            if (se.MapType == 8)//Depth map with only depths
+                            if (se.MapType == Constants.MAP_Z_WELL)//Depth map with only depths
                             {
                                 try
                                 {
