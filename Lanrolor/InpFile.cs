@@ -23,7 +23,7 @@ namespace Lanrolor
                 tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);                   
-                if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) // 1 == user selection SP
                 {                                               // 2 == wizard to DP, and active the SP from the main screen
                     tw.WriteLine(se.JoinSingleFile);
                 }
@@ -124,7 +124,7 @@ namespace Lanrolor
                     tw.WriteLine(D[i].ToString());
                 }
 
-                if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) // 1 == user selection SP
                 {                                               // 2 == wizard to DP, and active the SP from the main screen
                     // Output paths are also stored back on se, which is why se is passed by ref;
                     // the single-point names are later read by fillSingleresultsDataTable.
@@ -189,7 +189,7 @@ namespace Lanrolor
                 tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);
-                if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) // 1 == user selection SP
                 {                                               // 2 == wizard to DP, and active the SP from the main screen
                     tw.WriteLine(se.JoinSingleFile);
                 }
@@ -261,7 +261,7 @@ namespace Lanrolor
                     tw.WriteLine(D[i].ToString());
                 }
 
-                if (se.SimulOption == 1 || se.SimulOption == 2) // 1 == user selection SP
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) // 1 == user selection SP
                 {                                               // 2 == wizard to DP, and active the SP from the main screen
                     se.SingleAvzFile = se.ResultFolderpath + "\\" + se.ProjectName + "_SINGLE.AVZ";
                     tw.WriteLine(se.SingleAvzFile);

@@ -40,37 +40,37 @@ namespace Lanrolor
                 tw2.WriteLine("1     1"); //dit zit in: input_par
                 // For map types other than 7, 8, 10, 11, 12 this line is not written and the later
                 // lines shift up one position.
-                if (se.MapType == 7 || se.MapType == 10 || se.MapType == 11)
+                if (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                 {
                     tw2.WriteLine("1     1");
                 }
-                else if (se.MapType == 8 || se.MapType == 12)
+                else if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                 {
                     tw2.WriteLine("1     " + se.NrWellLayers);
                 }
                 double wellresvario_maximumrange = 0;
-                if (se.MapType == 7 || se.MapType == 10 || se.MapType == 11)
+                if (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                 {
                     // Search radius twice the larger map extent. Example: 200 cols, 150 rows, cell
                     // 25 gives 10000.0.
                     wellresvario_maximumrange = 2 * Math.Max(se.MapNcols, se.MapNrows) * se.MapCellsize;
                 }
-                else if (se.MapType == 8 || se.MapType == 12)
+                else if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                 {
                     wellresvario_maximumrange = 2 * Math.Max(se.MapNcols, se.MapNrows) * se.MapCellsize;
                 }
                 tw2.WriteLine(wellresvario_maximumrange.ToString("0.0", CultureInfo.InvariantCulture));
-                if (se.WellResKrigingType == 2)
+                if (se.WellResKrigingType == Constants.KRIGINGTYPE_ORDINARY)
                 {
                     tw2.WriteLine("1    0.0");
                 }
-                else if (se.WellResKrigingType == 1)
+                else if (se.WellResKrigingType == Constants.KRIGINGTYPE_SIMPLE)
                 {
-                    if (se.MapType == 8 || se.MapType == 12)
+                    if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                     {
                         tw2.WriteLine("0    " + se.Res_mean.ToString("0.0", CultureInfo.InvariantCulture));
                     }
-                    else if (se.MapType == 7 || se.MapType == 10 || se.MapType == 11)
+                    else if (se.MapType == Constants.MAP_ZDEV_WELL || se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                     {
                         tw2.WriteLine("0    0.0");
                     }
@@ -86,21 +86,21 @@ namespace Lanrolor
                 int type = 1;
 
                 // Type 7 uses a fixed nugget 0 and sill 0.5 with a spherical model.
-                if (se.MapType == 7)
+                if (se.MapType == Constants.MAP_ZDEV_WELL)
                 {
                     c0 = 0.0;  //nugget
                     c1 = 0.5;  // sill
                     range = se.Kb2dRange;  //vario_range
-                    type = 1;  // spherical
+                    type = Constants.VAR_MODEL_SPHER;
                 }
-                else if (se.MapType == 10 || se.MapType == 11)
+                else if (se.MapType == Constants.MAP_ZDEV_WELL2 || se.MapType == Constants.MAP_WELL_BULL)
                 {
                     c0 = se.WellResVarioC0;  //nugget
                     c1 = 0.5;  // sill
                     range = se.WellResVarioRange;  //vario_range
                     type = se.WellResVarioModel;  //model
                 }
-                else if (se.MapType == 8 || se.MapType == 12)
+                else if (se.MapType == Constants.MAP_Z_WELL || se.MapType == Constants.MAP_RES_KRIG)
                 {
                     c0 = se.WellResVarioC0;  //nugget
                     c1 = se.WellResVarioC1;  // sill

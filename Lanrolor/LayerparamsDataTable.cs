@@ -123,17 +123,17 @@ namespace Lanrolor
             {
                 newRow = this.NewRow();
                 newRow[0] = (i + 1);
-                newRow[1] = (string)se.AlInputFileTWT[i];
+                newRow[Constants.LPDT_COL_TWTFILE] = (string)se.AlInputFileTWT[i];
                 newRow[2] = (((LayerparamsEntity)se.AlLayerParams[i]).TwtDev).ToString();
-                newRow[3] = (string)se.AlInputFileTWTdev[i];
+                newRow[Constants.LPDT_COL_TWTDEVFILE] = (string)se.AlInputFileTWTdev[i];
                 newRow[4] = (((LayerparamsEntity)se.AlLayerParams[i]).K).ToString();
                 newRow[5] = ((LayerparamsEntity)se.AlLayerParams[i]).V0vint;
-                newRow[6] = (string)se.AlInputFileV0[i];
+                newRow[Constants.LPDT_COL_VFILE] = (string)se.AlInputFileV0[i];
                 newRow[7] = ((LayerparamsEntity)se.AlLayerParams[i]).V0vintDev;
-                newRow[8] = (string)se.AlInputFileVVNdev[i];
+                newRow[Constants.LPDT_COL_VDEVFILE] = (string)se.AlInputFileVVNdev[i];
                 newRow[9] = ((LayerparamsEntity)se.AlLayerParams[i]).DepVel;
                 newRow[10] = ((LayerparamsEntity)se.AlLayerParams[i]).DepV0K;
-                newRow[11] = (string)se.AlLayername[i];
+                newRow[Constants.LPDT_COL_LAYERNAME] = (string)se.AlLayername[i];
                 this.Rows.Add(newRow);
             }
         }
@@ -187,7 +187,7 @@ namespace Lanrolor
             {
                 try
                 {
-                    string newFilename = (string)Rows[i][1];
+                    string newFilename = (string)Rows[i][Constants.LPDT_COL_TWTFILE];
                     alInputFileTWT.Add(newFilename);
                 }
                 catch (InvalidCastException)
@@ -197,7 +197,7 @@ namespace Lanrolor
 
                 try
                 {
-                    string newFilename = (string)Rows[i][6];
+                    string newFilename = (string)Rows[i][Constants.LPDT_COL_VFILE];
                     alInputFileV0.Add(newFilename);
                 }
                 catch (InvalidCastException)
@@ -207,7 +207,7 @@ namespace Lanrolor
 
                 try
                 {
-                    string newFilename = (string)Rows[i][8];
+                    string newFilename = (string)Rows[i][Constants.LPDT_COL_VDEVFILE];
                     alInputFileVVNdev.Add(newFilename);
                 }
                 catch (InvalidCastException)
@@ -217,7 +217,7 @@ namespace Lanrolor
 
                 try
                 {
-                    string newFilename = (string)Rows[i][3];
+                    string newFilename = (string)Rows[i][Constants.LPDT_COL_TWTDEVFILE];
                     alInputFileTWTdev.Add(newFilename);
                 }
                 catch (InvalidCastException)
@@ -227,7 +227,7 @@ namespace Lanrolor
 
                 try
                 {
-                    string newFilename = (string)Rows[i][11];
+                    string newFilename = (string)Rows[i][Constants.LPDT_COL_LAYERNAME];
                     alLayername.Add(newFilename);
                 }
                 catch (InvalidCastException)
@@ -272,13 +272,13 @@ namespace Lanrolor
             // DataTable.
             newRow[4] = le.K;
             newRow[2] = le.TwtDev;
-            newRow[1] = "";
-            newRow[3] = "";
-            newRow[6] = "";
-            newRow[8] = "";
+            newRow[Constants.LPDT_COL_TWTFILE] = "";
+            newRow[Constants.LPDT_COL_TWTDEVFILE] = "";
+            newRow[Constants.LPDT_COL_VFILE] = "";
+            newRow[Constants.LPDT_COL_VDEVFILE] = "";
             newRow[9] = le.DepVel;
             newRow[10] = le.DepV0K;
-            newRow[11] = "";
+            newRow[Constants.LPDT_COL_LAYERNAME] = "";
             this.Rows.InsertAt(newRow, insertatindex);
 
             for (int i = 0; i < Rows.Count; i++)

@@ -42,7 +42,7 @@ namespace Lanrolor
 				// then goes on to read a test.grd that this run never made.
 				switch (se.GriddingType)
 				{
-				case (1):
+				case Constants.GRIDDINGTYPE_TRIANG:
 					// All three branches use the same -R and -I values, built from
 					// SimulationEntity with invariant culture and one decimal, so the batch never
 					// sees a comma decimal separator; the grid is always written to test.grd.
@@ -56,7 +56,7 @@ namespace Lanrolor
 						"= -Gtest.grd" +
 						" 2>&1");
 							break;
-				case (2):
+				case Constants.GRIDDINGTYPE_NEARNEIGH:
 					fileOut.WriteLine("\"" + nearneighborexe + 
 						"\" xyzin.xyz " + 
 						" -R" + 
@@ -69,7 +69,7 @@ namespace Lanrolor
 						+ se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + " -N4/2" +
 						" 2>&1");
 							break;
-				case (3):
+				case Constants.GRIDDINGTYPE_CONTCURV:
 					fileOut.WriteLine("\"" + surfaceexe + 
 						"\" xyzin.xyz " + 
 						" -R" + 
@@ -144,7 +144,7 @@ namespace Lanrolor
 					
 				switch (se.GriddingType)
 				{
-				case (1):
+				case Constants.GRIDDINGTYPE_TRIANG:
 					fileOut.WriteLine("\"" + triangulateexe + "\" " +
 						"xyz1.xyz " +
 						"-ENaN " +
@@ -156,7 +156,7 @@ namespace Lanrolor
 						"= -Ggrd1.grd" +
 						" 2>&1");
 					break;
-				case (2):
+				case Constants.GRIDDINGTYPE_NEARNEIGH:
 					fileOut.WriteLine("\"" + nearneighborexe + "\" " +
 						"xyz1.xyz " +
 						" -R" + se.GridXMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
@@ -169,7 +169,7 @@ namespace Lanrolor
 						" -N4/2" +
 						" 2>&1");
 					break;
-				case (3):
+				case Constants.GRIDDINGTYPE_CONTCURV:
 					fileOut.WriteLine("\"" + surfaceexe + "\" " +
 						"xyz1.xyz " +
 						" -R" + se.GridXMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
@@ -193,7 +193,7 @@ namespace Lanrolor
 				
 					switch (se.GriddingType)
 					{
-						case (1):
+						case Constants.GRIDDINGTYPE_TRIANG:
 							fileOut.WriteLine("\"" + triangulateexe + "\" " +
 								"xyz2.xyz " +
 								"-ENaN " +
@@ -205,7 +205,7 @@ namespace Lanrolor
 								"= -Ggrd2.grd" +
 								" 2>&1");
 							break;
-						case (2):
+						case Constants.GRIDDINGTYPE_NEARNEIGH:
 							fileOut.WriteLine("\"" + nearneighborexe + "\" " +
 								"xyz2.xyz " +
 								" -R" + se.GridXMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
@@ -217,7 +217,7 @@ namespace Lanrolor
 								se.GriddingSearchRadius.ToString("0.0", CultureInfo.InvariantCulture) + " -N4/2" + 
 								" 2>&1");
 							break;
-						case (3):
+						case Constants.GRIDDINGTYPE_CONTCURV:
 							fileOut.WriteLine("\"" + surfaceexe + "\" " +
 								"xyz2.xyz " +
 								" -R" + se.GridXMin.ToString("0.0", CultureInfo.InvariantCulture) + "/" + 
@@ -238,16 +238,16 @@ namespace Lanrolor
 				OperatorString = "ADD";
 				switch (se.Gc_Operator)
 				{
-					case (1):
+					case Constants.CONTCALCOPER_ADD:
 						OperatorString = "ADD";
 						break;
-					case (2) :
+					case Constants.CONTCALCOPER_SUB:
 						OperatorString = "SUB";
 						break;
-					case (3):
+					case Constants.CONTCALCOPER_MULT:
 						OperatorString = "MUL";
 						break;
-					case (4):
+					case Constants.CONTCALCOPER_DIV:
 						OperatorString = "DIV";
 						break;
 				}
