@@ -100,7 +100,7 @@ namespace Lanrolor
         public const int KRIGINGTYPE_ORDINARY = 2;
         #endregion
 
-        #region contour calcualtor options
+        #region contour calculator options
         /// <summary>
         /// Codes match the Gc_Operator comment, where 0 means no operator.
         /// </summary>

@@ -41,7 +41,7 @@ namespace Lanrolor
         /// <summary>
         /// Codes follow Constants.SIM_*.
         /// </summary>
-        int simulOption = 1; //1=TD MC on single point, 2=max MC single point, 3=TD MC full grid, 4=Full MC full grid
+        int simulOption = Constants.SIM_SINGLE_POINT_TD; //1=TD MC on single point, 2=max MC single point, 3=TD MC full grid, 4=Full MC full grid
         int simulNr = 500; //default number of simulations          
         int nrLayers = 2; //initialize with 2 layers
         /// <summary>
@@ -55,12 +55,12 @@ namespace Lanrolor
 
         #region joined joined input file
         bool gridsJoined = false; //have input grids been joined?
-        /// <summary>
-        /// 1 = input grids, 2 = output grid, 3 = single point, 4 = new grid.
-        /// </summary>
 		private bool commandDone = false;
 		private string runDustFile = "";   // dust file to run
 		private string commandResponse = "";
+        /// <summary>
+        /// 1 = input grids, 2 = output grid, 3 = single point, 4 = new grid.
+        /// </summary>
         int gridsCondOption = 1; //1=input grids; 2=output grid; 3=on single point; 4=create new grid
 
         string joinInputFile = "";
@@ -106,7 +106,7 @@ namespace Lanrolor
         /// <summary>
         /// Codes follow Constants.MAP_*, which also defines codes beyond 6.
         /// </summary>
-        int mapType = 1; //Map type 1=TWT, 2=TWTDEV, 3=V, 4=VDEV, 5=Depth, 6=DepthDEV
+        int mapType = Constants.MAP_TWT; //Map type 1=TWT, 2=TWTDEV, 3=V, 4=VDEV, 5=Depth, 6=DepthDEV
         int mapLayernr = 1; //layernr of requested map (not sim)
         int mapSimLayernr = 1; //layernr of from simulation (single point)
         int mapALayernr = 1; //mapLayernr shown on map A
