@@ -94,11 +94,11 @@ namespace Lanrolor
             lpDgv.DataSource = lpDt;
             // The list order defines V0vintOption: 0 is the placeholder, and 1 to 4 are the
             // velocity types saved with the project.
-            alVtypes.Add("Select V type");
-            alVtypes.Add("Vint");
-            alVtypes.Add("Grid Vint");
-            alVtypes.Add("V0 and K");
-            alVtypes.Add("Grid V0 and K");
+            alVtypes.Add(Constants.VEL_SELECT);
+            alVtypes.Add(Constants.VEL_VINT);
+            alVtypes.Add(Constants.VEL_VINT_GRID);
+            alVtypes.Add(Constants.VEL_V0K);
+            alVtypes.Add(Constants.VEL_V0_GRID_K);
             DataGridViewButtonColumn dgvButton1 = new DataGridViewButtonColumn();
             lpDgv.Columns.Insert(2, dgvButton1);
             DataGridViewButtonColumn dgvButton2 = new DataGridViewButtonColumn();
@@ -206,7 +206,7 @@ namespace Lanrolor
                     se.DusFilename = openFileDialog.FileName;
                     se.GridTWTdevinseconds = false;
                     gridTWTdevBox.Checked = se.GridTWTdevinseconds;
-                    projNameTextBox.Text = se.ProjectName;;
+                    projNameTextBox.Text = se.ProjectName;
                     nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
                      maplayCb.Items.Clear();
                      int ic;
@@ -239,11 +239,11 @@ namespace Lanrolor
                     for (i = 0; i < lpDgv.Rows.Count; i++)
                     {
                         lpDgv.Rows[i].Height = 20;
-                        ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                        ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                        ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
                     }
                     simulOptionBox.SelectedIndex = se.SimulOption-1;
                     mapTypeComboBox.SelectedIndex = se.MapType-1;
@@ -456,11 +456,11 @@ namespace Lanrolor
             for (i = 0; i < lpDgv.Rows.Count; i++)
             {
                 lpDgv.Rows[i].Height = 20;
-                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[0];
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             }
         }
 
@@ -609,7 +609,7 @@ namespace Lanrolor
             }
             if (e.ColumnIndex == 2)
             {
-                if (e.FormattedValue.ToString() == "Select V type")
+                if (e.FormattedValue.ToString() == Constants.VEL_SELECT)
                 {
                     e.Cancel = true;
                     MessageBox.Show("Please Select Velocity type");
@@ -652,46 +652,46 @@ namespace Lanrolor
             {
                 if (e.ColumnIndex == 2)
                 {
-                    DataGridViewComboBoxCell cb = (DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[2]; 
-                    if (("Vint").Equals(cb.Value.ToString()))
+                    DataGridViewComboBoxCell cb = (DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VSELCOMBO]; 
+                    if (Constants.VEL_VINT.Equals(cb.Value.ToString()))
                     {
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value = "";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
                         lpDgv.Invalidate();
                         return;
                     }
-                    if (("Grid Vint").Equals(cb.Value.ToString()))
+                    if (Constants.VEL_VINT_GRID.Equals(cb.Value.ToString()))
                     {
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
                         lpDgv.Invalidate();
                         return;
                     }
-                    if (("V0 and K").Equals(cb.Value.ToString()))
+                    if (Constants.VEL_V0K.Equals(cb.Value.ToString()))
                     {
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value = "";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
                         lpDgv.Invalidate();
                         return;
                     }
-                    if (("Grid V0 and K").Equals(cb.Value.ToString()))
+                    if (Constants.VEL_V0_GRID_K.Equals(cb.Value.ToString()))
                     {
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+                        ((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+                        ((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
                         lpDgv.Invalidate();
                         return;
                     }
@@ -725,11 +725,11 @@ namespace Lanrolor
             int iselect = lpDgv.SelectedCells[0].RowIndex;
             lpDt.insertRow(iselect);
             lpDgv.Rows[iselect].Height = 20;
-            ((DataGridViewComboBoxCell)lpDgv.Rows[iselect].Cells[2]).Value = alVtypes[0];
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[0]).Value = "Get Grid TWT";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[3]).Value = "Get Grid V";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[4]).Value = "Get Grid σV";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[1]).Value = "Get Grid σTWT";
+            ((DataGridViewComboBoxCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             se.NrLayers += 1;
             nrLayersTextBox.Text  = Convert.ToString(se.NrLayers);
             maplayCb.Items.Clear();
@@ -754,7 +754,7 @@ namespace Lanrolor
                 int iv;
                 for (iv = 0; iv < alVtypes.Count;iv++ )
                 {
-                    if (alVtypes[iv].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    if (alVtypes[iv].Equals(lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = iv;
                     }
@@ -774,11 +774,11 @@ namespace Lanrolor
             iselect = iselect + 1;
             lpDt.insertRow(iselect);
             lpDgv.Rows[iselect].Height = 20;
-            ((DataGridViewComboBoxCell)lpDgv.Rows[iselect].Cells[2]).Value = alVtypes[0];
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[0]).Value = "Get Grid TWT";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[3]).Value = "Get Grid V";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[4]).Value = "Get Grid σV";
-            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[1]).Value = "Get Grid σTWT";
+            ((DataGridViewComboBoxCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[0];
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+            ((DataGridViewButtonCell)lpDgv.Rows[iselect].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             se.NrLayers += 1;
             nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
             maplayCb.Items.Clear();
@@ -803,7 +803,7 @@ namespace Lanrolor
                 int iv;
                 for (iv = 0; iv < alVtypes.Count; iv++)
                 {
-                    if (alVtypes[iv].Equals(lpDgv.Rows[i].Cells[2].FormattedValue))
+                    if (alVtypes[iv].Equals(lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption = iv;
                     }
@@ -850,7 +850,7 @@ namespace Lanrolor
                 int iv;
                 for (iv = 0; iv < alVtypes.Count; iv++)
                 {
-                    if (alVtypes[iv].Equals(lpDgv.Rows[j].Cells[2].FormattedValue))
+                    if (alVtypes[iv].Equals(lpDgv.Rows[j].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
                     {
                         ((LayerparamsEntity)se.AlLayerParams[j]).V0vintOption = iv;
                     }
@@ -924,7 +924,7 @@ namespace Lanrolor
             string runFile=se.ResultFolderpath+"\\"+se.ProjectName + "_RUN.BAT";
             se.RunDustFile=runFile;
             string runSingleFile = se.ResultFolderpath + "\\" + se.ProjectName + "_RUN_SINGLE.BAT";
-            if ((se.SimulOption == 4) || (se.SimulOption == 3) || (se.SimulOption == 5))
+            if ((se.SimulOption == Constants.SIM_3POINTS) || (se.SimulOption == Constants.SIM_FULL_TD) || (se.SimulOption == Constants.SIM_FULL))
             {
                 InpFile inpf=new InpFile();
    
@@ -944,12 +944,12 @@ namespace Lanrolor
                 Thread thBatch = new Thread(batch_Rundust);
                 thBatch.IsBackground = true;
                 thBatch.Start();
-                if (se.SimulOption == 5)
+                if (se.SimulOption == Constants.SIM_FULL)
                 {
                     MessageBox.Show("The Simulation has been submitted in Batch\r\nFor completion check the Command process and the Output Rep option\r\nYou may exit Lanrolor but do not switch of your PC");
                 }
             }
-            else if ((se.SimulOption == 1) || (se.SimulOption == 2))
+            else if ((se.SimulOption == Constants.SIM_SINGLE_POINT_TD) || (se.SimulOption == Constants.SIM_SINGLE_POINT))
             {
                 if (!se.SingleSelected)
                 {
@@ -1056,11 +1056,11 @@ namespace Lanrolor
             int i;
             for(i=0; i<lpDgv.Rows.Count; i++)
             {
-                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value = "Get Grid TWT";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value = "Get Grid V";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value = "Get Grid σV";
-                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value = "Get Grid σTWT";
+                ((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value = alVtypes[((LayerparamsEntity)se.AlLayerParams[i]).V0vintOption];
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value = Constants.TWTBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value = Constants.VBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value = Constants.VDEVBUTTONTEXT;
+                ((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value = Constants.TWTDEVBUTTONTEXT;
             }
         }
 
@@ -1175,7 +1175,7 @@ namespace Lanrolor
             }
             pBar1.Enabled = true;
             pBar1.Minimum = 0;
-            pBar1.Maximum = nrfiles;;
+            pBar1.Maximum = nrfiles;
             pBar1.Value = 0;
             pBar1.Visible = true;
             pBar1.Show();
@@ -1399,7 +1399,7 @@ namespace Lanrolor
             }
             switch (se.MapType)
             {
-                case 1:
+                case Constants.MAP_TWT:
                     // A legacy joined TWT file, if one exists, takes priority over the per-layer
                     // TWT grid.
                     if (File.Exists(se.InputFileTWT))
@@ -1412,27 +1412,27 @@ namespace Lanrolor
                     }
                     meastr = "TWT";
                     break;
-                case 2:
+                case Constants.MAP_TWTDEV:
                     mapFile = (string)se.AlInputFileTWTdev[se.MapLayernr - 1];
                     meastr = "TWTDEV";
                     break;
-                case 3:
+                case Constants.MAP_V:
                     mapFile = (string)se.AlInputFileV0[se.MapLayernr - 1];
                     meastr = "V";
                     break;
-                case 4:
+                case Constants.MAP_VDEV:
                     mapFile = (string)se.AlInputFileVVNdev[se.MapLayernr - 1];
                     meastr = "VDEV";
                     break;
-                case 5:
+                case Constants.MAP_Z:
                     mapFile = se.AvzFile;
                     meastr = "Z";
                     break;
-                case 6:
+                case Constants.MAP_ZDEV:
                     mapFile = se.SdzFile;
                     meastr = "ZDEV";
                     break;
-                case 7:
+                case Constants.MAP_ZDEV_WELL:
                     mapFile = se.SdzFile;
                     meastr = "ZDEV_WELL";
                     break;
@@ -1457,7 +1457,7 @@ namespace Lanrolor
             se.Kb2dOutputFile = "kb2d.out";
             // Well calibration runs only for map type 7 with an existing well file, and only when
             // saveKb2dWellLayerFile sets Kb2dGo.
-            if (File.Exists(se.WellLayerFile) && se.MapType == 7)
+            if (File.Exists(se.WellLayerFile) && se.MapType == Constants.MAP_ZDEV_WELL)
             {
                 se = xyf.saveKb2dWellLayerFile(se);
                 if (se.ErrorMessage != null)
@@ -1465,7 +1465,7 @@ namespace Lanrolor
                     MessageBox.Show(se.ErrorMessage);
                     return;
                 }
-                if (se.Kb2dGo && se.MapType == 7)
+                if (se.Kb2dGo && se.MapType == Constants.MAP_ZDEV_WELL)
                 {
                     Kb2dParFile JnrPf = new Kb2dParFile();
                     se = JnrPf.saveKb2dParFile(se);
@@ -1651,7 +1651,7 @@ namespace Lanrolor
                     pt.Y = (int)(parseDoubleString(words[1]) * 10.0);
                     double val = 0.0;
                     res = false;
-                    if ((se.MapType == 5) || (se.MapType == 6) || (se.MapType == 7)||((se.MapType==1)&&File.Exists(se.InputFileTWT)))
+                    if ((se.MapType == Constants.MAP_Z) || (se.MapType == Constants.MAP_ZDEV) || (se.MapType == Constants.MAP_ZDEV_WELL)||((se.MapType==Constants.MAP_TWT)&&File.Exists(se.InputFileTWT)))
                     {
                         // Joined files hold x, y and then one column per layer, so layer nrLay
                         // sits at words[1+nrLay]. For example, layer 1 reads words[2] and layer 3
@@ -1740,7 +1740,7 @@ namespace Lanrolor
                         // by the kriged factor at the same point, and cells with no factor keep
                         // their value. The scaled value is also written back into dict, so the
                         // returned table matches the file.
-                        if ((res == false) && (se.Kb2dGo) && (se.MapType == 7))
+                        if ((res == false) && (se.Kb2dGo) && (se.MapType == Constants.MAP_ZDEV_WELL))
                         {
                             try
                             {
@@ -2323,7 +2323,7 @@ namespace Lanrolor
                 default:
                     XYPointFile xyf = new XYPointFile();
                     se = xyf.getMapParams(se, openFileDialog.FileName);
-                    xMinTextBox.Text = (se.MapXllcenter/10.0).ToString();;
+                    xMinTextBox.Text = (se.MapXllcenter/10.0).ToString();
                     xMaxTextBox.Text = ((se.MapXllcenter / 10.0) + (se.MapNcols * (se.MapCellsize / 10.0))).ToString();
                     yMinTextBox.Text = (se.MapYllcenter / 10.0).ToString();
                     yMaxTextBox.Text = ((se.MapYllcenter / 10.0) + (se.MapNrows * (se.MapCellsize / 10.0))).ToString();
@@ -2424,16 +2424,16 @@ namespace Lanrolor
             se.GriddingType=griddingTypeCB.SelectedIndex+1;
             switch (se.GriddingType)
             {
-                case 1:
+                case Constants.GRIDDINGTYPE_TRIANG:
                     searchRadiuslabel.Hide();
                     searchRadiusTextBox.Hide();
                     break;
-                case 2:
+                case Constants.GRIDDINGTYPE_NEARNEIGH:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
                     searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
                     break;
-                case 3:
+                case Constants.GRIDDINGTYPE_CONTCURV:
                     searchRadiuslabel.Show();
                     searchRadiusTextBox.Show();
                     searchRadiusTextBox.Text = se.GriddingSearchRadius.ToString();
