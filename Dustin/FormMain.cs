@@ -748,13 +748,13 @@ namespace Dustin
 			lpDgv.DataSource = lpDt;
 
 			// set up alVtypes
-			alVtypes.Add("Select V type");
+			alVtypes.Add(Constants.VEL_SELECT);
 			// Index 0 is the placeholder that validation rejects. Indexes 1 to 4 become
 			// V0vintOption.
-			alVtypes.Add("Vint");
-			alVtypes.Add("Grid Vint");
-			alVtypes.Add("V0 and K");
-			alVtypes.Add("Grid V0 and K");
+			alVtypes.Add(Constants.VEL_VINT);
+			alVtypes.Add(Constants.VEL_VINT_GRID);
+			alVtypes.Add(Constants.VEL_V0K);
+			alVtypes.Add(Constants.VEL_V0_GRID_K);
 
 			// add the twt button (column 2)
 			DataGridViewButtonColumn btncol = new DataGridViewButtonColumn();
@@ -897,16 +897,16 @@ namespace Dustin
 				for (int i=0; i < lpDgv.Rows.Count; i++)
 				{
 					lpDgv.Rows[i].Height = 20;
-					((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value =
+					((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value =
 						this.alVtypes[((LayerparamsEntity)(se.AlLayerParams[i])).V0vintOption];
-					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value =
-						"Get Grid TWT";
-					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value =
-						"Get Grid V";
-					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value =
-						"Get Grid σV";
-					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value =
-						"Get Grid σTWT";
+					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value =
+						Constants.TWTBUTTONTEXT;
+					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value =
+						Constants.VBUTTONTEXT;
+					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value =
+						Constants.VDEVBUTTONTEXT;
+					((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value =
+						Constants.TWTDEVBUTTONTEXT;
 				}
 				// SimulOption and the layer number are 1-based, while combo indexes are 0-based.
 				simulOptionBox.SelectedIndex=(se.SimulOption-1);
@@ -1089,7 +1089,7 @@ namespace Dustin
 			yTextBox.Text = "";
 			this.lpDt.Clear();
 			this.lpDt.fillLayerparamsDataTable(se);
-			// The fresh rows show the "Select V type" placeholder, which CellValidating rejects
+			// The fresh rows show the Constants.VEL_SELECT placeholder, which CellValidating rejects
 			// until a real type is chosen.
 			this.setComboButtonCellTexts();
 			this.simulOptionBox.SelectedIndex=(se.SimulOption-1);
@@ -1122,16 +1122,16 @@ namespace Dustin
 			for (int i=0; i<lpDgv.Rows.Count; i++)
 			{
 				lpDgv.Rows[i].Height = 20;
-				((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value =
-					this.alVtypes[0];	// "Select V type"
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value =
-					"Get Grid TWT";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value =
-					"Get Grid V";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value =
-					"Get Grid σV";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value =
-					"Get Grid σTWT";
+				((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value =
+					this.alVtypes[0];	// Constants.VEL_SELECT
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value =
+					Constants.TWTBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value =
+					Constants.VBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value =
+					Constants.VDEVBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value =
+					Constants.TWTDEVBUTTONTEXT;
 			}
 		}
 
@@ -1294,7 +1294,7 @@ namespace Dustin
 			// check VTypes 2-6
 			if (e.ColumnIndex==2)
 			{
-				if (e.FormattedValue.ToString().Equals("Select V type"))
+				if (e.FormattedValue.ToString().Equals(Constants.VEL_SELECT))
 				{
 					e.Cancel = true;
 					MessageBox.Show("Please Select Velocity type");
@@ -1348,57 +1348,57 @@ namespace Dustin
 				if (e.ColumnIndex==2)	// vtype dropdownlist
 				{
 					DataGridViewComboBoxCell vtypeCell =
-						(DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[2];
-					if ("Vint"
+						(DataGridViewComboBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VSELCOMBO];
+					if (Constants.VEL_VINT
 						.Equals(vtypeCell.Value.ToString()))
 					{	// σV cell blank and readonly, V00 and K cells readonly,
 						// VintValue cell readonly, Vint enabled
 
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value = "";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
 
 						lpDgv.Invalidate();
 					}
-					else if ("Grid Vint"
+					else if (Constants.VEL_VINT_GRID
 						.Equals(vtypeCell.Value.ToString()))
 					{	// σV cell editable,
 						// V00 and K cells readonly and blank,
 						// VintValue cell readonly and blank,
 						// VintGrid cell enabled
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).Value = "0";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = true;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).Value = "0";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
 						lpDgv.Invalidate();
 					}
-					else if ("V0 and K"
+					else if (Constants.VEL_V0K
 						.Equals(vtypeCell.Value.ToString()))
 					{	// σV cell blank and readonly, V00 and K cells editable,
 						// VintValue cell readonly and blank,
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).Value = "";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = true;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = false;
-						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).Value = "";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = false;
+						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = false;
 						lpDgv.Invalidate();
 					}
-					else if ("Grid V0 and K"
+					else if (Constants.VEL_V0_GRID_K
 						.Equals(vtypeCell.Value.ToString()))
 					{	// σV cell editable, V00 cell editable,
 						// K cell readonly and blank,
 						// VintValue cell readonly and blank,
 						// GridVint enabled
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[11]).ReadOnly = false;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[9]).ReadOnly = false;
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).Value = "0";
-						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[10]).ReadOnly = true;
-						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[3]).Enabled = true;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VFILE]).ReadOnly = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_K]).ReadOnly = false;
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).Value = "0";
+						((DataGridViewTextBoxCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_V]).ReadOnly = true;
+						((DataGridViewDisableButtonCell)lpDgv.Rows[e.RowIndex].Cells[Constants.CELL_COL_VBUT]).Enabled = true;
 						lpDgv.Invalidate();
 					}
 				}
@@ -1437,16 +1437,16 @@ namespace Dustin
 				int rowNr = lpDgv.SelectedCells[0].RowIndex;
 				BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowNr, () => this.lpDt.insertRow(rowNr));
 				lpDgv.Rows[rowNr].Height = 20;
-				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[2]).Value =
-					this.alVtypes[0];	// "Select V type"
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[0]).Value =
-					"Get Grid TWT";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[3]).Value =
-					"Get Grid V";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[4]).Value =
-					"Get Grid σV";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[1]).Value =
-					"Get Grid σTWT";
+				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VSELCOMBO]).Value =
+					this.alVtypes[0];	// Constants.VEL_SELECT
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_TWTBUT]).Value =
+					Constants.TWTBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VBUT]).Value =
+					Constants.VBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VDEVBUT]).Value =
+					Constants.VDEVBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_TWTDEVBUT]).Value =
+					Constants.TWTDEVBUTTONTEXT;
 				se.NrLayers += 1;
 				this.nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
 				se.SavedFile = false;
@@ -1460,7 +1460,7 @@ namespace Dustin
 					for (int i=0; i< this.alVtypes.Count; i++)
 					{
 						if (alVtypes[i].Equals
-							(lpDgv.Rows[j].Cells[2].FormattedValue))
+							(lpDgv.Rows[j].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
 						{
 							((LayerparamsEntity)
 								(se.AlLayerParams[j]))
@@ -1488,16 +1488,16 @@ namespace Dustin
 				int rowNr = lpDgv.SelectedCells[0].RowIndex + 1;
 				BoundGridColumns.KeepInsertedCellsWithRows(lpDgv, rowNr, () => this.lpDt.insertRow(rowNr));
 				lpDgv.Rows[rowNr].Height = 20;
-				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[2]).Value =
-					this.alVtypes[0];	// "Select V type"
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[0]).Value =
-					"Get Grid TWT";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[3]).Value =
-					"Get Grid V";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[4]).Value =
-					"Get Grid σV";
-				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[1]).Value =
-					"Get Grid σTWT";
+				((DataGridViewComboBoxCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VSELCOMBO]).Value =
+					this.alVtypes[0];	// Constants.VEL_SELECT
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_TWTBUT]).Value =
+					Constants.TWTBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VBUT]).Value =
+					Constants.VBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_VDEVBUT]).Value =
+					Constants.VDEVBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[rowNr].Cells[Constants.CELL_COL_TWTDEVBUT]).Value =
+					Constants.TWTDEVBUTTONTEXT;
 				se.NrLayers += 1;
 				this.nrLayersTextBox.Text = Convert.ToString(se.NrLayers);
 				se.SavedFile = false;
@@ -1509,7 +1509,7 @@ namespace Dustin
 					for (int i=0; i< this.alVtypes.Count; i++)
 					{
 						if (alVtypes[i].Equals
-							(lpDgv.Rows[j].Cells[2].FormattedValue))
+							(lpDgv.Rows[j].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
 						{
 							((LayerparamsEntity)
 								(se.AlLayerParams[j]))
@@ -1549,7 +1549,7 @@ namespace Dustin
 					for (int i=0; i< this.alVtypes.Count; i++)
 					{
 						if (alVtypes[i].Equals
-							(lpDgv.Rows[j].Cells[2].FormattedValue))
+							(lpDgv.Rows[j].Cells[Constants.CELL_COL_VSELCOMBO].FormattedValue))
 						{
 							((LayerparamsEntity)
 								(se.AlLayerParams[j]))
@@ -1787,16 +1787,16 @@ namespace Dustin
 			// set up the V options from the dus file
 			for (int i=0; i < this.lpDgv.Rows.Count; i++)
 			{
-				((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[2]).Value =
+				((DataGridViewComboBoxCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VSELCOMBO]).Value =
 					this.alVtypes[((LayerparamsEntity)(se.AlLayerParams[i])).V0vintOption];
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[0]).Value =
-					"Get Grid TWT";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[3]).Value =
-					"Get Grid V";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[4]).Value =
-					"Get Grid σV";
-				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[1]).Value =
-					"Get Grid σTWT";
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTBUT]).Value =
+					Constants.TWTBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VBUT]).Value =
+					Constants.VBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_VDEVBUT]).Value =
+					Constants.VDEVBUTTONTEXT;
+				((DataGridViewButtonCell)lpDgv.Rows[i].Cells[Constants.CELL_COL_TWTDEVBUT]).Value =
+					Constants.TWTDEVBUTTONTEXT;
 			}
 		}
 
@@ -2177,7 +2177,7 @@ namespace Dustin
 			switch(se.MapType)
 			{
 				// TWT (common)
-				case 1:
+				case Constants.MAP_TWT:
 					// A common TWT file, if one exists, is used instead of the layer's own TWT
 					// grid. createMapFile then reads the layer's own column from it.
 					if(File.Exists(se.InputFileTWT))
@@ -2191,27 +2191,27 @@ namespace Dustin
 					mapTypeText = "TWT";
 					break;
 				// σTWT (twtdev)
-				case 2:
+				case Constants.MAP_TWTDEV:
 					mapInput = (string)se.AlInputFileTWTdev[se.MapLayernr-1];
 					mapTypeText = "TWTDEV";
 					break;
 				// V0
-				case 3:
+				case Constants.MAP_V:
 					mapInput = (string)se.AlInputFileV0[se.MapLayernr-1];
 					mapTypeText = "V";
 					break;
 				// σV
-				case 4:
+				case Constants.MAP_VDEV:
 					mapInput = (string)se.AlInputFileVVNdev[se.MapLayernr-1];
 					mapTypeText = "VDEV";
 					break;
 				// Z
-				case 5:
+				case Constants.MAP_Z:
 					mapInput = se.AvzFile;
 					mapTypeText = "Z";
 					break;
 				// σZ
-				case 6:
+				case Constants.MAP_ZDEV:
 					mapInput = se.SdzFile;
 					mapTypeText = "ZDEV";
 					break;
@@ -2249,7 +2249,7 @@ namespace Dustin
 					return;
 				}
 				// Kb2dGo is set by saveKb2dWellLayerFile. Scaling is applied only to σZ maps.
-				if (se.Kb2dGo && se.MapType==6)	// SigmaZ
+				if (se.Kb2dGo && se.MapType==Constants.MAP_ZDEV)	// SigmaZ
 				{
 					// save the se to the parameterfile
 					// The parameter writer knows the σZ map calibrated at the wells as map type 7,
@@ -2380,7 +2380,7 @@ namespace Dustin
 				SortedList<XYPointEntity, double> sl = new SortedList<XYPointEntity, double>();
 				char[] whiteSpace = new char[] {' ', '\t'};
 				double depth = 0.0;
-				bool bogo = false;
+				bool noData = false;
 				int j=0;
 				int skipCount = 0;
 				if (se.MapNcols*se.MapNrows < 50000)
@@ -2416,10 +2416,10 @@ namespace Dustin
 							StringSplitOptions.RemoveEmptyEntries);
 						xyp.X = parseDoubleString(values[0]);
 						xyp.Y = parseDoubleString(values[1]);
-						bogo = false;
+						noData = false;
 						// Example: for the multi-column files, layer 3 is read from values[4].
 						// Single-layer grid files keep their value in the third column.
-						if (se.MapType == 5 || se.MapType == 6 || (se.MapType==1 && File.Exists(se.InputFileTWT)) )
+						if (se.MapType == Constants.MAP_Z || se.MapType == Constants.MAP_ZDEV || (se.MapType==Constants.MAP_TWT && File.Exists(se.InputFileTWT)) )
 						{
 							// take the column (nrLayer+1) for TWT files and Z and sigmaZ
 							depth=parseDoubleString(values[1+nrLay]);
@@ -2432,9 +2432,9 @@ namespace Dustin
 						// Values beyond ±30000 are treated as no data and left out of the list.
 						if (depth>30000.0 || depth < -30000.0)
 						{
-							bogo = true;
+							noData = true;
 						}
-						if (!bogo)
+						if (!noData)
 						{
 							sl.Add(xyp, depth);
 						}
@@ -2487,7 +2487,7 @@ namespace Dustin
 						search1 = search;
 						XYPointEntity search2 = new XYPointEntity();
 						search2 = search;
-						bogo = false;
+						noData = false;
 						try
 						{
 							// The lookup needs an exact key match. A data point not exactly on a
@@ -2496,10 +2496,10 @@ namespace Dustin
 						}
 						catch (KeyNotFoundException)
 						{
-							bogo = true;
+							noData = true;
 						}
 						// adjust for Sigma Z map
-						if (!bogo && se.Kb2dGo && se.MapType==6)	// SigmaZ
+						if (!noData && se.Kb2dGo && se.MapType==Constants.MAP_ZDEV)	// SigmaZ
 						{
 							try
 							{
@@ -2513,7 +2513,7 @@ namespace Dustin
 								depth=depth;	// unchanged
 							}
 						}
-						if (bogo)
+						if (noData)
 						{
 							inputLine=inputLine + " " + "99999";
 						}
