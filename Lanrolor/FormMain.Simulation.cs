@@ -360,8 +360,7 @@ namespace Lanrolor
                 FileStream sth;
                 sth = File.OpenRead(s_inputFile);
                 TextReader tr = new StreamReader(s_inputFile);
-                string instring = "";
-                instring = tr.ReadLine();
+                string instring = tr.ReadLine();
                 string[] s = instring.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
                 tr.Close();
                 sth.Close();

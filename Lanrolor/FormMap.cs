@@ -1369,8 +1369,7 @@ namespace Lanrolor
                     for (int j = 0; j < se.MapNrows; j++)
                     {
                         grid.CellToProj(i, j, out x, out y);
-                        double t1 = 0;
-                        t1 = Convert.ToDouble(grid.get_Value(i, j));
+                        double t1 = Convert.ToDouble(grid.get_Value(i, j));
                         // Cells whose value prints as 99999 in the current culture are treated as
                         // nodata and skipped.
                         if (!t1.ToString().Equals("99999"))

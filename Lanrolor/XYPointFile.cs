@@ -868,10 +868,8 @@ namespace Lanrolor
                         // layout expects; the key is built with the same *10 rounding as
                         // createDict so lookups hit the same Point.
                         xy.Y = (int)Math.Round((se.MapYllcenter + (j - 1) * se.MapCellsize) * 10);
-                        Point xyOld = new Point();
-                        xyOld = xy;
-                        Point xyNew = new Point();
-                        xyNew = xy;
+                        Point xyOld = xy;
+                        Point xyNew = xy;
                         bool isNoDataVal = false;
                         z1 = 0;
                         try
