@@ -1721,10 +1721,8 @@ namespace Lanrolor
                         // 2345610 with cellsize 250 gives column 2 at 2345860.
                         pt.X = (int)(se.MapXllcenter + ((ixgrd - 1) * (se.MapCellsize)));
                         pt.Y = (int)(se.MapYllcenter + ((iygrd - 1) * (se.MapCellsize)));
-                        Point pta = new Point();
-                        pta = pt;
-                        Point ptred = new Point();
-                        ptred = pt;
+                        Point pta = pt;
+                        Point ptred = pt;
 
                         res = false;
                         double val2 = 0.0;
@@ -1914,8 +1912,7 @@ namespace Lanrolor
                 }
                 File.OpenRead(file).Close();
                 TextReader tr = new StreamReader(file);
-                string line="";
-                line = tr.ReadLine();
+                string line = tr.ReadLine();
                 tr.Close();
                 string[] words = line.Split(srp, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length != (2+se.NrLayers))
@@ -2281,8 +2278,7 @@ namespace Lanrolor
             se.ErrorMessage = null;
             se.MapFile = se.ResultFolderpath + "\\" + se.ProjectName + "_MAP.asc";
             XYPointFile xyf = new XYPointFile();
-            string meastr = "";
-            meastr = "Input XYZ file";
+            string meastr = "Input XYZ file";
             if (!File.Exists(gridFile))
             {
                 MessageBox.Show("Map Inputgrid File " + gridFile + " does not exist");
