@@ -2483,10 +2483,8 @@ namespace Dustin
 						XYPointEntity search = new XYPointEntity();
 						search.X = se.MapXllcenter + (x-1)*se.MapCellsize;
 						search.Y = se.MapYllcenter + (y-1)*se.MapCellsize;
-						XYPointEntity search1 = new XYPointEntity();
-						search1 = search;
-						XYPointEntity search2 = new XYPointEntity();
-						search2 = search;
+						XYPointEntity search1 = search;
+						XYPointEntity search2 = search;
 						noData = false;
 						try
 						{
