@@ -100,14 +100,14 @@ namespace Dustin
             {
                 aRow = this.NewRow();
                 aRow[0] = i + 1;
-                aRow[1] = (string)se.AlInputFileTWT[i];
+                aRow[Constants.LPDT_COL_TWTFILE] = (string)se.AlInputFileTWT[i];
                 aRow[2] = ((LayerparamsEntity)se.AlLayerParams[i]).TwtDev;
-                aRow[3] = (string)se.AlInputFileTWTdev[i];
+                aRow[Constants.LPDT_COL_TWTDEVFILE] = (string)se.AlInputFileTWTdev[i];
                 aRow[4] = ((LayerparamsEntity)se.AlLayerParams[i]).K;
                 aRow[5] = ((LayerparamsEntity)se.AlLayerParams[i]).V0vint;
-                aRow[6] = (string)se.AlInputFileV0[i];
+                aRow[Constants.LPDT_COL_VFILE] = (string)se.AlInputFileV0[i];
                 aRow[7] = ((LayerparamsEntity)se.AlLayerParams[i]).V0vintDev;
-                aRow[8] = (string)se.AlInputFileVVNdev[i];
+                aRow[Constants.LPDT_COL_VDEVFILE] = (string)se.AlInputFileVVNdev[i];
                 this.Rows.Add(aRow);
             }
         }
@@ -150,66 +150,66 @@ namespace Dustin
                 myAL.Add(lpe);
             }
             // update the arrayLists for File input
-            ArrayList richtingTWT = new ArrayList();
-            ArrayList richtingV0 = new ArrayList();
-            ArrayList richtingVVNdev = new ArrayList();
-            ArrayList richtingTWTdev = new ArrayList();
+            ArrayList alInputFileTWT = new ArrayList();
+            ArrayList alInputFileV0 = new ArrayList();
+            ArrayList alInputFileVVNdev = new ArrayList();
+            ArrayList alInputFileTWTdev = new ArrayList();
             for (int i2 = 0; i2 < se.NrLayers; i2++)
             {
                 // An empty file cell holds DBNull, and the string cast then throws
                 // InvalidCastException; the catch turns that into an empty string.
                 try
                 {
-                    string strTwt = (string)this.Rows[i2][1];
-                    richtingTWT.Add(strTwt);
+                    string strTwt = (string)this.Rows[i2][Constants.LPDT_COL_TWTFILE];
+                    alInputFileTWT.Add(strTwt);
                 }
                 catch (InvalidCastException)
                 {
-                    richtingTWT.Add("");
+                    alInputFileTWT.Add("");
                 }
                 try
                 {
-                    string strV0 = (string)this.Rows[i2][6];
-                    richtingV0.Add(strV0);
+                    string strV0 = (string)this.Rows[i2][Constants.LPDT_COL_VFILE];
+                    alInputFileV0.Add(strV0);
                 }
                 catch (InvalidCastException)
                 {
-                    richtingV0.Add("");
+                    alInputFileV0.Add("");
                 }
                 try
                 {
-                    string strV0dev = (string)this.Rows[i2][8];
-                    richtingVVNdev.Add(strV0dev);
+                    string strV0dev = (string)this.Rows[i2][Constants.LPDT_COL_VDEVFILE];
+                    alInputFileVVNdev.Add(strV0dev);
                 }
                 catch (InvalidCastException)
                 {
-                    richtingVVNdev.Add("");
+                    alInputFileVVNdev.Add("");
                 }
                 try
                 {
-                    string strTwtdev = (string)this.Rows[i2][3];
-                    richtingTWTdev.Add(strTwtdev);
+                    string strTwtdev = (string)this.Rows[i2][Constants.LPDT_COL_TWTDEVFILE];
+                    alInputFileTWTdev.Add(strTwtdev);
                 }
                 catch (InvalidCastException)
                 {
-                    richtingTWTdev.Add("");
+                    alInputFileTWTdev.Add("");
                 }
             }
             // File lists are padded to 10 with empty strings, matching the parameter list padding
             // above.
             for (int i3 = se.NrLayers; i3 < 10; i3++)
             {
-                richtingTWT.Add("");
-                richtingV0.Add("");
-                richtingVVNdev.Add("");
-                richtingTWTdev.Add("");
+                alInputFileTWT.Add("");
+                alInputFileV0.Add("");
+                alInputFileVVNdev.Add("");
+                alInputFileTWTdev.Add("");
             }
             // sum up all parameters updates in se
             se.AlLayerParams = myAL;
-            se.AlInputFileTWT = richtingTWT;
-            se.AlInputFileV0 = richtingV0;
-            se.AlInputFileVVNdev = richtingVVNdev;
-            se.AlInputFileTWTdev = richtingTWTdev;
+            se.AlInputFileTWT = alInputFileTWT;
+            se.AlInputFileV0 = alInputFileV0;
+            se.AlInputFileVVNdev = alInputFileVVNdev;
+            se.AlInputFileTWTdev = alInputFileTWTdev;
 
             return se;
         }
@@ -229,10 +229,10 @@ namespace Dustin
             aRow[4] = lpe.K;
             aRow[2] = lpe.TwtDev;
             // File cells get empty strings rather than DBNull so later reads return text.
-            aRow[1] = "";
-            aRow[3] = "";
-            aRow[6] = "";
-            aRow[8] = "";
+            aRow[Constants.LPDT_COL_TWTFILE] = "";
+            aRow[Constants.LPDT_COL_TWTDEVFILE] = "";
+            aRow[Constants.LPDT_COL_VFILE] = "";
+            aRow[Constants.LPDT_COL_VDEVFILE] = "";
             this.Rows.InsertAt(aRow, insertatindex);
             for (int i = 0; i < this.Rows.Count; i++)
             {

@@ -74,8 +74,7 @@ namespace Dustin
                 char[] delimiterChars = { ' ', '\t' };
                 FileStream ifs1 = File.OpenRead(twt);
                 TextReader tr1 = new StreamReader(twt);
-                string str1 = "";
-                str1 = tr1.ReadLine();
+                string str1 = tr1.ReadLine();
                 string[] words1 = str1.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                 tr1.Close();
                 ifs1.Close();
