@@ -42,10 +42,10 @@ namespace Lanrolor
             double res;
             // Tries a dot first, then a comma. For example, "0,1815" fails the first parse and
             // gives 0.1815 on the second.
-            bool success = double.TryParse(sd, NumberStyles.Any, (NumberFormatInfo)tmpNfi, out res);
+            bool success = double.TryParse(sd, NumberStyles.Any, tmpNfi, out res);
             if (success) return res;
             tmpNfi.NumberDecimalSeparator = ",";
-            success = double.TryParse(sd, NumberStyles.Any, (NumberFormatInfo)tmpNfi, out res);
+            success = double.TryParse(sd, NumberStyles.Any, tmpNfi, out res);
             if (success) return res;
             // -999.25 is returned as a sentinel when neither separator parses. Callers receive it
             // as an ordinary number.

@@ -33,7 +33,7 @@ namespace Lanrolor
                 tw.WriteLine(se.ProjectName);
                 // SimulOption 1 and 2 select the single-run join file and the _SINGLE output names
                 // below. Every other value uses the normal join file and output names.
-                if (se.SimulOption == 1 || se.SimulOption == 2) tw.WriteLine(se.JoinSingleFile);
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) tw.WriteLine(se.JoinSingleFile);
                 else tw.WriteLine(se.JoinInputFile);
 
                 // velsiml input file
@@ -129,7 +129,7 @@ namespace Lanrolor
                     tw.WriteLine(VVNinput[i].ToString());
                 }
                 // lanrolor output file
-                if (se.SimulOption == 1 || se.SimulOption == 2)
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT)
                 {
                     // Output names are built from ResultFolderpath and ProjectName with a
                     // backslash separator. If ResultFolderpath is empty, as after reading a .dus
@@ -205,7 +205,7 @@ namespace Lanrolor
                 tw = new StreamWriter(inpFilename);
 
                 tw.WriteLine(se.ProjectName);
-                if (se.SimulOption == 1 || se.SimulOption == 2) tw.WriteLine(se.JoinSingleFile);
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT) tw.WriteLine(se.JoinSingleFile);
                 else tw.WriteLine(se.JoinInputFile);
                 // velsim input file
                 int sumV0VNinput = 0;
@@ -270,7 +270,7 @@ namespace Lanrolor
                     tw.WriteLine(VVNinput[i].ToString());
                 }
                 // lanrolor output file
-                if (se.SimulOption == 1 || se.SimulOption == 2)
+                if (se.SimulOption == Constants.SIM_SINGLE_POINT_TD || se.SimulOption == Constants.SIM_SINGLE_POINT)
                 {
                     se.SingleAvzFile = se.ResultFolderpath + @"\" + se.ProjectName + "_SINGLE.AVZ";
                     tw.WriteLine(se.SingleAvzFile);

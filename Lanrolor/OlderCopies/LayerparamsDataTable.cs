@@ -205,7 +205,7 @@ namespace Lanrolor
                 {
                     // A DBNull cell in a row fails the string cast; the catch turns it into "" so
                     // an unset grid counts as absent.
-                    string input = (string)Rows[i][1];
+                    string input = (string)Rows[i][Constants.LPDT_COL_TWTFILE];
                     strtmpInput.Add(input); //set value
                 }
                 catch (InvalidCastException)
@@ -216,7 +216,7 @@ namespace Lanrolor
                 //if V0.grd doesn's exist, "" will be save when string doesn't exist in Datatable
                 try
                 {
-                    string tmpV0 = (string)Rows[i][6];
+                    string tmpV0 = (string)Rows[i][Constants.LPDT_COL_VFILE];
                     strtmpV0.Add(tmpV0); //set value
                 }
                 catch (InvalidCastException)
@@ -227,7 +227,7 @@ namespace Lanrolor
                 //if VvNdev doesn's exist, "" will be save when string doesn't exist in Datatable
                 try
                 {
-                    string tmpvvndev = (string)Rows[i][8];
+                    string tmpvvndev = (string)Rows[i][Constants.LPDT_COL_VDEVFILE];
                     strtmpVvNdev.Add(tmpvvndev); //set value
                 }
                 catch (InvalidCastException)
@@ -237,7 +237,7 @@ namespace Lanrolor
                 //if Tdev doesn's exist, "" will be save when string doesn't exist in Datatable
                 try
                 {
-                    string tmptwtdev = (string)Rows[i][3];
+                    string tmptwtdev = (string)Rows[i][Constants.LPDT_COL_TWTDEVFILE];
                     strtmpTwtdev.Add(tmptwtdev); //set value
                 }
                 catch (InvalidCastException)

@@ -44,16 +44,16 @@ namespace Lanrolor
                 //set triangulate grid
                 switch (se.GriddingType)
                 {
-                    case 1:
+                    case Constants.GRIDDINGTYPE_TRIANG:
                         // Region and increment are formatted with invariant culture to one decimal
                         // so GMT always gets "." separators; the "=" after -I is passed to GMT as
                         // written.
                         resulttw.WriteLine("\"" + triangulateexe + "\" xyzin.xyz -R" + (se.GridXMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridXMax).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMax).ToString("0.0", CultureInfo.InvariantCulture) + " -I" + (se.GridInterval).ToString("0.0", CultureInfo.InvariantCulture) + "= -Gtest.grd");
                         break;
-                    case 2:
+                    case Constants.GRIDDINGTYPE_NEARNEIGH:
                         resulttw.WriteLine("\"" + nearneighborexe + "\" xyzin.xyz  -R" + (se.GridXMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridXMax).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMax).ToString("0.0", CultureInfo.InvariantCulture) + " -I" + (se.GridInterval).ToString("0.0", CultureInfo.InvariantCulture) + "= -Lg -Gtest.grd -S" + (se.GriddingSearchRadius).ToString("0.0", CultureInfo.InvariantCulture) + " -N4/2");
                         break;
-                    case 3:
+                    case Constants.GRIDDINGTYPE_CONTCURV:
                         resulttw.WriteLine("\"" + surfaceexe + "\" xyzin.xyz  -R" + (se.GridXMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridXMax).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMin).ToString("0.0", CultureInfo.InvariantCulture) + "/" + (se.GridYMax).ToString("0.0", CultureInfo.InvariantCulture) + " -I" + (se.GridInterval).ToString("0.0", CultureInfo.InvariantCulture) + "= -Gtest.grd -S" + (se.GriddingSearchRadius).ToString("0.0", CultureInfo.InvariantCulture));
                         break;
                 }
