@@ -21,32 +21,30 @@ namespace Lanrolor
             // The palette colours come from Constants, which must define a low, mid and high
             // colour for each of palettes 2 to 7.
             Constants const_lanrolor = new Constants();
-            int selIndex;
-            selIndex = cscb;
 
             // Only values 1 to 7 are handled; any other index leaves gcs unchanged, so the caller
             // gets back the scheme it passed in.
-            switch(selIndex)
+            switch(cscb)
             {
-                case 1 :
+                case Constants.COLOR_RAINBOW :
                     gcs = RainbowGcs(gcs , graphCreated , leftReal , rightReal ,  min , max );
                     break;
-                case 2 :
+                case Constants.COLOR_SUMMERMOUNTAINS :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_SUM_L , const_lanrolor.COLOR_SUM_M , const_lanrolor.COLOR_SUM_H );
                     break;
-                case 3 :
+                case Constants.COLOR_DEADSEA :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_DEA_L , const_lanrolor.COLOR_DEA_M , const_lanrolor.COLOR_DEA_H );
                     break;
-                case 4 :
+                case Constants.COLOR_DESERT :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_DES_L , const_lanrolor.COLOR_DES_M , const_lanrolor.COLOR_DES_H );
                     break;
-                case 5 :
+                case Constants.COLOR_FALLLEAVES :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_FAL_L , const_lanrolor.COLOR_FAL_M , const_lanrolor.COLOR_FAL_H );
                     break;
-                case 6 :
+                case Constants.COLOR_GLACIERS :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_GLA_L , const_lanrolor.COLOR_GLA_M , const_lanrolor.COLOR_GLA_H );
                     break;
-                case 7 :
+                case Constants.COLOR_VALLEYFIRES :
                     gcs = StandardGcs(gcs , graphCreated , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_VAL_L , const_lanrolor.COLOR_VAL_M , const_lanrolor.COLOR_VAL_H );
                     break;
             }
@@ -60,31 +58,29 @@ namespace Lanrolor
             // one colour per bar.
             ArrayList arC = new ArrayList();
             Constants const_lanrolor = new Constants();
-            int selIndex;
-            selIndex = cscb;
             // The cases must match setColorScheme one for one, so that the histogram bars use the
             // same colours as the map shading.
-            switch(selIndex)
+            switch(cscb)
             {
-                case 1 :
+                case Constants.COLOR_RAINBOW :
                     arC = rainbowHist(arX , leftReal , rightReal ,  min , max );
                     break;
-                case 2 :
+                case Constants.COLOR_SUMMERMOUNTAINS :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_SUM_L , const_lanrolor.COLOR_SUM_M , const_lanrolor.COLOR_SUM_H );
                     break;
-                case 3 :
+                case Constants.COLOR_DEADSEA :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_DEA_L , const_lanrolor.COLOR_DEA_M , const_lanrolor.COLOR_DEA_H );
                     break;
-                case 4 :
+                case Constants.COLOR_DESERT :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_DES_L , const_lanrolor.COLOR_DES_M , const_lanrolor.COLOR_DES_H );
                     break;
-                case 5 :
+                case Constants.COLOR_FALLLEAVES :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_FAL_L , const_lanrolor.COLOR_FAL_M , const_lanrolor.COLOR_FAL_H );
                     break;
-                case 6 :
+                case Constants.COLOR_GLACIERS :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_GLA_L , const_lanrolor.COLOR_GLA_M , const_lanrolor.COLOR_GLA_H );
                     break;
-                case 7 :
+                case Constants.COLOR_VALLEYFIRES :
                     arC = standardHist(arX , leftReal , rightReal ,  min , max , const_lanrolor.COLOR_VAL_L , const_lanrolor.COLOR_VAL_M , const_lanrolor.COLOR_VAL_H );
                     break;
             }
