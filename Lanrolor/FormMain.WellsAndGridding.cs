@@ -284,18 +284,18 @@ namespace Lanrolor
 
                 // The kriging type is set to 2 just before the check, so this button always shows
                 // map 7.
-                se.WellResKrigingType = 2;
+                se.WellResKrigingType = Constants.KRIGINGTYPE_ORDINARY;
                 se.MapAReady = false;
                 this.resWorkflow = false;
 
-                int mapnr = 7;
-                if (se.WellResKrigingType == 2)
+                int mapnr = Constants.MAP_ZDEV_WELL;
+                if (se.WellResKrigingType == Constants.KRIGINGTYPE_ORDINARY)
                 {
-                    mapnr = 7;
+                    mapnr = Constants.MAP_ZDEV_WELL;
                 }
                 else if (se.WellResKrigingType == 3)
                 {
-                    mapnr = 8;
+                    mapnr = Constants.MAP_Z_WELL;
                 }
 
                 // When nothing is selected, SelectedIndex is -1, so the layer number is 0.
@@ -325,7 +325,7 @@ namespace Lanrolor
                 // resWorkflow tells showMap and FormMap that this map starts the residual
                 // workflow. showRwfMap clears it again.
                 this.resWorkflow = true;
-                int mapnr = 5;
+                int mapnr = Constants.MAP_Z;
                 int maplayernr = this.well_tied_layer_comboboxb.SelectedIndex + 1;  
                 showMap(mapnr, maplayernr);
             }
@@ -497,7 +497,7 @@ namespace Lanrolor
             se.Kb2dGo = false;
 
             this.resWorkflow = false;
-            se.MapType = 9;
+            se.MapType = Constants.MAP_GENXYZ;
             se.MapXyzFile = gridFile;
             se.MapFile = se.TempFolderpath + "\\" + se.ProjectName + "_MAP.asc";
 
