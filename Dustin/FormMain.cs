@@ -2255,10 +2255,10 @@ namespace Dustin
 					// The parameter writer knows the σZ map calibrated at the wells as map type 7,
 					// with ordinary kriging, as Lanrolor's well map button sets it.
 					Kb2dParFile kb2dpf = new Kb2dParFile();
-					se.WellResKrigingType = 2;
-					se.MapType = 7;
+					se.WellResKrigingType = Constants.KRIGINGTYPE_ORDINARY;
+					se.MapType = Constants.MAP_ZDEV_WELL;
 					se = kb2dpf.saveKb2dParFile(se);
-					se.MapType = 6;
+					se.MapType = Constants.MAP_ZDEV;
 					if (se.ErrorMessage != null)
 					{
 						MessageBox.Show(se.ErrorMessage);
