@@ -897,7 +897,7 @@ namespace Lanrolor
                                 }
                                 catch (KeyNotFoundException k)
                                 {
-                                    z1 = z1;
+                                    // z1 keeps the map value
                                 }
                             }
                         }
@@ -956,7 +956,7 @@ namespace Lanrolor
                                 }
                                 catch (KeyNotFoundException k)
                                 {
-                                    z1 = z1;//no values used org values
+                                    // no kriged value: z1 keeps the original value
                                 }
                             }
                         }
