@@ -1748,7 +1748,7 @@ namespace Lanrolor
                             }
                             catch (KeyNotFoundException)
                             {
-                                val2 = val2;
+                                // val2 keeps its unscaled value
                             }
                         }
                         if (res)
