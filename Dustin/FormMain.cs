@@ -2383,14 +2383,6 @@ namespace Dustin
 				bool noData = false;
 				int j=0;
 				int skipCount = 0;
-				if (se.MapNcols*se.MapNrows < 50000)
-				{
-					skipCount = 0;
-				}
-				else
-				{
-					skipCount = 0;
-				}
 				this.pBar1.Enabled = true;
 				this.pBar1.Minimum = 0;
 				this.pBar1.Maximum = se.MapNcols*se.MapNrows;
@@ -2508,7 +2500,7 @@ namespace Dustin
 							}
 							catch (KeyNotFoundException)
 							{
-								depth=depth;	// unchanged
+								// depth unchanged
 							}
 						}
 						if (noData)
