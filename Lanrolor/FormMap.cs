@@ -1305,25 +1305,25 @@ namespace Lanrolor
             dvals = xypointfile.getContourIntervals(contNrInt, contMin, contMax);
 
             //contourlines
-            int actuleNrLines = 0;
+            int actualNrLines = 0;
             if (dvals.Count == 0) {
                 MessageBox.Show("Unable to create contours for parameters\nChange parameters");
                 return;
             }
             if (dvals.Count > dv.Length)
             {
-                actuleNrLines = dv.Length;
+                actualNrLines = dv.Length;
             }
             else
             {
-                actuleNrLines = dvals.Count;
+                actualNrLines = dvals.Count;
             }
             int j;
-            for (j = 0; j < actuleNrLines; j++)
+            for (j = 0; j < actualNrLines; j++)
             {
                 dv[j] = dvals[j];
             }
-            for (int i = actuleNrLines; i < dv.Length; i++)
+            for (int i = actualNrLines; i < dv.Length; i++)
             {
                 dv[i] = dvals[dvals.Count - 1];
             }

@@ -284,7 +284,7 @@ namespace Lanrolor
                 }
                 // At this point pow is the number of decimals needed to reach the first
                 // significant digit.
-                numertemp = (float)System.Math.Round((Double)numertemp, pow);
+                numertemp = (float)System.Math.Round(numertemp, pow);
                 return numertemp;
             }
             else
@@ -300,7 +300,7 @@ namespace Lanrolor
                     number = numertemp / po;
                 }
                 numertemp = numertemp / po;
-                numertemp = (float)System.Math.Round((Double)numertemp, 1);
+                numertemp = (float)System.Math.Round(numertemp, 1);
                 return numertemp * po;
             }
         }
